@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class AVFile
+{
+    private static Dictionary<string, string> m_FakeFileIO = new Dictionary<string, string>();
+
+    public static void WriteAllText(string path, string contents)
+    {
+        if (m_FakeFileIO.ContainsKey(path))
+        {
+            m_FakeFileIO[path] = contents;
+        }
+        else
+        {
+            m_FakeFileIO.Add(path, contents);
+        }
+    }
+
+    public static string ReadAllText(string path)
+    {
+        var sup = Resources.Load(path) as TextAsset;
+        Debug.Log(sup.text);
+        return sup.text;
+    }
+
+    public static bool Exists(string path)
+    {
+        return m_FakeFileIO.ContainsKey(path);
+    }
+}

@@ -1,0 +1,23 @@
+public class FireBaseAnalyticsEditor : FireBaseAnalytics
+{
+	public override void OnStart()
+	{
+	}
+
+	public override void LogEvent(string category, FireBaseAnalytics.AnalyticsEventKey[] parameters)
+	{
+	}
+
+	public override void LogPageView(string page)
+	{
+		FireBaseAnalytics.LastPageView = page;
+	}
+
+	public override void Dispatch()
+	{
+	}
+
+	public override void SetProperty(string key, string value)
+	{
+	}
+}

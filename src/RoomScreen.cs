@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RoomScreen : Menu
+{
+	void Start()
+	{
+	
+	}
+	public void MyUpdate()
+	{
+	
+	}
+	
+}

@@ -1,0 +1,160 @@
+using UnityEngine;
+
+public class VehicleBase : Photon.MonoBehaviour 
+{
+    protected RoadInfo previousJunction;
+    private RoadInfo m_TargetJunction;
+    public BoxCollider boxCollider;
+
+    protected RoadInfo targetJunction
+    {
+        get
+        {
+            return m_TargetJunction;
+        }
+
+        set
+        {
+            previousJunction = m_TargetJunction;
+            m_TargetJunction = value;
+        }
+    }
+
+    //Local Vehicle Logic
+    protected bool IsSomethingInFrontLeft()
+    {
+
+        Vector3 start = transform.position;
+
+        float angle = 170;
+        float range = 18.0f;
+
+        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
+        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+
+        return Physics.Raycast(start, makeUpVector, range, 356352);
+    }
+    
+    protected bool IsSomethingInFrontRight()
+    {
+
+        Vector3 start = transform.position;
+
+        float angle = 190;
+        float range = 18.0f;
+
+        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
+        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+
+        return Physics.Raycast(start, makeUpVector, range, 356352);
+    }
+
+    protected bool IsSomethingToLeft()
+    {
+        Vector3 start = transform.position;
+
+        float range = 4 + boxCollider.size.z / 2.0f;
+
+        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y, 0)) * Vector3.left * range;
+        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+
+        return Physics.Raycast(start, makeUpVector, range, 356352);
+    }
+    
+    protected bool IsSomethingInFront(bool checkSides = false, float range = 2)
+    {
+        Vector3 start = transform.position;
+
+        range = range + boxCollider.size.z / 2.0f;
+
+        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + 180, 0)) * Vector3.forward * range;
+
+
+        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+
+        if (Physics.Raycast(start, makeUpVector, range, 356352))
+        {
+            return true;
+        }
+
+        if (checkSides)
+        {          
+            Vector3 frontL = transform.TransformPoint(new Vector3(-boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f));
+            Vector3 frontRayEndL = transform.TransformPoint(new Vector3(-boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f + 4.5f));
+            range = (frontL - frontRayEndL).magnitude;
+            makeUpVector = frontL - frontRayEndL;
+            Debug.DrawRay(frontL, makeUpVector, Color.green, 0.02f);
+
+            if (Physics.Raycast(frontL, makeUpVector, range, 356352))
+            {
+                return true;
+            }
+
+            Vector3 frontR = transform.TransformPoint(new Vector3(boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f));
+            Vector3 frontRayEndR = transform.TransformPoint(new Vector3(boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f + 4.5f));
+            range = (frontR - frontRayEndR).magnitude;
+            makeUpVector = frontR - frontRayEndR;
+            Debug.DrawRay(frontR, makeUpVector, Color.green, 0.02f);
+
+            if (Physics.Raycast(frontR, makeUpVector, range, 356352))
+            {
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    protected bool IsVehicleInFront()
+    {
+        Vector3 start = transform.position;
+
+        Vector3 end = transform.position + transform.forward * (boxCollider.size.z / 2.0f + 4.5f);
+        Vector3 dir = start - end;
+        float range = dir.magnitude;
+        start.y += 1;
+
+        Debug.DrawRay(start, dir, Color.green, 0.02f);
+        
+        return Physics.Raycast(start, dir, range, 356352);
+    }
+
+    protected bool IsSomethingInIntersection(RoadInfo junction)
+    {
+        Debug.DrawLine(this.transform.position, junction.location);
+        return Physics.CheckSphere(junction.location, 15.0f, 356352);
+    }
+
+    public Vector3 GetBezier(Vector3 start, Vector3 mid, Vector3 end, float perc)
+    {
+        return Vector3.Lerp(Vector3.Lerp(start, mid, perc), Vector3.Lerp(mid, end, perc), perc);
+    }
+
+    protected bool CanSeePlayer(Vector3 playerLocation)
+    {        
+        Vector3 startPoint = this.transform.TransformPoint(new Vector3(0f, 1f, -boxCollider.size.z / 2.0f));
+        float range = (startPoint - playerLocation).magnitude;
+        Vector3 dir = playerLocation - startPoint;
+        Debug.DrawRay(startPoint, dir, Color.green, 0.02f);
+        return !Physics.Raycast(startPoint, dir, range, GameLayers.BuildingCollisionMask);
+    }
+
+    protected bool IsSomethingBehind(float range = 4)
+    {
+        Vector3 start = transform.position;
+
+        range = range + boxCollider.size.z / 2.0f;
+
+        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + 180, 0)) * Vector3.back * range;
+
+        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+
+        if (Physics.Raycast(start, makeUpVector, range, 356352))
+        {
+            return true;
+        }
+                
+        return false;
+    }
+       
+}
