@@ -18,12 +18,12 @@ public class AnalyticsManager
   /// <summary>
   /// The label and value are passed through unchanged.
   /// </summary>
-  public static void LogEvent(string category, string action, string opt_label, long opt_value)
+  public static void LogEvent(string category, string action = "", string opt_label = "", long opt_value = 0)
   {
     GoogleAnalytics.Instance.LogEvent(category, action, opt_label, opt_value);
   }
 
-  public static void LogFireBaseEvent(string category, FireBaseAnalytics.AnalyticsEventKey[] parameters)
+  public static void LogFireBaseEvent(string category, params FireBaseAnalytics.AnalyticsEventKey[] parameters)
   {
     FireBaseAnalytics.Instance.LogEvent(category, parameters);
   }

@@ -27,7 +27,7 @@ public class AvoidingAIController : AIController
 
 		float magnitude = direction.magnitude;
 
-		if (magnitude > Tile.WIDTH / 10)
+		if (magnitude > GameConstants.TILE_SIZE / 10)
 		{
 
 			List<RoadInfo> path = AStarPathFinder.GetJunctions(myTransform, target, tiles);
@@ -37,7 +37,7 @@ public class AvoidingAIController : AIController
 			{
 				target = path[0].location;
 			}
-			else if ((path[path.Count - 1].location - myTransform.position).magnitude < Tile.WIDTH / 10)
+			else if ((path[path.Count - 1].location - myTransform.position).magnitude < GameConstants.TILE_SIZE / 10)
 			{
 				target = path[path.Count - 2].location;
 			}

@@ -26,7 +26,7 @@ public class BuildingPiece : MonoBehaviour
     public void Reset()
     {
         boxColliderHolder.SetActive(true);
-        gameObject.layer = (int)MotoraceLayers.DestructableBuilding;
+        gameObject.layer = GameLayers.BUILDING_LAYER;
         gameObject.SetActive(true);
         falling = false;
         transform.localPosition = startPosition;

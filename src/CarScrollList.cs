@@ -91,7 +91,7 @@ public class CarScrollList : MonoBehaviour
         var container = new GameObject();
         container.transform.parent = carHolder.transform;
         var selecter = container.AddComponent<CharacterSelecter>();
-        container.layer = (int)MotoraceLayers.MenuCharacter;
+        container.layer = GameLayers.CHARACTER_SELECT_LAYER;
         selecter.SetClick(this);
         selecter.purchaseId = motor.purchaseReferenceName;
 
@@ -108,7 +108,7 @@ public class CarScrollList : MonoBehaviour
             txtMesh.text = motor.characterName;
         }
 
-        SetLayerRecursively(text.gameObject, (int)MotoraceLayers.MenuCharacter);
+        SetLayerRecursively(text.gameObject, GameLayers.CHARACTER_SELECT_LAYER);
 
         selecter.prefabName = motor.prefabName;
         selecter.characterName = motor.characterName;
@@ -129,7 +129,7 @@ public class CarScrollList : MonoBehaviour
         car.transform.localRotation = Quaternion.Euler(0, 180, 0);
         car.transform.localScale = new Vector3(0.15f, 0.15f, 0.15f);
 
-        SetLayerRecursively(car.gameObject, (int)MotoraceLayers.MenuCharacter);
+        SetLayerRecursively(car.gameObject, GameLayers.CHARACTER_SELECT_LAYER);
 
         container.name = car.name;
 

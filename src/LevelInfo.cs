@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using rdBase;
-using rdSerialization;
 using System.Linq;
-using GameAnalyticsSDK;
 
 
 public class LevelInfo : Photon.MonoBehaviour {

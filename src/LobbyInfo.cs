@@ -127,7 +127,7 @@ public class LobbyInfo : Photon.MonoBehaviour
         var instance = (GameObject)Instantiate(vehiclePrefab);
         var motor = instance.GetComponent<Motor>();
         motor.DisablePhysicsAndNetwork(false);
-        SetLayerRecursively(instance, (int)MotoraceLayers.MenuCharacter);
+        SetLayerRecursively(instance, GameLayers.CHARACTER_SELECT_LAYER);
         instance.transform.parent = renderCamera.transform;
         instance.transform.localPosition = new Vector3(0, 0, 0);
         instance.transform.localRotation = Quaternion.Euler(5, -241, 0);

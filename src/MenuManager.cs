@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 using System;
-using FireBaseAnalytics;
+using static FireBaseAnalytics;
 
 public class MenuManager : MonoBehaviour {
     [SerializeField]

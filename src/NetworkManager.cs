@@ -1,5 +1,5 @@
 using UnityEngine;
-using FireBaseAnalytics;
+using static FireBaseAnalytics;
 
 public class NetworkManager : Photon.PunBehaviour
 {

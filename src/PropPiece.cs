@@ -50,7 +50,7 @@ public class PropPiece : MonoBehaviour
         {
             boxCollider.enabled = false;
         }
-        gameObject.layer = (int)MotoraceLayers.DestroyedProp;
+        gameObject.layer = GameLayers.DESTROYED_PROPS_LAYER;
         falling = true;
         StartCoroutine(Squish());
         yield return null;
@@ -98,15 +98,15 @@ public class PropPiece : MonoBehaviour
         transform.localScale = startScale;
         if (collidable)
         {
-            gameObject.layer = (int)MotoraceLayers.CollidableProp;
+            gameObject.layer = GameLayers.COLLIDABLE_PROP_LAYER;
         }
         else if (destructable)
         {
-            gameObject.layer = (int)MotoraceLayers.DestructableProp;
+            gameObject.layer = GameLayers.PROPS_LAYER;
         }
         else
         {
-            gameObject.layer = (int)MotoraceLayers.UnDestructableProp;
+            gameObject.layer = GameLayers.NON_DESTRUCTABLE_PROPS_LAYER;
         }
     }
 

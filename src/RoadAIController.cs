@@ -31,7 +31,7 @@ public class RoadAIController : AIController
 
 		// Within a fifth of a tile the car drives straight at the target. Clearing the junction
 		// makes the next far call pick a fresh one from the car's position.
-		if ((myTransform.position - target).magnitude < Tile.WIDTH / 5)
+		if ((myTransform.position - target).magnitude < GameConstants.TILE_SIZE / 5)
 		{
 			targetJunction = null;
 
@@ -50,7 +50,7 @@ public class RoadAIController : AIController
 
 		// The car counts as having reached a junction within a twentieth of a tile, and only then
 		// is the next one chosen.
-		if ((myTransform.position - targetJunction.location).magnitude < Tile.WIDTH / 20)
+		if ((myTransform.position - targetJunction.location).magnitude < GameConstants.TILE_SIZE / 20)
 		{
 
 			currentDirection = targetJunction.GetNewHostileDirection(currentDirection, target);
@@ -130,8 +130,8 @@ public class RoadAIController : AIController
 		// Shifting by half a tile before dividing by 400 rounds the position to the nearest cell.
 		// For example, an x that becomes 850 after the shift maps to column 2. The int cast
 		// truncates toward zero.
-		worldlocation.x += Tile.WIDTH / 2;
-		worldlocation.z += Tile.WIDTH / 2;
+		worldlocation.x += GameConstants.TILE_SIZE / 2;
+		worldlocation.z += GameConstants.TILE_SIZE / 2;
 
 		worldlocation.x = worldlocation.x / 400;
 		worldlocation.z = worldlocation.z / 400;

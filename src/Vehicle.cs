@@ -269,11 +269,11 @@ public abstract class Vehicle : VehicleBase
     protected Tile GetCurrentTile(List<Tile> tiles)
     {
         Vector3 currentLocation = transform.position;
-        currentLocation.x += TileManager.TILE_SIZE * 0.5f;
-        currentLocation.z += TileManager.TILE_SIZE * 0.5f;
+        currentLocation.x += GameConstants.TILE_SIZE * 0.5f;
+        currentLocation.z += GameConstants.TILE_SIZE * 0.5f;
 
-        currentLocation.x = currentLocation.x / TileManager.TILE_SIZE;
-        currentLocation.z = currentLocation.z / TileManager.TILE_SIZE;
+        currentLocation.x = currentLocation.x / GameConstants.TILE_SIZE;
+        currentLocation.z = currentLocation.z / GameConstants.TILE_SIZE;
 
         TileLocation curLocation = new TileLocation((int)currentLocation.x, (int)currentLocation.z);
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AVAdRenderer : MonoBehaviour
+{
+	public string slotName;
+}

@@ -1,0 +1,6 @@
+public enum AVMsgBoxResponse
+{
+	OK,
+	YES,
+	NO
+}

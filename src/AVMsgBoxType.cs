@@ -1,0 +1,5 @@
+public enum AVMsgBoxType
+{
+	OK,
+	YES_NO
+}

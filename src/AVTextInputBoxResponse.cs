@@ -1,0 +1,5 @@
+public enum AVTextInputBoxResponse
+{
+	OK,
+	CANCEL
+}

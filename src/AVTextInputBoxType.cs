@@ -1,0 +1,5 @@
+public enum AVTextInputBoxType
+{
+	OK,
+	YES_NO
+}

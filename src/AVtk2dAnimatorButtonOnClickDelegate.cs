@@ -1,0 +1,1 @@
+public delegate void AVtk2dAnimatorButtonOnClickDelegate(object sender, System.EventArgs e);

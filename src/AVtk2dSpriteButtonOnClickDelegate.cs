@@ -1,0 +1,1 @@
+public delegate void AVtk2dSpriteButtonOnClickDelegate(object sender, System.EventArgs e);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TilePrefab : MonoBehaviour
+{
+	public object GetJson() { return null; }
+}

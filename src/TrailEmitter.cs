@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TrailEmitter : MonoBehaviour
+{
+	public void NewTrail(int a, int b) { }
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine: PropertyAttribute (base of the inspector attributes).
+namespace UnityEngine
+{
+    public class PropertyAttribute : System.Attribute
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for tk2d: tk2dSpriteAnimationClip (generated skeleton).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class tk2dSpriteAnimationClip
+{
+}

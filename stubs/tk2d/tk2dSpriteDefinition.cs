@@ -1,0 +1,10 @@
+// Stand-in for tk2d: tk2dSpriteDefinition (generated skeleton).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class tk2dSpriteDefinition
+{
+    public string name;
+}

@@ -1,0 +1,10 @@
+using Xunit;
+
+public class ProfanityFilterTests
+{
+    [Fact]
+    public void Placeholder()
+    {
+        Assert.True(true);
+    }
+}
