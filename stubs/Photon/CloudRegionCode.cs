@@ -1,15 +1,10 @@
-// Stand-in for Photon: CloudRegionCode (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: the Photon Cloud region codes.
 public enum CloudRegionCode
 {
-    asia,
-    au,
     eu,
+    us,
+    asia,
     jp,
     none,
-    us,
+    au,
 }

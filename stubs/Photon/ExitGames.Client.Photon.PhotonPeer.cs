@@ -1,13 +1,8 @@
-// Stand-in for Photon: ExitGames.Client.Photon.PhotonPeer (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: the low-level peer; the in-process server has no outgoing queue to flush.
 namespace ExitGames.Client.Photon
 {
     public class PhotonPeer
     {
-        public virtual bool SendOutgoingCommands() { throw new System.NotImplementedException(); }
+        public virtual bool SendOutgoingCommands() { return false; }
     }
 }

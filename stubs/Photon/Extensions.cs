@@ -1,10 +1,7 @@
-// Stand-in for Photon: Extensions (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for Photon: the PUN extension methods used by the game.
 using UnityEngine;
 
 public static class Extensions
 {
-    public static bool AlmostEquals(this Quaternion target, Quaternion second, float maxAngle) { throw new System.NotImplementedException(); }
+    public static bool AlmostEquals(this Quaternion target, Quaternion second, float maxAngle) { return Quaternion.Angle(target, second) < maxAngle; }
 }

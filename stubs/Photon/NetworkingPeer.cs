@@ -1,10 +1,5 @@
-// Stand-in for Photon: NetworkingPeer (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: the client's networking peer (keeps the cloud region last connected to).
 public class NetworkingPeer : ExitGames.Client.Photon.PhotonPeer
 {
-    public CloudRegionCode CloudRegion { get; protected internal set; }
+    public CloudRegionCode CloudRegion { get; protected internal set; } = CloudRegionCode.none;
 }

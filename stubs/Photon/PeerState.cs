@@ -1,10 +1,13 @@
-// Stand-in for Photon: PeerState (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: the detailed client state PhotonNetwork.connectionStateDetailed reports.
 public enum PeerState
 {
+    PeerCreated,
+    ConnectingToMasterserver,
+    ConnectedToMaster,
+    JoinedLobby,
+    Joining,
     Joined,
+    Leaving,
+    Disconnecting,
+    Disconnected,
 }

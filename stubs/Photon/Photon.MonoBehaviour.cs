@@ -1,13 +1,10 @@
-// Stand-in for Photon: Photon.MonoBehaviour (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: Photon.MonoBehaviour, a MonoBehaviour that knows its object's PhotonView.
 namespace Photon
 {
     public class MonoBehaviour : UnityEngine.MonoBehaviour
     {
-        public PhotonView photonView { get; set; }
+        // Set by the PhotonView's Awake (or at first access), kept when the game destroys that view.
+        [System.NonSerialized] internal PhotonView view;
+        public PhotonView photonView => (object)view != null ? view : view = GetComponent<PhotonView>();
     }
 }

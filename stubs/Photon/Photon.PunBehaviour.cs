@@ -1,9 +1,4 @@
-// Stand-in for Photon: Photon.PunBehaviour (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: Photon.PunBehaviour (callbacks reach it by message like any MonoBehaviour).
 namespace Photon
 {
     public class PunBehaviour : Photon.MonoBehaviour

@@ -1,9 +1,4 @@
-// Stand-in for Photon: PhotonMessageInfo (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: PhotonMessageInfo (sender details of a serialize call or RPC).
 public class PhotonMessageInfo
 {
 }

@@ -1,11 +1,7 @@
-// Stand-in for Photon: PhotonPlayer (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: PhotonPlayer, a player of the in-process server.
 public class PhotonPlayer
 {
-    public int ID { get; set; }
+    public PhotonPlayer(int id, string name) { ID = id; this.name = name; }
+    public int ID { get; }
     public string name { get; set; }
 }

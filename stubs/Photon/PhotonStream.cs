@@ -1,13 +1,14 @@
-// Stand-in for Photon: PhotonStream (generated skeleton).
-using System;
-using System.Collections;
+// Stand-in for Photon: PhotonStream, an ordered list of values written or read by OnPhotonSerializeView.
 using System.Collections.Generic;
-using UnityEngine;
 
 public class PhotonStream
 {
-    public int Count { get; set; }
-    public bool isWriting { get; set; }
-    public object ReceiveNext() { throw new System.NotImplementedException(); }
-    public void SendNext(object obj) { throw new System.NotImplementedException(); }
+    readonly List<object> data;
+    int next;
+    public PhotonStream(bool write, object[] incoming = null) { isWriting = write; data = new List<object>(incoming ?? new object[0]); }
+    public int Count => data.Count;
+    public bool isWriting { get; }
+    public object[] ToArray() { return data.ToArray(); }
+    public object ReceiveNext() { return data[next++]; }
+    public void SendNext(object obj) { data.Add(obj); }
 }

@@ -1,10 +1,11 @@
-// Stand-in for Photon: PhotonTargets (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: who an RPC goes to.
 public enum PhotonTargets
 {
     All,
+    Others,
+    MasterClient,
+    AllBuffered,
+    OthersBuffered,
+    AllViaServer,
+    AllBufferedViaServer,
 }

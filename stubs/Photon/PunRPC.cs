@@ -1,10 +1,5 @@
-// Stand-in for Photon: PunRPC (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: marks a method PhotonView.RPC may call.
+[System.AttributeUsage(System.AttributeTargets.Method)]
 public class PunRPC : System.Attribute
 {
-    public PunRPC() { }
 }

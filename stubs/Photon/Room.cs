@@ -1,13 +1,7 @@
-// Stand-in for Photon: Room (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: Room, a room held by the in-process server (tests may add rooms to PhotonNetwork.ServerRooms).
 public class Room : RoomInfo
 {
-    public int maxPlayers { get; set; }
-    public string name { get; internal set; }
-    public bool open { get; set; }
-    public int playerCount { get; set; }
+    public Room(string name, RoomOptions options) { this.name = name; maxPlayers = options.maxPlayers; visible = options.isVisible; }
+    public new int maxPlayers { get => base.maxPlayers; set => base.maxPlayers = (byte)value; }
+    public bool IsFull => maxPlayers > 0 && playerCount >= maxPlayers;
 }

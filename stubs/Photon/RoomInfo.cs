@@ -1,12 +1,12 @@
-// Stand-in for Photon: RoomInfo (generated skeleton).
-using System;
-using System.Collections;
+// Stand-in for Photon: RoomInfo, a room of the in-process server as the room list shows it.
 using System.Collections.Generic;
-using UnityEngine;
 
 public class RoomInfo
 {
-    public byte maxPlayers { get; set; }
-    public string name { get; set; }
-    public int playerCount { get; set; }
+    public readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
+    public byte maxPlayers { get; protected set; }
+    public string name { get; protected set; }
+    public bool open { get; set; } = true;
+    public bool visible { get; set; } = true;
+    public int playerCount => players.Count;
 }

@@ -1,13 +1,7 @@
-// Stand-in for Photon: RoomOptions (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: RoomOptions for creating a room.
 public class RoomOptions
 {
-    public RoomOptions() { }
     public int PlayerTtl;
-    public bool isVisible { get; set; }
+    public bool isVisible { get; set; } = true;
     public byte maxPlayers { get; set; }
 }

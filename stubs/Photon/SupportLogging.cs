@@ -1,7 +1,4 @@
-// Stand-in for Photon: SupportLogging (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for Photon: SupportLogging, PUN's support logger component (a plain holder; no traffic to log here).
 using UnityEngine;
 
 public class SupportLogging : MonoBehaviour

@@ -1,9 +1,4 @@
-// Stand-in for Photon: TypedLobby (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for Photon: TypedLobby (the in-process server has the one default lobby).
 public class TypedLobby
 {
     public static readonly TypedLobby Default = new TypedLobby();

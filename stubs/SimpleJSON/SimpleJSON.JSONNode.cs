@@ -1,18 +1,47 @@
-// Stand-in for SimpleJSON: SimpleJSON.JSONNode (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
+// Stand-in for SimpleJSON: JSONNode, a read-only view of parsed JSON handed on to System.Text.Json.
+using System.Linq;
+using System.Text.Json;
 
 namespace SimpleJSON
 {
-    public class JSONNode : IEnumerable
+    // A missing key or node is a node of kind Undefined: Count 0, any key missing, string null.
+    public class JSONNode
     {
-        public IEnumerator GetEnumerator() { throw new System.NotImplementedException(); }
-        public virtual int Count { get; set; }
-        public virtual SimpleJSON.JSONNode this[int aIndex] { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
-        public virtual SimpleJSON.JSONNode this[string aKey] { get { throw new System.NotImplementedException(); } set { throw new System.NotImplementedException(); } }
-        public static SimpleJSON.JSONNode Parse(string aJSON) { throw new System.NotImplementedException(); }
-        public static implicit operator string(SimpleJSON.JSONNode d) { throw new System.NotImplementedException(); }
+        readonly JsonElement e;
+
+        JSONNode(JsonElement e) { this.e = e; }
+
+        public int Count
+        {
+            get
+            {
+                return e.ValueKind == JsonValueKind.Array ? e.GetArrayLength()
+                    : e.ValueKind == JsonValueKind.Object ? e.EnumerateObject().Count() : 0;
+            }
+        }
+
+        public JSONNode this[int aIndex] { get { return new JSONNode(e[aIndex]); } }
+
+        public JSONNode this[string aKey]
+        {
+            get
+            {
+                JsonElement v;
+                return new JSONNode(e.ValueKind == JsonValueKind.Object && e.TryGetProperty(aKey, out v) ? v : default);
+            }
+        }
+
+        public static JSONNode Parse(string aJSON) { return new JSONNode(JsonDocument.Parse(aJSON).RootElement); }
+
+        // Scalars as their text (a string's value, a number or true/false as written); null for a missing node or null.
+        public static implicit operator string(JSONNode d)
+        {
+            switch (d.e.ValueKind)
+            {
+                case JsonValueKind.String: return d.e.GetString();
+                case JsonValueKind.Undefined: case JsonValueKind.Null: return null;
+                default: return d.e.GetRawText();
+            }
+        }
     }
 }

@@ -1,13 +1,14 @@
-// Stand-in for UnityEngine: Animator (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Animator (keeps the played state; normalized time runs with scaled time over stateLength seconds).
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { throw new System.NotImplementedException(); }
-        public void Play(string stateName) { throw new System.NotImplementedException(); }
+        public float stateLength = 1;
+        string state = "";
+        float startTime;
+
+        public void Play(string stateName) { state = stateName; startTime = Time.time; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
+            new AnimatorStateInfo(state, (Time.time - startTime) / stateLength);
     }
 }

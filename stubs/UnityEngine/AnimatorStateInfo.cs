@@ -1,13 +1,11 @@
-// Stand-in for UnityEngine: AnimatorStateInfo (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: AnimatorStateInfo (state name and normalized time).
 namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        public float normalizedTime { get; set; }
-        public bool IsName(string name) { throw new System.NotImplementedException(); }
+        readonly string name;
+        public AnimatorStateInfo(string name, float normalizedTime) { this.name = name; this.normalizedTime = normalizedTime; }
+        public float normalizedTime { get; }
+        public bool IsName(string name) => this.name == name;
     }
 }

@@ -1,11 +1,8 @@
-// Stand-in for UnityEngine: AudioClip (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: AudioClip (a named sound asset; no samples).
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
+        public float length { get; set; } = 1;
     }
 }

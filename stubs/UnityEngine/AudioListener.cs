@@ -1,13 +1,9 @@
-// Stand-in for UnityEngine: AudioListener (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: AudioListener (global volume and pause).
 namespace UnityEngine
 {
     public sealed class AudioListener : Behaviour
     {
         public static bool pause { get; set; }
-        public static float volume { get; set; }
+        public static float volume { get; set; } = 1;
     }
 }

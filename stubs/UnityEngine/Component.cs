@@ -1,20 +1,16 @@
-// Stand-in for UnityEngine: Component (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Component (a part of a GameObject; Unity 4 shortcuts to sibling components).
 namespace UnityEngine
 {
     public class Component : Object
     {
-        public Camera camera { get; set; }
-        public GameObject gameObject { get; set; }
-        public Renderer renderer { get; set; }
-        public Rigidbody rigidbody { get; set; }
-        public string tag { get; set; }
-        public Transform transform { get; set; }
-        public T GetComponent<T>() where T : Component { throw new System.NotImplementedException(); }
-        public T GetComponentInChildren<T>() where T : Component { throw new System.NotImplementedException(); }
-        public T[] GetComponentsInChildren<T>() where T : Component { throw new System.NotImplementedException(); }
+        public GameObject gameObject { get; internal set; }
+        public Transform transform => gameObject.transform;
+        public Camera camera => gameObject.GetComponent<Camera>();
+        public Renderer renderer => gameObject.GetComponent<Renderer>();
+        public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
+        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
+        public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>() where T : Component => gameObject.GetComponentsInChildren<T>();
     }
 }

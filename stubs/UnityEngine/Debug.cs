@@ -1,17 +1,17 @@
-// Stand-in for UnityEngine: Debug (generated skeleton).
+// Stand-in for UnityEngine: Debug (log lines go to stderr; debug drawing draws nothing).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Debug
     {
-        public static void DrawLine(Vector3 start, Vector3 end) { throw new System.NotImplementedException(); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { throw new System.NotImplementedException(); }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { throw new System.NotImplementedException(); }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { throw new System.NotImplementedException(); }
-        public static void Log(object message) { throw new System.NotImplementedException(); }
-        public static void LogWarning(object message) { throw new System.NotImplementedException(); }
+        public static void Log(object message) => Console.Error.WriteLine(message);
+        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+        public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 }

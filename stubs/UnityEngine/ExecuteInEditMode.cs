@@ -1,12 +1,7 @@
-// Stand-in for UnityEngine: ExecuteInEditMode (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: ExecuteInEditMode (editor only; no effect here).
 namespace UnityEngine
 {
     public sealed class ExecuteInEditMode : System.Attribute
     {
-        public ExecuteInEditMode() { }
     }
 }

@@ -1,23 +1,23 @@
-// Stand-in for UnityEngine: GUILayout (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: GUILayout (labels and buttons are recorded by GUI; layout calls do nothing).
 namespace UnityEngine
 {
     public class GUILayout
     {
-        public static void BeginArea(Rect screenRect) { throw new System.NotImplementedException(); }
-        public static void BeginArea(Rect screenRect, GUIStyle style) { throw new System.NotImplementedException(); }
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style) { throw new System.NotImplementedException(); }
-        public static void BeginVertical(params GUILayoutOption[] options) { throw new System.NotImplementedException(); }
-        public static bool Button(string text, params GUILayoutOption[] options) { throw new System.NotImplementedException(); }
-        public static void EndArea() { throw new System.NotImplementedException(); }
-        public static void EndHorizontal() { throw new System.NotImplementedException(); }
-        public static void EndScrollView() { throw new System.NotImplementedException(); }
-        public static GUILayoutOption Height(float height) { throw new System.NotImplementedException(); }
-        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { throw new System.NotImplementedException(); }
-        public static void Label(string text, params GUILayoutOption[] options) { throw new System.NotImplementedException(); }
-        public static GUILayoutOption Width(float width) { throw new System.NotImplementedException(); }
+        public static void Label(string text, params GUILayoutOption[] options) => GUI.Label(text);
+        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.Label(text);
+        public static bool Button(string text, params GUILayoutOption[] options) => GUI.Button(text);
+        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.Button(text);
+        public static void BeginArea(Rect screenRect) { }
+        public static void BeginArea(Rect screenRect, GUIStyle style) { }
+        public static void EndArea() { }
+        public static void BeginHorizontal(params GUILayoutOption[] options) { }
+        public static void EndHorizontal() { }
+        public static void BeginVertical(params GUILayoutOption[] options) { }
+        public static void EndVertical() { }
+        public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style) => scrollPosition;
+        public static void EndScrollView() { }
+        public static void Space(float pixels) { }
+        public static GUILayoutOption Width(float width) => new GUILayoutOption { width = width };
+        public static GUILayoutOption Height(float height) => new GUILayoutOption { height = height };
     }
 }

@@ -1,11 +1,9 @@
-// Stand-in for UnityEngine: GUILayoutOption (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: GUILayoutOption (a width or height hint).
 namespace UnityEngine
 {
     public sealed class GUILayoutOption
     {
+        public float width;
+        public float height;
     }
 }

@@ -1,13 +1,11 @@
-// Stand-in for UnityEngine: GUISkin (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: GUISkin (a box style and custom styles).
 namespace UnityEngine
 {
     public sealed class GUISkin : Object
     {
-        public GUIStyle box { get; set; }
-        public GUIStyle[] customStyles { get; set; }
+        public GUIStyle box { get; set; } = new GUIStyle();
+        public GUIStyle label { get; set; } = new GUIStyle();
+        public GUIStyle button { get; set; } = new GUIStyle();
+        public GUIStyle[] customStyles { get; set; } = { new GUIStyle() };
     }
 }

@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: GUIStyle (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: GUIStyle (holds its settings).
 namespace UnityEngine
 {
     public sealed class GUIStyle

@@ -1,12 +1,9 @@
-// Stand-in for UnityEngine: HeaderAttribute (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: HeaderAttribute (an inspector heading).
 namespace UnityEngine
 {
     public class HeaderAttribute : PropertyAttribute
     {
-        public HeaderAttribute(string header) { }
+        public readonly string header;
+        public HeaderAttribute(string header) { this.header = header; }
     }
 }

@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: KeyCode (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: KeyCode (the keys the scripts read).
 namespace UnityEngine
 {
     public enum KeyCode

@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine: Light (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Light (holds its settings).
 namespace UnityEngine
 {
     public sealed class Light : Behaviour
     {
         public LightShadows shadows { get; set; }
+        public float intensity { get; set; } = 1;
+        public Color color { get; set; } = Color.white;
     }
 }

@@ -1,13 +1,10 @@
-// Stand-in for UnityEngine: LightShadows (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: LightShadows.
 namespace UnityEngine
 {
     public enum LightShadows
     {
-        Hard,
         None,
+        Hard,
+        Soft,
     }
 }

@@ -1,15 +1,16 @@
-// Stand-in for UnityEngine: Material (generated skeleton).
+// Stand-in for UnityEngine: Material (a shader and named textures).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Material : Object
     {
-        public Material(Shader shader) { }
-        public Texture mainTexture { get; set; }
+        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+        public Material(Shader shader) { this.shader = shader ?? throw new ArgumentNullException(nameof(shader)); }
         public Shader shader { get; set; }
-        public void SetTexture(string propertyName, Texture texture) { throw new System.NotImplementedException(); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public Texture GetTexture(string propertyName) => textures.TryGetValue(propertyName, out var t) ? t : null;
+        public void SetTexture(string propertyName, Texture texture) => textures[propertyName] = texture;
     }
 }

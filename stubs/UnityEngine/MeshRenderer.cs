@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: MeshRenderer (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: MeshRenderer.
 namespace UnityEngine
 {
     public class MeshRenderer : Renderer

@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine: NetworkReachability (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: NetworkReachability.
 namespace UnityEngine
 {
     public enum NetworkReachability
     {
         NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork,
     }
 }

@@ -1,13 +1,14 @@
-// Stand-in for UnityEngine: ParticleSystem (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: ParticleSystem (alive for `duration` seconds of scaled time after Play).
 namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
     {
-        public bool IsAlive() { throw new System.NotImplementedException(); }
-        public void Play() { throw new System.NotImplementedException(); }
+        public float duration = 2;
+        float playTime = float.NegativeInfinity;
+
+        public bool isPlaying => IsAlive();
+        public void Play() => playTime = Time.time;
+        public void Stop() => playTime = float.NegativeInfinity;
+        public bool IsAlive() => Time.time < playTime + duration;
     }
 }

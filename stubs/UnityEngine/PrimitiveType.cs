@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: PrimitiveType (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: PrimitiveType (GameObject.CreatePrimitive).
 namespace UnityEngine
 {
     public enum PrimitiveType

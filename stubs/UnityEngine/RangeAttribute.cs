@@ -1,12 +1,9 @@
-// Stand-in for UnityEngine: RangeAttribute (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: RangeAttribute (an inspector slider range).
 namespace UnityEngine
 {
     public sealed class RangeAttribute : PropertyAttribute
     {
-        public RangeAttribute(float min, float max) { }
+        public readonly float min, max;
+        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
     }
 }

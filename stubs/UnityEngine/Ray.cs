@@ -1,11 +1,11 @@
-// Stand-in for UnityEngine: Ray (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Ray (origin + normalized direction).
 namespace UnityEngine
 {
     public struct Ray
     {
+        public Vector3 origin;
+        public Vector3 direction;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 }

@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: RaycastHit (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: RaycastHit (filled by Physics.Raycast).
 namespace UnityEngine
 {
     public struct RaycastHit
@@ -11,5 +7,8 @@ namespace UnityEngine
         public Collider collider { get; set; }
         public Vector3 normal { get; set; }
         public Vector3 point { get; set; }
+        public float distance { get; set; }
+        public Transform transform => collider != null ? collider.transform : null;
+        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 }

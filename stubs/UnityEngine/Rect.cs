@@ -1,19 +1,22 @@
-// Stand-in for UnityEngine: Rect (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Rect (x, y = top-left in GUI space).
 namespace UnityEngine
 {
     public struct Rect
     {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
         public Rect() { }
-        public Rect(float left, float top, float width, float height) { }
-        public float xMax { get; set; }
-        public float xMin { get; set; }
-        public float yMax { get; set; }
-        public float yMin { get; set; }
-        public static bool operator ==(Rect lhs, Rect rhs) { throw new System.NotImplementedException(); }
-        public static bool operator !=(Rect lhs, Rect rhs) { throw new System.NotImplementedException(); }
+        public Rect(float left, float top, float width, float height) { x = left; y = top; this.width = width; this.height = height; }
+        public float xMin { get => x; set { width += x - value; x = value; } }
+        public float yMin { get => y; set { height += y - value; y = value; } }
+        public float xMax { get => x + width; set => width = value - x; }
+        public float yMax { get => y + height; set => height = value - y; }
+        public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
+        public static bool operator ==(Rect lhs, Rect rhs) => lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
+        public static bool operator !=(Rect lhs, Rect rhs) => !(lhs == rhs);
+        public override bool Equals(object o) => o is Rect r && this == r;
+        public override int GetHashCode() => System.HashCode.Combine(x, y, width, height);
     }
 }

@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine: RenderTextureFormat (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: RenderTextureFormat.
 namespace UnityEngine
 {
     public enum RenderTextureFormat
     {
         ARGB32,
+        Depth,
+        Default = 7,
     }
 }

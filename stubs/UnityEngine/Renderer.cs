@@ -1,13 +1,10 @@
-// Stand-in for UnityEngine: Renderer (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Renderer (holds its material and visibility).
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled { get; set; }
+        public bool enabled { get; set; } = true;
         public Material material { get; set; }
+        public Material sharedMaterial { get => material; set => material = value; }
     }
 }

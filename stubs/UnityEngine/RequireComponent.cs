@@ -1,13 +1,10 @@
-// Stand-in for UnityEngine: RequireComponent (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: RequireComponent (AddComponent adds the required component first).
 namespace UnityEngine
 {
     [System.AttributeUsage(System.AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : System.Attribute
     {
-        public RequireComponent(System.Type requiredComponent) { }
+        public readonly System.Type type;
+        public RequireComponent(System.Type requiredComponent) { type = requiredComponent; }
     }
 }

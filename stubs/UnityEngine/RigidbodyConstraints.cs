@@ -1,12 +1,18 @@
-// Stand-in for UnityEngine: RigidbodyConstraints (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: RigidbodyConstraints (flags honoured by Physics.Step).
 namespace UnityEngine
 {
+    [System.Flags]
     public enum RigidbodyConstraints
     {
-        None,
+        None = 0,
+        FreezePositionX = 2,
+        FreezePositionY = 4,
+        FreezePositionZ = 8,
+        FreezeRotationX = 16,
+        FreezeRotationY = 32,
+        FreezeRotationZ = 64,
+        FreezePosition = 14,
+        FreezeRotation = 112,
+        FreezeAll = 126,
     }
 }

@@ -1,14 +1,10 @@
-// Stand-in for UnityEngine: Screen (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Screen (a 1280x720 landscape screen; the host may set another size).
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int height { get; set; }
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; }
-        public static int width { get; set; }
     }
 }

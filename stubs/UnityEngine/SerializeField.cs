@@ -1,12 +1,8 @@
-// Stand-in for UnityEngine: SerializeField (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: SerializeField (a private field Instantiate copies).
 namespace UnityEngine
 {
+    [System.AttributeUsage(System.AttributeTargets.Field)]
     public sealed class SerializeField : System.Attribute
     {
-        public SerializeField() { }
     }
 }

@@ -1,12 +1,8 @@
-// Stand-in for UnityEngine: Shader (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Shader (Find gives a shader of that name for any name; shaders are art).
 namespace UnityEngine
 {
     public class Shader : Object
     {
-        public static Shader Find(string name) { throw new System.NotImplementedException(); }
+        public static Shader Find(string name) => new Shader { name = name };
     }
 }

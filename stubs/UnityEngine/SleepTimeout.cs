@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: SleepTimeout (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: SleepTimeout.
 namespace UnityEngine
 {
     public static class SleepTimeout

@@ -1,12 +1,9 @@
-// Stand-in for UnityEngine: TextAsset (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: TextAsset (the text of a data file).
 namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        public string text { get; set; }
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; }
     }
 }

@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: Texture (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Texture (an image; no pixels here).
 namespace UnityEngine
 {
     public class Texture : Object

@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: Texture2D (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Texture2D (an image; no pixels here).
 namespace UnityEngine
 {
     public sealed class Texture2D : Texture

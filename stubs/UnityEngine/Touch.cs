@@ -1,8 +1,4 @@
-// Stand-in for UnityEngine: Touch (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Touch (a finger on the screen, in pixels).
 namespace UnityEngine
 {
     public struct Touch

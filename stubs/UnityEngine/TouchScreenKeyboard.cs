@@ -1,15 +1,11 @@
-// Stand-in for UnityEngine: TouchScreenKeyboard (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: TouchScreenKeyboard (there is none: isSupported is false).
 namespace UnityEngine
 {
     public sealed class TouchScreenKeyboard
     {
+        public static bool isSupported => false;
         public bool done { get; set; }
-        public static bool isSupported { get; set; }
         public string text { get; set; }
-        public static TouchScreenKeyboard Open(string text) { throw new System.NotImplementedException(); }
+        public static TouchScreenKeyboard Open(string text) => new TouchScreenKeyboard { text = text };
     }
 }

@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine: TransparencySortMode (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: TransparencySortMode.
 namespace UnityEngine
 {
     public enum TransparencySortMode
     {
+        Default,
+        Perspective,
         Orthographic,
     }
 }

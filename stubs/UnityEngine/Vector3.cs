@@ -1,34 +1,53 @@
-// Stand-in for UnityEngine: Vector3 (generated skeleton).
+// Stand-in for UnityEngine: Vector3 (left-handed, y up, forward = +z).
 using System;
-using System.Collections;
-using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
     public struct Vector3
     {
-        public Vector3(float x, float y, float z) { }
-        public static Vector3 back { get; set; }
-        public static Vector3 forward { get; set; }
-        public static Vector3 left { get; set; }
-        public float magnitude { get; set; }
-        public Vector3 normalized { get { throw new System.NotImplementedException(); } }
-        public static Vector3 one { get; set; }
-        public static Vector3 right { get; set; }
-        public static Vector3 up { get; set; }
         public float x;
         public float y;
         public float z;
-        public static Vector3 zero { get; set; }
-        public static float Angle(Vector3 from, Vector3 to) { throw new System.NotImplementedException(); }
-        public static float Distance(Vector3 a, Vector3 b) { throw new System.NotImplementedException(); }
-        public static Vector3 Lerp(Vector3 from, Vector3 to, float t) { throw new System.NotImplementedException(); }
-        public static Vector3 operator +(Vector3 a, Vector3 b) { throw new System.NotImplementedException(); }
-        public static Vector3 operator /(Vector3 a, float d) { throw new System.NotImplementedException(); }
-        public static bool operator ==(Vector3 lhs, Vector3 rhs) { throw new System.NotImplementedException(); }
-        public static bool operator !=(Vector3 lhs, Vector3 rhs) { throw new System.NotImplementedException(); }
-        public static Vector3 operator *(Vector3 a, float d) { throw new System.NotImplementedException(); }
-        public static Vector3 operator -(Vector3 a, Vector3 b) { throw new System.NotImplementedException(); }
-        public static Vector3 operator -(Vector3 a) { throw new System.NotImplementedException(); }
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public static Vector3 zero => new Vector3(0, 0, 0);
+        public static Vector3 one => new Vector3(1, 1, 1);
+        public static Vector3 up => new Vector3(0, 1, 0);
+        public static Vector3 down => new Vector3(0, -1, 0);
+        public static Vector3 right => new Vector3(1, 0, 0);
+        public static Vector3 left => new Vector3(-1, 0, 0);
+        public static Vector3 forward => new Vector3(0, 0, 1);
+        public static Vector3 back => new Vector3(0, 0, -1);
+        public float sqrMagnitude => x * x + y * y + z * z;
+        public float magnitude => MathF.Sqrt(sqrMagnitude);
+        public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+        public float this[int i]
+        {
+            get => i == 0 ? x : i == 1 ? y : z;
+            set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
+        }
+        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+        public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y), MathF.Min(a.z, b.z));
+        public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(MathF.Max(a.x, b.x), MathF.Max(a.y, b.y), MathF.Max(a.z, b.z));
+        public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+        public static Vector3 Lerp(Vector3 from, Vector3 to, float t) { t = Mathf.Clamp01(t); return from + (to - from) * t; }
+        public static float Angle(Vector3 from, Vector3 to)
+        {
+            float d = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+            return d < 1e-15f ? 0 : MathF.Acos(Mathf.Clamp(Dot(from, to) / d, -1, 1)) * Mathf.Rad2Deg;
+        }
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
+        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static Vector3 operator *(float d, Vector3 a) => a * d;
+        public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+        public static bool operator ==(Vector3 lhs, Vector3 rhs) => (lhs - rhs).sqrMagnitude < 1e-10f;
+        public static bool operator !=(Vector3 lhs, Vector3 rhs) => !(lhs == rhs);
+        public override bool Equals(object o) => o is Vector3 v && x == v.x && y == v.y && z == v.z;
+        public override int GetHashCode() => HashCode.Combine(x, y, z);
+        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
     }
 }

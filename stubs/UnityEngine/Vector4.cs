@@ -1,12 +1,12 @@
-// Stand-in for UnityEngine: Vector4 (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: Vector4.
 namespace UnityEngine
 {
     public struct Vector4
     {
-        public Vector4(float x, float y, float z, float w) { }
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 }

@@ -1,13 +1,52 @@
-// Stand-in for UnityEngine: WWW (generated skeleton).
+// Stand-in for UnityEngine: WWW (a real HTTP GET in a background task; WWW_REDIRECT=http://127.0.0.1:PORT sends every request there, keeping path and query).
+// A coroutine can `yield return` it: as an IEnumerator it runs until the download is done.
 using System;
 using System.Collections;
-using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW : System.IDisposable
+    public sealed class WWW : IDisposable, IEnumerator
     {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly Task<(byte[] bytes, string error)> task;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            task = Task.Run(() => Get(url));
+        }
+
+        static async Task<(byte[], string)> Get(string url)
+        {
+            try
+            {
+                var redirect = Environment.GetEnvironmentVariable("WWW_REDIRECT");
+                if (!string.IsNullOrEmpty(redirect)) url = redirect.TrimEnd('/') + new Uri(url).PathAndQuery;
+                using var response = await client.GetAsync(url);
+                var body = await response.Content.ReadAsByteArrayAsync();
+                return (body, response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase);
+            }
+            catch (Exception e)
+            {
+                return (new byte[0], e.Message);
+            }
+        }
+
+        public string url { get; }
+        public bool isDone => task.IsCompleted;
+        public float progress => isDone ? 1 : 0;
+        public byte[] bytes => task.Result.bytes;
+        public string error => task.Result.error;
+        public string text => new System.IO.StreamReader(new System.IO.MemoryStream(bytes), System.Text.Encoding.UTF8).ReadToEnd();
+        public Texture2D texture => new Texture2D { name = url };
+
+        public object Current => null;
+        public bool MoveNext() => !isDone;
+        public void Reset() { }
         public void Dispose() { }
-        public static string EscapeURL(string s) { throw new System.NotImplementedException(); }
+
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s).Replace("%20", "+");
     }
 }

@@ -1,12 +1,7 @@
-// Stand-in for UnityEngine: WaitForEndOfFrame (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: WaitForEndOfFrame (a coroutine resumes after OnGUI of this frame).
 namespace UnityEngine
 {
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
-        public WaitForEndOfFrame() { }
     }
 }

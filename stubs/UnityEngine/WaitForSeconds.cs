@@ -1,12 +1,9 @@
-// Stand-in for UnityEngine: WaitForSeconds (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine: WaitForSeconds (a coroutine resumes after that much scaled time).
 namespace UnityEngine
 {
     public sealed class WaitForSeconds : YieldInstruction
     {
-        public WaitForSeconds(float seconds) { }
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 }

@@ -1,7 +1,4 @@
-// Stand-in for tk2d: tk2dFontData (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for 2D Toolkit: tk2dFontData, a font asset (a plain holder).
 using UnityEngine;
 
 public class tk2dFontData : MonoBehaviour

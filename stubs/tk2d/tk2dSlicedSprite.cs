@@ -1,7 +1,4 @@
-// Stand-in for tk2d: tk2dSlicedSprite (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for 2D Toolkit: tk2dSlicedSprite, a sprite stretched to its dimensions.
 using UnityEngine;
 
 public class tk2dSlicedSprite : tk2dBaseSprite

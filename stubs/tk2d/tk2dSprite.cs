@@ -1,9 +1,4 @@
-// Stand-in for tk2d: tk2dSprite (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for 2D Toolkit: tk2dSprite.
 public class tk2dSprite : tk2dBaseSprite
 {
 }

@@ -1,9 +1,7 @@
-// Stand-in for tk2d: tk2dSpriteAnimation (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for 2D Toolkit: tk2dSpriteAnimation, a library of animation clips.
 using UnityEngine;
 
 public class tk2dSpriteAnimation : MonoBehaviour
 {
+    public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
 }

@@ -1,9 +1,4 @@
-// Stand-in for tk2d: tk2dSpriteDefinition (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for 2D Toolkit: tk2dSpriteDefinition, one sprite of a collection.
 public class tk2dSpriteDefinition
 {
     public string name;

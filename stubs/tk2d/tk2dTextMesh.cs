@@ -1,13 +1,12 @@
-// Stand-in for tk2d: tk2dTextMesh (generated skeleton).
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for 2D Toolkit: tk2dTextMesh, a text label keeping its text, color and font.
 using UnityEngine;
 
 public class tk2dTextMesh : MonoBehaviour
 {
-    public Color color { get; set; }
+    public Color color { get; set; } = Color.white;
     public tk2dFontData font { get; set; }
     public string text { get; set; }
-    public void Commit() { throw new System.NotImplementedException(); }
+
+    // Rebuilds the mesh in 2D Toolkit; there is no mesh here.
+    public void Commit() { }
 }

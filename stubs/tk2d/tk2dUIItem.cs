@@ -1,12 +1,14 @@
-// Stand-in for tk2d: tk2dUIItem (generated skeleton).
+// Stand-in for 2D Toolkit: tk2dUIItem, a touchable UI item; the host presses, releases and clicks it.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class tk2dUIItem : MonoBehaviour
 {
-    public event System.Action OnClick;
-    public event System.Action OnDown;
-    public event System.Action OnUp;
+    public event Action OnClick;
+    public event Action OnDown;
+    public event Action OnUp;
+
+    public void Press() { if (OnDown != null) OnDown(); }
+    public void Release() { if (OnUp != null) OnUp(); }
+    public void Click() { if (OnClick != null) OnClick(); }
 }
