@@ -1,6 +1,5 @@
 // Builds the game scene in code from the game's classes (SCENE.md): managers, world, menus and the prefabs code loads by name.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -76,13 +75,13 @@ public static class SceneBuilder
         loader.buildingPrefabs = Names(level, "Buildings").Select(Building).ToArray();
         loader.propPrefabs = Names(level, "Props").Select(Prop).ToArray();
         loader.allowRotation = true;
-        gc.tunnelPrefab = Prefab("tunnelPrefab");
-        gc.noTunnelPrefab = Prefab("noTunnelPrefab");
-        gc.cliffPrefab = Prefab("cliffPrefab");
-        gc.cliffCornerPrefab = Prefab("cliffCornerPrefab");
-        gc.canalPrefab = Prefab("canalPrefab");
+        gc.tunnelPrefab = Edge("tunnelPrefab", 100);
+        gc.noTunnelPrefab = Edge("noTunnelPrefab", 100);
+        gc.cliffPrefab = Edge("cliffPrefab", 50);
+        gc.cliffCornerPrefab = Edge("cliffCornerPrefab", 20);
+        gc.canalPrefab = Edge("canalPrefab", 100);
         Add<RippleRotator>(Go("ripple", gc.canalPrefab));
-        gc.startPiecePrefab = Prefab("startPrefab");
+        gc.startPiecePrefab = Edge("startPrefab", 100);
         foreach (var (x, z) in new[] { (-4, 10), (4, 10), (-4, 25), (4, 25) })
             Add<SpawnPoint>(Go("SpawnPoint", gc.startPiecePrefab)).transform.localPosition = new Vector3(x, 1, z);
 
@@ -215,6 +214,8 @@ public static class SceneBuilder
         giftBox.coinPrefab = Prefab("Coin");
         Add<Rigidbody>(giftBox.coinPrefab);
         Fill(giftBox);
+        endMP.giftPanel.giftBox = giftBox;
+        endMP.giftPanel.background = background;
         Fill(endMP.giftPanel);
         Fill(endMP, "houseAd", "loadingPanel");
 
@@ -405,6 +406,16 @@ public static class SceneBuilder
         box.size = new Vector3(400, 1, 400);
         if (name.Contains("Canal") || name.Contains("Water")) Add<RippleRotator>(Go("ripple", go));
         return g;
+    }
+
+    // An edge piece faces into its tile (local +z); a wall just outside on the building layer keeps AI cars in.
+    static GameObject Edge(string name, float width)
+    {
+        var go = Prefab(name);
+        var wall = Add<BoxCollider>(Go("wall", go, layer: GameLayers.BUILDING_LAYER));
+        wall.center = new Vector3(0, 5, -10);
+        wall.size = new Vector3(width, 10, 20);
+        return go;
     }
 
     static BuildingPiece Building(string name)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine: WWW (a real HTTP GET in a background task; WWW_REDIRECT=http://127.0.0.1:PORT sends every request there, keeping path and query).
+// Stand-in for UnityEngine: WWW (a real HTTP GET in a background task; WWW_REDIRECT=http://127.0.0.1:PORT sends every request there, keeping path and query; unset, requests go to 127.0.0.1).
 // A coroutine can `yield return` it: as an IEnumerator it runs until the download is done.
 using System;
 using System.Collections;
@@ -23,7 +23,7 @@ namespace UnityEngine
             try
             {
                 var redirect = Environment.GetEnvironmentVariable("WWW_REDIRECT");
-                if (!string.IsNullOrEmpty(redirect)) url = redirect.TrimEnd('/') + new Uri(url).PathAndQuery;
+                url = (string.IsNullOrEmpty(redirect) ? "http://127.0.0.1" : redirect.TrimEnd('/')) + new Uri(url).PathAndQuery;
                 using var response = await client.GetAsync(url);
                 var body = await response.Content.ReadAsByteArrayAsync();
                 return (body, response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase);
