@@ -1,10 +1,11 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Every test starts from an empty engine and an empty PREFS_FILE of its own run.
+// Every test starts from an empty engine, server and native side, and an empty PREFS_FILE of its own run.
 public static class Fixture
 {
     static readonly string prefsFile = Path.Combine(Path.GetTempPath(), "tests-prefs-" + Guid.NewGuid().ToString("N") + ".json");
@@ -12,7 +13,36 @@ public static class Fixture
     public static void Fresh()
     {
         Environment.SetEnvironmentVariable("PREFS_FILE", prefsFile);
+        Environment.SetEnvironmentVariable("WWW_REDIRECT", "http://127.0.0.1:9");
         File.Delete(prefsFile);
         Engine.Reset();
+        PhotonNetwork.ResetServer();
+        AVAndroidInterface.Reset();
+        GameData.InTutorial = false;
+        GameData.mapSize = 2;
+        GameData.targetScore = 25;
+        GameData.roundTime = GameConstants.ROUND_TIME;
+        GameData.ShowRate = false;
+    }
+
+    // The game scene as the host starts it, after `wait 2`.
+    public static void Game(params string[] prefs)
+    {
+        Fresh();
+        SceneBuilder.BuildGame();
+        Engine.Frame();
+        Run("wait 2");
+    }
+
+    // Host commands, as typed; the screen print is returned.
+    public static string Run(params string[] commands)
+    {
+        foreach (var c in commands) Program.Execute(c);
+        return Program.Screen();
+    }
+
+    public static void NoExceptions()
+    {
+        Assert.Empty(Engine.Exceptions);
     }
 }

@@ -31,11 +31,7 @@ public static class PhotonNetwork
 
     public static bool connected => connectionStateDetailed >= PeerState.ConnectedToMaster && connectionStateDetailed <= PeerState.Leaving;
     public static bool connectedAndReady => connectionStateDetailed == PeerState.ConnectedToMaster || connectionStateDetailed == PeerState.JoinedLobby || connectionStateDetailed == PeerState.Joined;
-    public static bool insideLobby => connectionStateDetailed == PeerState.JoinedLobby;
-    public static bool inRoom => connectionStateDetailed == PeerState.Joined;
     public static bool isMasterClient => room != null && room.players[0] == player;
-    public static PhotonPlayer[] playerList => room == null ? new PhotonPlayer[0] : room.players.ToArray();
-    public static PhotonPlayer[] otherPlayers => playerList.Where(p => p != player).ToArray();
     public static string playerName { get => player.name; set => player.name = value; }
 
     public static bool ConnectUsingSettings(string gameVersion)
