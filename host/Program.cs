@@ -24,6 +24,7 @@ public static class Program
             catch (FormatException e) { Console.WriteLine("error: " + e.Message); }
             catch (ArgumentException e) { Console.WriteLine("error: " + e.Message); }
         }
+        Execute("quit");
         return 0;
     }
 
@@ -56,6 +57,8 @@ public static class Program
                 Engine.Broadcast("OnApplicationFocus", words[0] == "resume");
                 break;
             case "screen": Console.Write(Screen()); break;
+            case "quit": PlayerPrefs.Save(); break; // Unity writes the prefs when the application quits
+            case "call": Call(arg); break;
             default: Console.WriteLine("error: unknown command: " + commandLine); break;
         }
     }
@@ -70,6 +73,18 @@ public static class Program
     public static string Path(GameObject go)
     {
         return go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
+    }
+
+    // `call Type.Method`: a caller outside the menus (e.g. MenuManager.ShowLobby) calls a public method without
+    // arguments on the live behaviour of that type, then one frame runs.
+    static void Call(string arg)
+    {
+        int dot = arg.LastIndexOf('.');
+        var b = dot < 0 ? null : Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(x => x.GetType().Name == arg.Substring(0, dot));
+        var m = b?.GetType().GetMethod(arg.Substring(dot + 1), Type.EmptyTypes);
+        if (m == null) { Console.WriteLine("error: nothing to call: " + arg); return; }
+        m.Invoke(b, null);
+        Engine.Frame();
     }
 
     static void Error(string path)
@@ -151,16 +166,18 @@ public static class Program
         foreach (AVMsgBox box in Object.FindObjectsOfType<AVMsgBox>()) Box(s, box, box.panel, box.titleText, box.messageText);
         foreach (AVTextInputBox box in Object.FindObjectsOfType<AVTextInputBox>()) Box(s, box, box.PanelParent, box.MainTextLabel, box.InputTextLabel);
         foreach (string item in GUI.Items) s.AppendLine(item);
+        foreach (AVAdRenderer ad in Object.FindObjectsOfType<AVAdRenderer>())
+            s.AppendLine("house ad " + ad.name + ": " + (ad.renderer.enabled ? ad.renderer.material.mainTexture?.name : "none"));
         GameController gc = Object.FindObjectOfType(typeof(GameController)) as GameController;
         if (gc == null) return s.ToString();
         s.AppendLine("tiles: " + gc.tiles.Count);
-        bool lobbyScores = NetworkManager.Instance != null && NetworkManager.Instance.IsPlayingMultiplayer() && !GameData.InTutorial;
+        bool lobbyScores = NetworkManager.Instance != null && NetworkManager.Instance.IsPlayingMultiplayer() && PhotonNetwork.room != null; // as LevelInfo: rounds without a room keep scores on the cars
         Motor[] cars = Object.FindObjectsOfType<Motor>().Where(m => m.gameObject.layer != GameLayers.CHARACTER_SELECT_LAYER).ToArray();
         foreach (Motor car in cars)
         {
             LobbyInfo info = Object.FindObjectsOfType<LobbyInfo>().FirstOrDefault(l => l.playerID == car.GetMyID());
             s.AppendLine("car " + car.name + ": position " + V(car.transform.position) + " heading " + car.transform.eulerAngles.y.ToString("0")
-                + " score " + (lobbyScores && info != null ? info.score : car.score));
+                + " score " + (lobbyScores && info != null ? info.score : car.score) + (car.name != car.prefabName ? " (" + car.prefabName + ")" : ""));
         }
         LevelInfo level = LevelInfo.Instance;
         if (level != null && level.currentEscaperID != -1)

@@ -34,10 +34,9 @@ public static class SceneBuilder
         Fill(am, "gameRoot");
         Add<AudioEnabler>(Go("AudioEnabler"));
         var fx = Add<FXManager>(Go("FXManager"));
-        var mm = Add<MenuManager>(Go("MenuManager"));
-        var music = Add<AudioSource>(Go("music", mm.gameObject));
+        var mmGo = Go("MenuManager"); // its MenuManager is added after the settings toggles (UI below)
+        var music = Add<AudioSource>(Go("music", mmGo));
         music.enabled = false;
-        mm.audioSources = new[] { music };
 
         // World: camera rig, listener, light, flag, target disk, and the camera the car previews are seen with.
         var rig = Go("CameraHolder");
@@ -79,6 +78,7 @@ public static class SceneBuilder
         gc.noTunnelPrefab = Edge("noTunnelPrefab", 100);
         gc.cliffPrefab = Edge("cliffPrefab", 50);
         gc.cliffCornerPrefab = Edge("cliffCornerPrefab", 20);
+        foreach (var cliff in new[] { gc.cliffPrefab, gc.cliffCornerPrefab }) Add<RippleRotator>(Go("ripple", cliff)); // the sea below the cliffs
         gc.canalPrefab = Edge("canalPrefab", 100);
         Add<RippleRotator>(Go("ripple", gc.canalPrefab));
         gc.startPiecePrefab = Edge("startPrefab", 100);
@@ -88,6 +88,7 @@ public static class SceneBuilder
         // Prefabs loaded by name.
         var renderCam = Prefab("RenderCamera");
         Add<Camera>(renderCam);
+        renderCam.transform.position = new Vector3(0, -1000, 0); // car previews are staged off the play area (flag and cars stay clear of them)
         var levelInfo = Prefab("LevelInfo");
         Add<LevelInfo>(levelInfo);
         Add<PhotonView>(levelInfo);
@@ -97,6 +98,19 @@ public static class SceneBuilder
         Add<PhotonView>(lobbyInfo);
         Resources.Register("LobbyInfo", lobbyInfo);
         var cars = Cars();
+        // Traffic: VehicleManager instantiates its non-hostile prefabs by name (SCENE.md, Vehicle: boxCollider, centerOfGravity).
+        var traffic = Prefab("trafficCar");
+        traffic.layer = GameLayers.NON_HOSTILE_VEHICLE_LAYER;
+        Add<Rigidbody>(traffic).useGravity = false;
+        Add<PhotonView>(traffic);
+        Add<AudioSource>(traffic);
+        var trafficCar = Add<NonHostileVehicle>(traffic);
+        trafficCar.boxCollider = Add<BoxCollider>(traffic);
+        trafficCar.boxCollider.center = new Vector3(0, 1.1f, 0);
+        trafficCar.boxCollider.size = new Vector3(2.5f, 2, 5);
+        trafficCar.centerOfGravity = Go("centerOfGravity", traffic);
+        Resources.Register("trafficCar", traffic);
+        Add<VehicleManager>(Go("VehicleManager")).nonHostilePrefabs = new[] { traffic };
 
         // UI: menus at 500 above the world, so their colliders never meet the cars.
         var ui = Go("UI");
@@ -110,6 +124,7 @@ public static class SceneBuilder
         Sprite<tk2dSlicedSprite>(bar, "coin-bar");
         var adjuster = Add<BarAdjuster>(bar);
         adjuster.targetLeft = Go("coinIcon", topBar.gameObject).transform;
+        adjuster.targetLeft.localPosition = new Vector3(-2, 0, 0);
         adjuster.targetRight = topBar.coinTxt.transform;
         adjuster.textTransform = topBar.coinTxt.transform;
         var sparkle = Go("sparkle", adjuster.targetLeft.gameObject);
@@ -120,9 +135,15 @@ public static class SceneBuilder
         anim.playAutomatically = true;
         Add<Sparkle>(sparkle).sparkle = anim;
         var houseAd = Go("HouseAd", ui, false);
+        Add<MeshRenderer>(houseAd).material = new Material(shader);
+        Add<AVAdRenderer>(houseAd).slotName = "Interstitial";
 
+        // The settings toggles start before MenuManager (a script order): a toggle flips itself before the click
+        // handlers SettingsScreen.MyStart adds read its state.
+        var settings = Fill(Menu<SettingsScreen>(ui, true, true));
+        var mm = Add<MenuManager>(mmGo);
+        mm.audioSources = new[] { music };
         var start = Menu<StartScreen>(ui, false, true);
-        var settings = Menu<SettingsScreen>(ui, true, true);
         var hud = Menu<HUD>(ui, false, false);
         var carSelect = Menu<CharacterSelectScreen>(ui, true, true);
         var preGame = Menu<PreGameLobby>(ui, true, false);
@@ -233,6 +254,12 @@ public static class SceneBuilder
         hatch.charScreen = carSelect;
         hatch.parentHasBackGround = true;
         Fill(hatch, "previousMonster", "eggHolder", "carHolder", "houseAd");
+        // Rarity titles and "try again" are art the code toggles; here they read as the label they show.
+        foreach (var (title, text) in new[] { (carSelect.commonTitle, "Common"), (carSelect.rareTitle, "Rare"), (carSelect.exoticTitle, "Exotic"),
+            (carSelect.epicTitle, "Epic"), (carSelect.hiddenTitle, "Hidden"), (carSelect.IAPOnlyTitle, "Store only"), (hatch.commonTxt, "Common"),
+            (hatch.rareTxt, "Rare"), (hatch.exoticTxt, "Exotic"), (hatch.epicTxt, "Epic"), (hatch.tryAgainTxt, "Try again") })
+            Fill(Add<tk2dTextMesh>(title)).text = text;
+        endMP.characterBtn.gameObject.SetActive(false); // MyUpdate shows it once coins reach 100, "N To go" until then
         hidden.characterSelectScreen = carSelect;
         hidden.carCamera = charCam;
         var secret = cars.First(c => c.rarity == Motor.Rarity.HIDDEN);

@@ -45,6 +45,8 @@ public class AVAchievementManager : MonoBehaviour
 				}
 			}
 		}
+		// Nothing else calls SaveAll: without it progress short of the goal was lost on restart.
+		this.SaveAll();
 	}
 
 	public void ResetOneRunAchievements()

@@ -41,7 +41,7 @@ public class LevelInfo : Photon.MonoBehaviour {
 		m_Instance = null;
 	}
 
-	private bool isSinglePlayer;
+	internal bool isSinglePlayer;
 	public void SetSinglePlayer(bool b) {
 		isSinglePlayer = true;
 		ResetScores ();
@@ -213,7 +213,7 @@ public class LevelInfo : Photon.MonoBehaviour {
 
         if (photonView.isMine || isSinglePlayer || GameData.InTutorial) {
 			inInvincibilityPeriod = (lastFlagPass + GameConstants.INVICIBILITY_TIME > Time.time);
-            if (!wasMine && !GameData.InTutorial)
+            if (!wasMine && !isSinglePlayer)
             {
                 if (this.gameState == GameState.LOBBY || this.gameState == GameState.PREGAME)
                 {
@@ -229,7 +229,7 @@ public class LevelInfo : Photon.MonoBehaviour {
             timeLeft -= Time.deltaTime;
             timeUsed += Time.deltaTime;
             if(timeLeft > 1)
-            if(gameState == GameState.LOBBY || (gameState == GameState.PREGAME && ( GameData.InTutorial || LobbyInfo.lobbiers.Count == PhotonNetwork.room.maxPlayers))){
+            if(gameState == GameState.LOBBY || (gameState == GameState.PREGAME && ( isSinglePlayer || LobbyInfo.lobbiers.Count == PhotonNetwork.room.maxPlayers))){
                 bool allReady = true;
                 for(int i = 0; i < LobbyInfo.lobbiers.Count && allReady; i++){
                     if(!LobbyInfo.lobbiers[i].isReady)
@@ -252,7 +252,7 @@ public class LevelInfo : Photon.MonoBehaviour {
                             NetworkManager.Instance.ConnectToPhoton();
                             SaveData.CompletedTutorial = true;
                         }
-                        gameState = GameState.END_MULTIPLAYER;
+                        gameState = isSinglePlayer && !GameData.InTutorial ? GameState.END_SINGLEPLAYER : GameState.END_MULTIPLAYER;
                         break;
                 case GameState.PREGAME:
                 case GameState.LOBBY:
@@ -268,7 +268,7 @@ public class LevelInfo : Photon.MonoBehaviour {
                     ResetFlagPosition();
                     NetworkManager.Instance.StartLevel();
                     created = true;
-                        if (!GameData.InTutorial)
+                        if (!isSinglePlayer)
                         {
                             CheckToMakeAI();
                         }
@@ -296,7 +296,7 @@ public class LevelInfo : Photon.MonoBehaviour {
         if(toNextCheck <= 0) {
             toNextCheck++;
             if(currentEscaperID != -1) {
-                if(NetworkManager.Instance.IsPlayingMultiplayer() && !GameData.InTutorial){
+                if(NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer){
                     LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
                     for(int i = 0; i < players.Length; i++){
                         if (players[i].playerID == currentEscaperID)
@@ -318,7 +318,7 @@ public class LevelInfo : Photon.MonoBehaviour {
                 }
                 ResetFlagPosition();
             }
-            if (NetworkManager.Instance.IsPlayingMultiplayer() && !GameData.InTutorial)
+            if (NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer)
             { 
                 LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
                 MenuManager.Instance.hud.UpdateScores(players);
@@ -332,7 +332,7 @@ public class LevelInfo : Photon.MonoBehaviour {
 
     public void AddFinalScore()
     {
-        if (NetworkManager.Instance.IsPlayingMultiplayer() && !GameData.InTutorial)
+        if (NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer)
         {
             LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
             for (int i = 0; i < players.Length; i++)
@@ -368,7 +368,7 @@ public class LevelInfo : Photon.MonoBehaviour {
     }
 
     public void ResetScores() {
-        if (NetworkManager.Instance.IsPlayingMultiplayer() && !GameData.InTutorial)
+        if (NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer)
         {
             LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
             for(int i = 0; i < players.Length; i++) {

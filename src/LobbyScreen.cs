@@ -49,6 +49,7 @@ public class LobbyScreen : Menu {
     }
 
     public override void MyEnable() {
+        ((StartScreen)MenuManager.Instance.startScreen).ClearLobbyInfo(); // as StartMulti does: the title's offline AI infos must not join the room's
         RefreshRooms();
 
         AnalyticsManager.LogPageView("Lobby");

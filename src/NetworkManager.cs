@@ -180,7 +180,7 @@ public class NetworkManager : Photon.PunBehaviour
     {
 		string[] IDs = gameController.GetIDS();
 		LevelInfo.Instance.IDs = IDs;
-		if(!GameData.InTutorial)
+		if(!LevelInfo.Instance.isSinglePlayer)
 		{
         	CreatePlayer();
 		}

@@ -76,7 +76,7 @@ public class SettingsScreen : Menu
 
 	void BatteryBtn_OnClick()
 	{
-		SaveData.HighQuality = batteryBtn.isSelected;
+		SaveData.HighQuality = !batteryBtn.isSelected;
 		Debug.Log("battery click " + SaveData.HighQuality);
 		SetQuality();
 	}

@@ -23,10 +23,12 @@ public static class Fixture
         GameData.targetScore = 25;
         GameData.roundTime = GameConstants.ROUND_TIME;
         GameData.ShowRate = false;
+        SaveData.CarChanged = null;
+        LobbyInfo.lobbiers.Clear();
     }
 
     // The game scene as the host starts it, after `wait 2`.
-    public static void Game(params string[] prefs)
+    public static void Game()
     {
         Fresh();
         SceneBuilder.BuildGame();

@@ -23,3 +23,16 @@ public class LaunchTests
         Fixture.NoExceptions();
     }
 }
+
+public class OfflineLaunchTests
+{
+    [Fact]
+    public void OfflineStartShowsNoInternetBox()
+    {
+        System.Environment.SetEnvironmentVariable("OFFLINE", "1");
+        try { Fixture.Game(); }
+        finally { System.Environment.SetEnvironmentVariable("OFFLINE", null); }
+        Assert.Contains("No Internet", Fixture.Run("screen"));
+        Fixture.NoExceptions();
+    }
+}

@@ -13,6 +13,7 @@ public static class AVAndroidInterface
     {
         Calls.Clear();
         Billing.Paid = false;
+        UnityAds.Available = true;
         Billing.Owned.Clear();
         GameServices.SignedIn = false;
         Notification.Scheduled.Clear();
@@ -177,7 +178,8 @@ public static class AVAndroidInterface
 
     public static class UnityAds
     {
-        public static bool IsVideoAvailable(string zone) { return true; }
+        public static bool Available = true; // only tests clear it: no video to show
+        public static bool IsVideoAvailable(string zone) { return Available; }
         public static void SetUp(string gameId) { Record("UnityAds.SetUp", gameId); }
         public static void ShowVideo(string zone) { Record("UnityAds.ShowVideo", zone); Play("AVUnityAdsManager", zone, true, () => { }); }
     }

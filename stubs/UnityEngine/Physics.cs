@@ -38,18 +38,33 @@ namespace UnityEngine
 
         public static void Step(float dt)
         {
+            // A Rigidbody does not move into a static solid collider it did not already overlap: that move is undone.
+            var walls = World().Where(b => b.rb is null && !b.c.isTrigger && Takes(b.c)).ToList();
+            var blocked = new List<(Body, Body)>();
             foreach (var rb in Object.FindObjectsOfType<Rigidbody>())
+            {
+                var own = World().Where(b => b.rb == rb && !(b.c is WheelCollider) && !b.c.isTrigger && Takes(b.c)).Select(b => b.c).ToList();
+                var before = own.Select(Fresh).SelectMany(b => walls.Where(w => Overlap(b, w))).ToHashSet();
+                var (p, r) = (rb.transform.position, rb.transform.rotation);
                 rb.Step(dt, World().Where(b => b.c is WheelCollider && b.rb == rb && Takes(b.c)).Select(b => (WheelCollider)b.c).ToList());
+                var hits = own.Select(Fresh).SelectMany(b => walls.Where(w => !before.Contains(w) && Overlap(b, w)).Select(w => (b, w))).ToList();
+                if (hits.Count == 0) continue;
+                rb.transform.position = p; rb.transform.rotation = r;
+                rb.velocity = rb.angularVelocity = Vector3.zero;
+                blocked.AddRange(hits);
+            }
             steps++;
             var bodies = World().Where(b => !(b.c is WheelCollider) && Takes(b.c)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             var entered = new List<(Body, Body)>();
+            foreach (var (a, b) in blocked)
+                if (now.Add(Key(a.c, b.c)) && !overlaps.Contains(Key(a.c, b.c))) entered.Add((a, b));
             for (int i = 0; i < bodies.Count && !(bodies[i].rb is null); i++)
                 for (int j = i + 1; j < bodies.Count; j++)
                 {
                     Body a = bodies[i], b = bodies[j];
                     if (ReferenceEquals(a.rb, b.rb) || !Overlap(a, b)) continue;
-                    var key = RuntimeHelpers.GetHashCode(a.c) < RuntimeHelpers.GetHashCode(b.c) ? (a.c, b.c) : (b.c, a.c);
+                    var key = Key(a.c, b.c);
                     now.Add(key);
                     if (!overlaps.Contains(key)) entered.Add((a, b));
                 }
@@ -60,6 +75,14 @@ namespace UnityEngine
                 Notify(a, b, trigger);
                 Notify(b, a, trigger);
             }
+        }
+
+        static (Collider, Collider) Key(Collider a, Collider b) => RuntimeHelpers.GetHashCode(a) < RuntimeHelpers.GetHashCode(b) ? (a, b) : (b, a);
+        static Body Fresh(Collider c)
+        {
+            var b = new Body { c = c, rb = c.attachedRigidbody, sr = -1 };
+            c.Shape(out b.min, out b.max, out b.sc, out b.sr);
+            return b;
         }
 
         static void Notify(Body self, Body other, bool trigger)
