@@ -20,7 +20,7 @@ public static class SceneBuilder
         prefabs = new List<GameObject>();
         fonts = new Dictionary<string, tk2dFontData>();
         sheet = Add<tk2dSpriteCollectionData>(Prefab("Sprites"));
-        shader = Shader.Find("TorriRo/Unlit/mobile");
+        shader = Shader.Find("Unlit");
 
         // Managers first: Start runs in creation order, and SCENE.md §7.2 wants these before the menus.
         var net = Add<NetworkManager>(Go("NetworkManager"));

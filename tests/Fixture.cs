@@ -43,6 +43,9 @@ public static class Fixture
         return Program.Screen();
     }
 
+    // A car's id from its store entry's display name.
+    public static string Car(string display) => System.Linq.Enumerable.First(AVAppConstants.InAppPurchases, i => i.Display == display).Name;
+
     public static void NoExceptions()
     {
         Assert.Empty(Engine.Exceptions);

@@ -31,7 +31,7 @@ public class OnlineTests
     [Fact]
     public void QuickPlayFillsTheRoomWithAIRanksPaysAndContinueLeaves()
     {
-        Online("smashycardollardollar");
+        Online(Fixture.Car("Dollar Dollar"));
         AVAndroidInterface.GameServices.SignedIn = true;
         var screen = Fixture.Run("tap StartScreen/lobbyBtn", "wait 1");
         Assert.Contains("menu: PreGameLobby", screen);

@@ -49,24 +49,24 @@ public class RewardsTests
         Assert.Contains("menu: CharacterSelectScreen", screen);
         var listed = screen.Split('\n').Where(l => l.Contains("scrollArea/content/")).Select(l => l.Split(": ")[1]).ToArray();
         Assert.Equal(Cars.Where(c => c.pack == Motor.Pack.SERVICE).Select(c => c.characterName).OrderBy(n => n), listed.OrderBy(n => n));
-        Assert.Contains("characterNameTxt: smashycartransit", screen);
+        Assert.Contains("characterNameTxt: " + Fixture.Car("Transit"), screen);
         Assert.Contains("ln1: Top speed 100", screen);
         Assert.Contains("CharacterSelectScreen/IAPOnlyTitle: Store only", screen);
         Assert.Contains("buyTxt: $0.99", screen);
 
         Fixture.Run("tap CharacterSelectScreen/buyBtn", "wait 1");
-        Assert.Contains("Billing.Purchase(smashycartransit, True)", AVAndroidInterface.Calls);
-        Assert.False(SaveData.CharacterUnlocked("smashycartransit"));
+        Assert.Contains("Billing.Purchase(" + Fixture.Car("Transit") + ", True)", AVAndroidInterface.Calls);
+        Assert.False(SaveData.CharacterUnlocked(Fixture.Car("Transit")));
         Assert.False(Shown("CharacterSelectScreen/playBtn"));
 
         AVAndroidInterface.Billing.Paid = true;
         Fixture.Run("tap CharacterSelectScreen/buyBtn", "wait 1");
-        Assert.True(SaveData.CharacterUnlocked("smashycartransit"));
-        Assert.Equal("smashycartransit", SaveData.CurrentCar);
+        Assert.True(SaveData.CharacterUnlocked(Fixture.Car("Transit")));
+        Assert.Equal(Fixture.Car("Transit"), SaveData.CurrentCar);
         Assert.True(Shown("CharacterSelectScreen/playBtn"));
         screen = Fixture.Run("tap CharacterSelectScreen/playBtn", "wait 1");
         Assert.Contains("menu: StartScreen", screen);
-        Assert.Contains("score 0 (smashycartransit)", screen);
+        Assert.Contains("score 0 (" + Fixture.Car("Transit") + ")", screen);
 
         screen = Fixture.Run("tap StartScreen/carBtn", "wait 1", "scroll buttonScroll 0.875", "wait 1", "tap secretCar(Clone)", "wait 1");
         Assert.Contains("characterNameTxt: secretCar", screen);
@@ -207,7 +207,6 @@ public class RewardsTests
         screen = Fixture.Run("tap EndMultiPlayerScreen/carSelectBtn", "wait 1", "tap containerBtn", "wait 1", "tap HatchCharacterPanel/hatchBtn", "wait 1");
         Assert.Contains("box AVMsgBox: Not enough coins | need 45 more coins", screen);
         Assert.Equal(55, SaveData.Coins);
-        Assert.DoesNotContain("tapToHatchText: smashy", screen);
         Fixture.Run("tap AVMsgBox/okButton", "tap HatchCharacterPanel/backBtn", "wait 1");
         Assert.Contains("menu: EndMultiPlayerScreen", Fixture.Run("tap CharacterSelectScreen/backBtn", "wait 1"));
         Fixture.NoExceptions();

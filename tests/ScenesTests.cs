@@ -138,7 +138,7 @@ public class ScenesTests
     [Fact]
     public void SceneComponentsRunInTheGame()
     {
-        Round("smashycarschoolbus", false);
+        Round(Fixture.Car("School Bus"), false);
         var audio = MyAudioManager.Instance.GetComponent<AudioSource>();
         Fixture.Run("tap StartScreen/optionsBtn");
         Assert.Equal("clickPos", audio.lastOneShot.name); // AudioEnabler unmuted, ButtonClickSound played
@@ -181,7 +181,7 @@ public class ScenesTests
     [Fact]
     public void SpecialsCoolDownAndReuseTheirParticles()
     {
-        Round("smashycarmrwhippy", true);
+        Round(Fixture.Car("Mr Whippy"), true);
         var seen = new HashSet<TrailParticle>();
         Fixture.Run("tap HUD/centreBtn", "wait 0.5");
         var drops = Object.FindObjectsOfType<TrailParticle>();
@@ -198,14 +198,14 @@ public class ScenesTests
         Assert.Subset(seen, new HashSet<TrailParticle>(drops));
         Assert.Equal(2, Program.Find("me").GetComponent<Motor>().specialsPlayed);
 
-        Round("smashycartraveller", true);
+        Round(Fixture.Car("Traveller"), true);
         Fixture.Run("tap HUD/centreBtn", "wait 1.5");
         var burst = Object.FindObjectsOfType<GameObject>().Where(g => g.name.StartsWith("TravellerTrail")).ToList();
         Assert.InRange(burst.Count, 2 * 59, 2 * 62); // one a frame at each exhaust for a second
         Fixture.Run("wait 2");
         Assert.All(burst, g => Assert.False(g.activeSelf)); // pooled two seconds after the burst
 
-        Round("smashycarundertaker", true);
+        Round(Fixture.Car("Undertaker"), true);
         Fixture.Run("tap HUD/centreBtn");
         Assert.True(Program.Find("me").GetComponentInChildren<GhostSpecial>().particles.isPlaying);
         Fixture.NoExceptions();
