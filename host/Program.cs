@@ -145,6 +145,17 @@ public static class Program
         Error(path);
     }
 
+    // Active, and not squashed flat by a scale of 0 on the way up (the start screen's closed options panel).
+    static bool Shown(GameObject go)
+    {
+        if (!go.activeInHierarchy) return false;
+        for (Transform t = go.transform; t != null; t = t.parent)
+        {
+            if (t.localScale.y == 0) return false;
+        }
+        return true;
+    }
+
     static bool Below(Transform t, Transform ancestor)
     {
         for (; t != null; t = t.parent)
@@ -159,10 +170,12 @@ public static class Program
     {
         var s = new StringBuilder();
         foreach (Menu menu in Object.FindObjectsOfType<Menu>()) s.AppendLine("menu: " + menu.name);
-        foreach (tk2dTextMesh text in Object.FindObjectsOfType<tk2dTextMesh>().Where(t => t.gameObject.activeInHierarchy))
+        foreach (tk2dTextMesh text in Object.FindObjectsOfType<tk2dTextMesh>().Where(t => Shown(t.gameObject) && !string.IsNullOrEmpty(t.text)))
         {
-            s.AppendLine(Path(text.gameObject) + ": " + (text.text ?? string.Empty).Replace("\n", "\\n"));
+            s.AppendLine(Path(text.gameObject) + ": " + text.text.Replace("\n", "\\n"));
         }
+        s.AppendLine("buttons: " + string.Join(", ", Object.FindObjectsOfType<tk2dUIItem>().Where(i => Shown(i.gameObject) && (i.transform.parent == null || i.transform.parent.GetComponent<AVMsgBox>() == null && i.transform.parent.GetComponent<AVTextInputBox>() == null))
+            .Select(i => i.name + (i.GetComponent<tk2dBaseSprite>() != null && i.GetComponent<tk2dBaseSprite>().color.a < 1 ? " (disabled)" : ""))));
         foreach (AVMsgBox box in Object.FindObjectsOfType<AVMsgBox>()) Box(s, box, box.panel, box.titleText, box.messageText);
         foreach (AVTextInputBox box in Object.FindObjectsOfType<AVTextInputBox>()) Box(s, box, box.PanelParent, box.MainTextLabel, box.InputTextLabel);
         foreach (string item in GUI.Items) s.AppendLine(item);

@@ -184,6 +184,7 @@ public static class SceneBuilder
 
         start.gameController = gc;
         Fill(start);
+        foreach (var b in new Component[] { start.settingsBtn, start.achBtn, start.lbBtn, start.gamesBtn }) b.transform.parent = start.optionsPanel.transform;
         Add<ShowStatusWhenConnecting>(Go("connectingStatus", start.gameObject)).Skin = new GUISkin { box = new GUIStyle(), customStyles = new[] { new GUIStyle() } };
 
         hud.gameController = gc;

@@ -194,10 +194,10 @@ public class OnlineTests
     {
         Online();
         Assert.Equal(CloudRegionCode.eu, PhotonNetwork.networkingPeer.CloudRegion);
-        Fixture.Run("tap StartScreen/optionsBtn", "wait 1", "tap StartScreen/settingsBtn", "tap SettingsScreen/backBtn", "wait 1");
+        Fixture.Run("tap StartScreen/optionsBtn", "wait 1", "tap optionsPanel/settingsBtn", "tap SettingsScreen/backBtn", "wait 1");
         Assert.Equal(PeerState.JoinedLobby, PhotonNetwork.connectionStateDetailed);
 
-        var screen = Fixture.Run("tap StartScreen/optionsBtn", "wait 1", "tap StartScreen/settingsBtn", "tap SettingsScreen/usa", "tap SettingsScreen/backBtn");
+        var screen = Fixture.Run("tap StartScreen/optionsBtn", "wait 1", "tap optionsPanel/settingsBtn", "tap SettingsScreen/usa", "tap SettingsScreen/backBtn");
         Assert.Contains("menu: StartScreen", screen);
         Assert.False(PhotonNetwork.connectedAndReady);
         Fixture.Run("wait 1");

@@ -106,10 +106,10 @@ public class ServicesTests
     {
         Fixture.Game();
         foreach (var a in AVAppConstants.AchievementsArray) a.Submitted = false;
-        Fixture.Run("tap StartScreen/achBtn", "tap StartScreen/lbBtn");
+        Fixture.Run("tap optionsPanel/achBtn", "tap optionsPanel/lbBtn");
         Assert.Equal(0, Count("GameServices.Show"));
         AVAndroidInterface.GameServices.SignedIn = true;
-        Fixture.Run("tap StartScreen/achBtn", "tap StartScreen/lbBtn");
+        Fixture.Run("tap optionsPanel/achBtn", "tap optionsPanel/lbBtn");
         Assert.Equal(new[] { "GameServices.ShowAchievements()", "GameServices.ShowLeaderboards()" },
             AVAndroidInterface.Calls.Where(c => c.StartsWith("GameServices.Show")));
         TutorialRound();
