@@ -12,7 +12,7 @@ public class LaunchTests
         Assert.Contains("menu: StartScreen", screen);
         Assert.Contains("TopBar/coinTxt: 0", screen);
         Assert.Contains("tiles: 1", screen);
-        Assert.Equal(4, screen.Split("\ncar ").Length - 1);
+        Assert.Equal(4, Fixture.Cars(screen).Length);
         Assert.True(PhotonNetwork.connected);
         var start = Program.Find("StartScreen").GetComponent<StartScreen>();
         Assert.Equal(1f, start.lobbyBtn.SlicedSprite.color.a);

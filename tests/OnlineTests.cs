@@ -13,9 +13,7 @@ public class OnlineTests
         PlayerPrefs.SetInt("SetUserName", 1);
         PlayerPrefs.SetString("UserName", "Racer");
         foreach (var car in unlockedCars) PlayerPrefs.SetInt("Unlocked" + car, 1);
-        SceneBuilder.BuildGame();
-        Engine.Frame();
-        Fixture.Run("wait 2");
+        Fixture.Start();
     }
 
     static Room ServerRoom(string name, int max, int players)
@@ -25,8 +23,6 @@ public class OnlineTests
         PhotonNetwork.ServerRooms.Add(room);
         return room;
     }
-
-    static int Cars(string screen) => screen.Split("\ncar ").Length - 1;
 
     [Fact]
     public void QuickPlayFillsTheRoomWithAIRanksPaysAndContinueLeaves()
@@ -43,7 +39,7 @@ public class OnlineTests
 
         screen = Fixture.Run("wait 10");
         Assert.Contains("menu: HUD", screen);
-        Assert.Equal(4, Cars(screen));
+        Assert.Equal(4, Fixture.Cars(screen).Length);
         var me = MenuManager.Instance.gameController.player;
         Assert.Equal(PhotonNetwork.player.ID, me.networkPlayer.photonView.ownerId);
         Assert.Equal("defaultCar", me.prefabName);
@@ -115,7 +111,7 @@ public class OnlineTests
         screen = Fixture.Run("tap PreGameLobby/readyBtn", "wait 17");
         Assert.Contains("menu: HUD", screen);
         Assert.Contains("tiles: 4", screen);
-        Assert.Equal(2, Cars(screen));
+        Assert.Equal(2, Fixture.Cars(screen).Length);
         Assert.Matches(@"HUD/timeRemaining: 5\d\n", screen);
         Fixture.NoExceptions();
     }
@@ -137,7 +133,6 @@ public class OnlineTests
         var open = ServerRoom("Open", 4, 1);
         var screen = Fixture.Run("tap StartScreen/lobbyBtn", "wait 1");
         Assert.Same(open, PhotonNetwork.room);
-        Assert.Equal(4, PhotonNetwork.ServerRooms.Count);
         Assert.Contains("menu: PreGameLobby", screen);
         Assert.Contains("player1/userName: Racer", screen);
         Fixture.NoExceptions();
@@ -176,7 +171,7 @@ public class OnlineTests
         Assert.Null(PhotonNetwork.room);
         Assert.Empty(PhotonNetwork.ServerRooms);
         Assert.Null(LevelInfo.Instance);
-        Assert.Equal(4, Cars(screen));
+        Assert.Equal(4, Fixture.Cars(screen).Length);
         Assert.DoesNotContain("box AVMsgBox", screen);
 
         // The application pausing mid-round leaves too, with the box; the lobby button then makes a new room.

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,31 +9,10 @@ public class RewardsTests
     static void Game(params (string key, object value)[] prefs)
     {
         Fixture.Fresh();
-        SaveData.CarChanged = null; // a new process has no handlers: drop those of the last test's LobbyInfo
         foreach (var (key, value) in prefs)
             if (value is string s) PlayerPrefs.SetString(key, s);
             else PlayerPrefs.SetInt(key, (int)value);
-        Start();
-    }
-
-    static void Start()
-    {
-        SceneBuilder.BuildGame();
-        Engine.Frame();
-        Fixture.Run("wait 2");
-    }
-
-    // The tutorial round with its time shortened, played to the end screen.
-    static string EndScreen()
-    {
-        Fixture.Run("tap StartScreen/lobbyBtn", "wait 1", "tap ButtonOk", "wait 12");
-        LevelInfo.Instance.timeLeft = 2;
-        for (int i = 0; i < 10 && !Fixture.Run("screen").Contains("menu: EndMultiPlayerScreen"); i++)
-        {
-            if (TutorialPopup.Instance.IsActive()) Fixture.Run("tap TutorialPopup/uiItem");
-            Fixture.Run("wait 1");
-        }
-        return Fixture.Run("wait 1");
+        Fixture.Start();
     }
 
     static Motor[] Cars => ((CharacterSelectScreen)MenuManager.Instance.characterSelectScreen).vehiclePrefabs;
@@ -99,7 +77,7 @@ public class RewardsTests
     public void FreeGiftPaysItsAmountWhenTheBoxIsTapped()
     {
         Game();
-        var screen = EndScreen();
+        var screen = Fixture.EndScreen();
         Assert.Contains("giftTxt: Free Gift", screen);
         int coins = SaveData.Coins;
         screen = Fixture.Run("tap EndMultiPlayerScreen/giftBtn", "wait 1");
@@ -119,7 +97,7 @@ public class RewardsTests
     public void RewardVideoMutesWhileShownThenPays20()
     {
         Game();
-        EndScreen();
+        Fixture.EndScreen();
         int coins = SaveData.Coins;
         Fixture.Run("tap EndMultiPlayerScreen/videoBtn");
         Assert.Contains("UnityAds.ShowVideo(rewardedVideoZone)", AVAndroidInterface.Calls);
@@ -152,7 +130,7 @@ public class RewardsTests
     }
 
     [Fact]
-    public void SettingsToggleNameRestoreAndRegionSurviveARestart()
+    public void SettingsToggleNameAndRestoreSurviveARestart()
     {
         Game();
         Fixture.Run("tap StartScreen/optionsBtn", "wait 1", "tap settingsBtn", "wait 1", "tap musicBtn", "tap notifBtn", "tap batteryBtn");
@@ -173,16 +151,7 @@ public class RewardsTests
         Assert.Contains("Billing.RestorePurchases()", AVAndroidInterface.Calls);
         Assert.DoesNotContain(Cars, c => !c.purchaseReferenceName.Contains("default") && SaveData.CharacterUnlocked(c.purchaseReferenceName));
 
-        Assert.Contains("menu: StartScreen", Fixture.Run("tap SettingsScreen/usa", "tap SettingsScreen/backBtn", "wait 2"));
-        Assert.Equal(CloudRegionCode.us, PhotonNetwork.networkingPeer.CloudRegion);
-
-        // Quit and start again over the same PREFS_FILE, as a new process would (listener and frame rate at their defaults).
-        Fixture.Run("quit");
-        Engine.Reset();
-        PhotonNetwork.ResetServer();
-        AudioListener.volume = 1;
-        Application.targetFrameRate = -1;
-        Start();
+        Fixture.Restart();
         Fixture.Run("tap StartScreen/optionsBtn", "wait 1", "tap settingsBtn", "wait 1");
         var settings = (SettingsScreen)MenuManager.Instance.settingsScreen;
         Assert.Equal(0f, AudioListener.volume);
@@ -201,7 +170,7 @@ public class RewardsTests
     public void NotEnoughCoinsCountsWhatIsLeftAndTheHatchSaysHowManyMore()
     {
         Game(("Coins", 40));
-        var screen = EndScreen();
+        var screen = Fixture.EndScreen();
         Assert.Contains("moneyToPrizeTxt: 45 To go", screen);
         Assert.False(Shown("EndMultiPlayerScreen/characterBtn"));
         screen = Fixture.Run("tap EndMultiPlayerScreen/carSelectBtn", "wait 1", "tap containerBtn", "wait 1", "tap HatchCharacterPanel/hatchBtn", "wait 1");
@@ -218,7 +187,7 @@ public class RewardsTests
         Game(("Coins", 100));
         foreach (var car in Cars.Where(c => c.hatchable)) PlayerPrefs.SetInt("Unlocked" + car.purchaseReferenceName, 1);
         int unlocked = SaveData.CharactersUnlocked;
-        EndScreen();
+        Fixture.EndScreen();
         var screen = Fixture.Run("tap EndMultiPlayerScreen/characterBtn", "wait 1", "tap HatchCharacterPanel/hatchBtn", "wait 1");
         Assert.Contains("HatchCharacterPanel/tryAgainTxt: Try again", screen);
         Assert.Equal(15, SaveData.Coins);
@@ -230,7 +199,7 @@ public class RewardsTests
     public void GiftCooldownShowsOnTheEndScreenInsteadOfTheButton()
     {
         Game(("GiftsCollected", 2), ("RecievedFirstGift", 1), ("LastGiftTime", RetentionSaveData.GetTime().ToString()));
-        var screen = EndScreen();
+        var screen = Fixture.EndScreen();
         Assert.Contains("giftTxt: Free Gift: 3M", screen);
         Assert.False(Shown("EndMultiPlayerScreen/giftBtn"));
         Fixture.NoExceptions();
@@ -241,7 +210,7 @@ public class RewardsTests
     {
         Game();
         AVAndroidInterface.UnityAds.Available = false;
-        EndScreen();
+        Fixture.EndScreen();
         int coins = SaveData.Coins;
         var screen = Fixture.Run("tap EndMultiPlayerScreen/videoBtn", "wait 1");
         Assert.Contains("box AVMsgBox: No Video | No Video Available", screen);

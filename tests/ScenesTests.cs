@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
-using System.Threading;
 using SimpleJSON;
 using UnityEngine;
 using Xunit;
@@ -35,12 +31,13 @@ public class ScenesTests
         van.OnBought = () => { }; // as AVAppConstants sets it, in a process that never built the game scene (its cars set it)
         AVAndroidInterface.Billing.Paid = true;
         Assert.Contains("label: Van, Price $0.99 , amount:" + (bought + 1), Fixture.Run("tap Main Menu", "tap IAP'S", "tap Purchase Van", "wait 0.5"));
-        using (Serve("/a/ad/77.xml/true", "<HouseAds><AVHouseAd><slotId>Interstitial</slotId><active>true</active><imageURL>http://x/ad.png</imageURL></AVHouseAd></HouseAds>"))
+        using (var server = new Server("full"))
         {
+            Environment.SetEnvironmentVariable("WWW_REDIRECT", server.Url);
             Fixture.Run("tap Main Menu", "tap HouseAds", "tap Init Adverts");
-            for (int i = 0; i < 100 && !Program.Screen().Contains("label: Ads Fetched"); i++) { Thread.Sleep(20); Fixture.Run("wait 0.05"); }
+            Fixture.Until(() => Program.Screen().Contains("label: Ads Fetched"));
             Assert.Contains("label: Ads Fetched", Fixture.Run("tap Show Advert"));
-            Assert.Equal("http://x/ad.png", ((AVAdRenderer)Object.FindObjectOfType(typeof(AVAdRenderer))).renderer.material.mainTexture.name);
+            Assert.Equal("http://127.0.0.1/img/ad.png", ((AVAdRenderer)Object.FindObjectOfType(typeof(AVAdRenderer))).renderer.material.mainTexture.name);
         }
         Assert.Contains("button: AdColony", Fixture.Run("tap Main Menu"));
         Fixture.NoExceptions();
@@ -216,9 +213,7 @@ public class ScenesTests
     {
         Fixture.Fresh();
         PlayerPrefs.SetString("CurrentCar", car);
-        SceneBuilder.BuildGame();
-        Engine.Frame();
-        Fixture.Run("wait 2");
+        Fixture.Start();
         SaveData.CompletedTutorial = true;
         if (play) Fixture.Run("tap StartScreen/singlePlayerBtn", "wait 9");
     }
@@ -231,32 +226,4 @@ public class ScenesTests
             .Concat(t.groundInfo.Select(g => g.name + g.location + g.rotation + g.scale))
             .Concat(t.buildingInfo.Select(g => g.name + g.location + g.rotation + g.scale))
             .Concat(t.propInfo.Select(g => g.name + g.location + g.rotation + g.scale)));
-
-    // A local server answering one path; WWW is pointed at it.
-    static IDisposable Serve(string path, string body)
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        var http = new HttpListener();
-        http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        http.Start();
-        Environment.SetEnvironmentVariable("WWW_REDIRECT", "http://127.0.0.1:" + port);
-        new Thread(() =>
-        {
-            while (http.IsListening)
-            {
-                try
-                {
-                    var c = http.GetContext();
-                    var bytes = Encoding.UTF8.GetBytes(c.Request.Url.AbsolutePath == path ? body : "png");
-                    c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    c.Response.Close();
-                }
-                catch (Exception) { return; }
-            }
-        }) { IsBackground = true }.Start();
-        return http;
-    }
 }

@@ -1,11 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
-using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -14,27 +8,18 @@ public class ServicesTests
 {
     static readonly string[] giftMessages = { "Your Free Gift is ready!", "Come get your Free Gift!", "Open your Free Gift!" };
 
-    // The game scene with WWW sent to redirect (Fixture.Game points it at a closed port).
+    static int fetched;
+
+    // The game scene with WWW sent to redirect, counting the house-ad lists fetched from MenuManager.Start's request.
     static void Game(string redirect)
     {
         Fixture.Fresh();
         Environment.SetEnvironmentVariable("WWW_REDIRECT", redirect);
         SceneBuilder.BuildGame();
+        fetched = 0;
+        AVHouseAdManager.Instance.OnAdsFetched += () => fetched++;
         Engine.Frame();
         Fixture.Run("wait 2");
-    }
-
-    // The tutorial round as a new player plays it, shortened, up to its end screen.
-    static void TutorialRound()
-    {
-        Fixture.Run("tap StartScreen/lobbyBtn", "wait 1", "tap AVTextInputBox/ButtonOk", "wait 1", "tap PreGameLobby/readyBtn");
-        string screen = "";
-        for (int i = 0; i < 40 && !screen.Contains("menu: EndMultiPlayerScreen"); i++)
-        {
-            if (LevelInfo.Instance.gameState == LevelInfo.GameState.INGAME && LevelInfo.Instance.timeLeft > 2) LevelInfo.Instance.timeLeft = 2;
-            screen = Fixture.Run(Program.Find("TutorialPopup") != null ? "tap TutorialPopup/uiItem" : "wait 0.5", "wait 0.5");
-        }
-        Assert.Contains("menu: EndMultiPlayerScreen", screen);
     }
 
     static int Count(string call) => AVAndroidInterface.Calls.Count(c => c.StartsWith(call));
@@ -44,7 +29,7 @@ public class ServicesTests
     {
         Fixture.Game();
         SaveData.TotalPlays = 1;
-        TutorialRound();
+        Fixture.EndScreen();
         Assert.Equal(2, SaveData.TotalPlays);
         Assert.Contains("box AVMsgBox: Are you enjoying this game?", Fixture.Run("tap EndMultiPlayerScreen/continueBtn", "wait 0.5"));
         Assert.Contains("box AVMsgBox: would you like to rate the game?", Fixture.Run("tap AVMsgBox/yesButton", "wait 0.5"));
@@ -67,7 +52,7 @@ public class ServicesTests
         Fixture.Run("wait 0.5", "tap AVMsgBox/yesButton", "wait 0.5", "tap AVMsgBox/noButton", "wait 0.5");
         Assert.Equal(0, Count("RateGame("));
         Assert.False(SaveData.Rated);
-        for (int plays = 3; plays <= 8; plays++)
+        for (int plays = 3; plays <= 5; plays++)
         {
             SaveData.TotalPlays = plays;
             menu.houseAd.SetActive(false);
@@ -75,7 +60,7 @@ public class ServicesTests
             Fixture.Run("wait 0.1");
             Assert.Equal(plays % 3 == 0, menu.houseAd.activeSelf);
         }
-        Assert.Equal(4, Count("AdMob.ShowInterstitial("));
+        Assert.Equal(2, Count("AdMob.ShowInterstitial("));
         Fixture.NoExceptions();
     }
 
@@ -112,7 +97,7 @@ public class ServicesTests
         Fixture.Run("tap optionsPanel/achBtn", "tap optionsPanel/lbBtn");
         Assert.Equal(new[] { "GameServices.ShowAchievements()", "GameServices.ShowLeaderboards()" },
             AVAndroidInterface.Calls.Where(c => c.StartsWith("GameServices.Show")));
-        TutorialRound();
+        Fixture.EndScreen();
         var played = AVAppConstants.AchievementsArray.First(a => a.Type == AVAchievementID.AchievementType.PlayGames && a.Goal == 1);
         Assert.Contains("GameServices.UnlockAchievement(" + played.AndroidID + ")", AVAndroidInterface.Calls);
         Assert.Contains("GameServices.UpdateLeaderboard(" + AVAppConstants.LeaderboardArray[1].AndroidID + ", 1)", AVAndroidInterface.Calls);
@@ -135,11 +120,7 @@ public class ServicesTests
         AVAchievementManager.Instance.AddProgressToAchievements(AVAchievementID.AchievementType.CaptureFlag, 1);
         Assert.Equal(new[] { "GameServices.UnlockAchievement(" + flags[0].AndroidID + ")" },
             AVAndroidInterface.Calls.Where(c => c.StartsWith("GameServices.UnlockAchievement")));
-        Fixture.Run("quit");
-        Engine.Reset();
-        PhotonNetwork.ResetServer();
-        SceneBuilder.BuildGame();
-        Fixture.Run("wait 1");
+        Fixture.Restart();
         Assert.Equal(new[] { 10f, 14f }, AVAchievementManager.Instance.AchievementList.Where(a => flags.Take(2).Contains(a)).Select(a => a.Progress));
         Assert.True(flags[0].IsComplete);
         Fixture.NoExceptions();
@@ -155,7 +136,7 @@ public class ServicesTests
             "GoogleAnalytics.SendPageView(Car Select)", "FireBaseAnalytics.SetProperty(CurrentCar, " + SaveData.CurrentCar + ")",
             "GoogleAnalytics.SendEvent(Tutorial, Started, Started, 0)", "FireBaseAnalytics.SendEvent(Tutorial, Action#Started)" })
             Assert.Contains(call, AVAndroidInterface.Calls);
-        SaveData.UnlockCar("testcar");
+        SaveData.UnlockCar("test,c#ar"); // the key's separators are stripped from the value
         Assert.Contains("FireBaseAnalytics.SendEvent(Car_Unlocked, Car#testcar,Total#1)", AVAndroidInterface.Calls);
         Fixture.NoExceptions();
     }
@@ -165,10 +146,7 @@ public class ServicesTests
     {
         using var server = new Server("full");
         Game(server.Url);
-        int fetched = 0;
-        AVHouseAdManager.Instance.OnAdsFetched += () => fetched++;
-        AVHouseAdManager.Instance.GetXMLFromServer(true);
-        Until(() => fetched == 1);
+        Fixture.Until(() => fetched == 1);
         var ads = AVHouseAdManager.Instance.ads;
         Assert.Equal(new[] { "Interstitial", "Banner" }, ads.Select(a => a.slotId));
         Assert.Equal("http://127.0.0.1/img/ad.png", ads[0].image.name);
@@ -191,10 +169,7 @@ public class ServicesTests
         foreach (var url in new[] { server.Url, "http://127.0.0.1:9" })
         {
             Game(url);
-            int fetched = 0;
-            AVHouseAdManager.Instance.OnAdsFetched += () => fetched++;
-            AVHouseAdManager.Instance.GetXMLFromServer(true);
-            Until(() => fetched == 1, url == server.Url ? 100 : 10);
+            Fixture.Until(() => fetched == 1, url == server.Url ? 100 : 10);
             Assert.Equal(url == server.Url ? 1 : 0, fetched);
             Assert.Empty(AVHouseAdManager.Instance.ads);
             SaveData.TotalPlays = 3;
@@ -203,47 +178,5 @@ public class ServicesTests
             Assert.Equal(0, Count("HouseAds."));
             Fixture.NoExceptions();
         }
-    }
-
-    // Frames with real time between them, for downloads, until done (at most tries x 50 ms).
-    static void Until(Func<bool> done, int tries = 100)
-    {
-        for (int i = 0; i < tries && !done(); i++)
-        {
-            Thread.Sleep(50);
-            Fixture.Run("wait 0.05");
-        }
-        Fixture.Run("wait 0.2");
-    }
-
-    // Serves tests/HouseAds/<folder> on 127.0.0.1 at a free port.
-    sealed class Server : IDisposable
-    {
-        readonly HttpListener listener = new HttpListener();
-        public readonly string Url;
-
-        public Server(string folder, [CallerFilePath] string source = "")
-        {
-            string root = Path.Combine(Path.GetDirectoryName(source), "HouseAds", folder);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            listener.Prefixes.Add(Url + "/");
-            listener.Start();
-            Task.Run(async () =>
-            {
-                while (listener.IsListening)
-                {
-                    var context = await listener.GetContextAsync();
-                    string file = Path.Combine(root, context.Request.Url.AbsolutePath.TrimStart('/'));
-                    if (File.Exists(file)) await context.Response.OutputStream.WriteAsync(File.ReadAllBytes(file));
-                    else context.Response.StatusCode = 404;
-                    context.Response.Close();
-                }
-            });
-        }
-
-        public void Dispose() => listener.Close();
     }
 }

@@ -5,19 +5,16 @@ using Xunit;
 // Job 6: the start screen's single-player round, from the button to its end screen.
 public class SinglePlayerTests
 {
-    static string Cars(string screen) => string.Join("\n", screen.Split('\n').Where(l => l.StartsWith("car ")));
-
     [Fact]
     public void SinglePlayerRoundEndsOnItsEndScreenWithPrize()
     {
         Fixture.Game();
-        LobbyInfo.lobbiers.RemoveAll(l => l == null); // earlier tests' lobbiers: Engine.Reset skips OnDestroy
         SaveData.CompletedTutorial = true; // no tutorial popups in the way
         string start = Fixture.Run("screen");
         string hud = Fixture.Run("tap StartScreen/singlePlayerBtn");
         Assert.Contains("menu: HUD", hud);
-        Assert.Equal(Cars(start), Cars(hud)); // the start screen's four cars, where they stood
-        Assert.Equal(4, Cars(hud).Split('\n').Length);
+        Assert.Equal(Fixture.Cars(start), Fixture.Cars(hud)); // the start screen's four cars, where they stood
+        Assert.Equal(4, Fixture.Cars(hud).Length);
         Fixture.Run("wait 2");
         LevelInfo level = LevelInfo.Instance;
         Assert.Equal(LevelInfo.GameState.INGAME, level.gameState);
@@ -40,7 +37,7 @@ public class SinglePlayerTests
         string back = Fixture.Run("tap EndSinglePlayerScreen/readyBtn", "wait 1");
         Assert.Contains("menu: StartScreen", back);
         Assert.Null(LevelInfo.Instance);
-        Assert.Equal(4, Cars(back).Split('\n').Length);
+        Assert.Equal(4, Fixture.Cars(back).Length);
         Fixture.NoExceptions();
     }
 }

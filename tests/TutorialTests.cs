@@ -135,8 +135,7 @@ public class TutorialTests
         Fixture.Fresh(); // a returning player: the name is saved before the game starts
         SaveData.SetUserName = true;
         SaveData.UserName = "theBitch";
-        SceneBuilder.BuildGame();
-        Fixture.Run("wait 2");
+        Fixture.Start();
         var screen = Fixture.Run("tap StartScreen/lobbyBtn", "wait 1");
         Assert.Contains("menu: PreGameLobby", screen);
         Assert.Contains("player1/userName: the*****\n", screen);

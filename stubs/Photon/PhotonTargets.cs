@@ -2,10 +2,4 @@
 public enum PhotonTargets
 {
     All,
-    Others,
-    MasterClient,
-    AllBuffered,
-    OthersBuffered,
-    AllViaServer,
-    AllBufferedViaServer,
 }

@@ -11,8 +11,6 @@ namespace UnityEngine
         public int oneShots { get; private set; }
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; oneShots++; }
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1);
     }
 }

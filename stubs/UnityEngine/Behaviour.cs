@@ -14,6 +14,5 @@ namespace UnityEngine
                 if (this is MonoBehaviour b && b.awoken) { if (value) Engine.TurnOn(b); else Engine.TurnOff(b); }
             }
         }
-        public bool isActiveAndEnabled => en && gameObject.activeInHierarchy;
     }
 }

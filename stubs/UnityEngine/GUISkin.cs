@@ -4,8 +4,6 @@ namespace UnityEngine
     public sealed class GUISkin : Object
     {
         public GUIStyle box { get; set; } = new GUIStyle();
-        public GUIStyle label { get; set; } = new GUIStyle();
-        public GUIStyle button { get; set; } = new GUIStyle();
         public GUIStyle[] customStyles { get; set; } = { new GUIStyle() };
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         public static readonly List<Touch> touchList = new List<Touch>();
         public static bool mouseButtonDown;
-        public static Vector3 mousePosition;
         public static Touch[] touches => touchList.ToArray();
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
         internal static void Clear()

@@ -4,7 +4,5 @@ namespace UnityEngine
     public sealed class Light : Behaviour
     {
         public LightShadows shadows { get; set; }
-        public float intensity { get; set; } = 1;
-        public Color color { get; set; } = Color.white;
     }
 }

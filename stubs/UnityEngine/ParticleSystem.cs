@@ -8,7 +8,6 @@ namespace UnityEngine
 
         public bool isPlaying => IsAlive();
         public void Play() => playTime = Time.time;
-        public void Stop() => playTime = float.NegativeInfinity;
         public bool IsAlive() => Time.time < playTime + duration;
     }
 }

@@ -137,14 +137,10 @@ namespace UnityEngine
             return found;
         }
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) => Raycast(origin, direction, out _, distance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) => Raycast(origin, direction, out _, distance, DefaultRaycastLayers);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) => Raycast(ray.origin, ray.direction, out hitInfo, distance, DefaultRaycastLayers);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) => Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask);
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) =>
             InMask(layerMask).Where(b => b.sr >= 0 ? (b.sc - position).magnitude <= b.sr + radius : SphereBox(position, radius, b.min, b.max)).Select(b => b.c).ToArray();
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => OverlapSphere(position, radius, DefaultRaycastLayers);
         public static bool CheckSphere(Vector3 position, float radius, int layerMask) => InMask(layerMask).Any(b => b.sr >= 0 ? (b.sc - position).magnitude <= b.sr + radius : SphereBox(position, radius, b.min, b.max));
     }
 }

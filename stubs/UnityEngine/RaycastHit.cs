@@ -8,7 +8,5 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public Vector3 point { get; set; }
         public float distance { get; set; }
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 }

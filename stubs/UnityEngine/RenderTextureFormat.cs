@@ -4,7 +4,5 @@ namespace UnityEngine
     public enum RenderTextureFormat
     {
         ARGB32,
-        Depth,
-        Default = 7,
     }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine
         public float angularDrag { get; set; } = 0.05f;
         Vector3 force, torque;
 
-        public void AddForce(Vector3 f) => force += f;
         public void AddForce(float x, float y, float z) => force += new Vector3(x, y, z);
         public void AddTorque(Vector3 t) => torque += t;
         public void AddForceAtPosition(Vector3 f, Vector3 position)

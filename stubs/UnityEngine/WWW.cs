@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW : IDisposable, IEnumerator
+    public sealed class WWW : IEnumerator
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task<(byte[] bytes, string error)> task;
@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone => task.IsCompleted;
-        public float progress => isDone ? 1 : 0;
         public byte[] bytes => task.Result.bytes;
         public string error => task.Result.error;
         public string text => new System.IO.StreamReader(new System.IO.MemoryStream(bytes), System.Text.Encoding.UTF8).ReadToEnd();
@@ -45,7 +44,6 @@ namespace UnityEngine
         public object Current => null;
         public bool MoveNext() => !isDone;
         public void Reset() { }
-        public void Dispose() { }
 
         public static string EscapeURL(string s) => Uri.EscapeDataString(s).Replace("%20", "+");
     }
