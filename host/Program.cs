@@ -113,6 +113,8 @@ public static class Program
     static void Tap(string path)
     {
         GameObject go = Find(path);
+        Transform up = go != null ? go.transform.parent : null; // a closed box's buttons are hidden with its panel
+        if (up != null && (up.GetComponent<AVMsgBox>()?.panel ?? up.GetComponent<AVTextInputBox>()?.PanelParent)?.activeSelf == false) { Error(path); return; }
         tk2dUIItem item = go != null ? go.GetComponent<tk2dUIItem>() : null;
         if (item != null)
         {
@@ -156,6 +158,12 @@ public static class Program
         return true;
     }
 
+    // The texts and buttons of a box, which its own line prints while it is open.
+    static bool InBox(Component c)
+    {
+        return c.transform.parent != null && (c.transform.parent.GetComponent<AVMsgBox>() != null || c.transform.parent.GetComponent<AVTextInputBox>() != null);
+    }
+
     static bool Below(Transform t, Transform ancestor)
     {
         for (; t != null; t = t.parent)
@@ -170,15 +178,17 @@ public static class Program
     {
         var s = new StringBuilder();
         foreach (Menu menu in Object.FindObjectsOfType<Menu>()) s.AppendLine("menu: " + menu.name);
-        foreach (tk2dTextMesh text in Object.FindObjectsOfType<tk2dTextMesh>().Where(t => Shown(t.gameObject) && !string.IsNullOrEmpty(t.text)))
+        foreach (tk2dTextMesh text in Object.FindObjectsOfType<tk2dTextMesh>().Where(t => Shown(t.gameObject) && !string.IsNullOrEmpty(t.text) && !InBox(t)))
         {
             s.AppendLine(Path(text.gameObject) + ": " + text.text.Replace("\n", "\\n"));
         }
-        s.AppendLine("buttons: " + string.Join(", ", Object.FindObjectsOfType<tk2dUIItem>().Where(i => Shown(i.gameObject) && (i.transform.parent == null || i.transform.parent.GetComponent<AVMsgBox>() == null && i.transform.parent.GetComponent<AVTextInputBox>() == null))
-            .Select(i => i.name + (i.GetComponent<tk2dBaseSprite>() != null && i.GetComponent<tk2dBaseSprite>().color.a < 1 ? " (disabled)" : ""))));
+        s.AppendLine("buttons: " + string.Join(", ", Object.FindObjectsOfType<tk2dUIItem>().Where(i => Shown(i.gameObject) && !InBox(i))
+            .Select(i => i.name + (i.GetComponent<tk2dBaseSprite>() != null && i.GetComponent<tk2dBaseSprite>().color.a < 1 ? " (disabled)" : "") + (i.GetComponent<AVtk2dToggleButton>()?.isSelected == true ? " (selected)" : ""))));
         foreach (AVMsgBox box in Object.FindObjectsOfType<AVMsgBox>()) Box(s, box, box.panel, box.titleText, box.messageText);
         foreach (AVTextInputBox box in Object.FindObjectsOfType<AVTextInputBox>()) Box(s, box, box.PanelParent, box.MainTextLabel, box.InputTextLabel);
         foreach (string item in GUI.Items) s.AppendLine(item);
+        foreach (SettingsScreen set in Object.FindObjectsOfType<SettingsScreen>())
+            s.AppendLine("volume " + AudioListener.volume + ", shadows " + set.gameLight.shadows + ", frame rate " + Application.targetFrameRate);
         foreach (AVAdRenderer ad in Object.FindObjectsOfType<AVAdRenderer>())
             s.AppendLine("house ad " + ad.name + ": " + (ad.renderer.enabled ? ad.renderer.material.mainTexture?.name : "none"));
         GameController gc = Object.FindObjectOfType(typeof(GameController)) as GameController;
