@@ -41,10 +41,10 @@ public static class Program
             case "release": Item(arg, item => item.Release()); break;
             case "scroll":
                 string path = arg.Substring(0, Math.Max(arg.LastIndexOf(' '), 0));
-                GameObject area = Find(path);
-                if (area == null || area.GetComponent<tk2dUIScrollableArea>() == null) { Error(path); break; }
+                tk2dUIScrollableArea area = Find(path)?.GetComponent<tk2dUIScrollableArea>();
+                if (area == null) { Error(path); break; }
                 float value = float.Parse(arg.Substring(path.Length + 1), CultureInfo.InvariantCulture);
-                Frame(() => area.GetComponent<tk2dUIScrollableArea>().Value = value);
+                Frame(() => area.Value = value);
                 break;
             case "key":
                 Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
@@ -66,8 +66,7 @@ public static class Program
     /// <summary>The live active object whose "/"-separated path from the root ends with path.</summary>
     public static GameObject Find(string path)
     {
-        return Object.FindObjectsOfType<GameObject>()
-            .FirstOrDefault(go => Path(go) == path || Path(go).EndsWith("/" + path));
+        return Object.FindObjectsOfType<GameObject>().FirstOrDefault(go => { string p = Path(go); return p == path || p.EndsWith("/" + path); });
     }
 
     public static string Path(GameObject go)
@@ -113,8 +112,7 @@ public static class Program
     static void Tap(string path)
     {
         GameObject go = Find(path);
-        Transform up = go != null ? go.transform.parent : null; // a closed box's buttons are hidden with its panel
-        if (up != null && (up.GetComponent<AVMsgBox>()?.panel ?? up.GetComponent<AVTextInputBox>()?.PanelParent)?.activeSelf == false) { Error(path); return; }
+        if (go != null && BoxPanel(go.transform)?.activeSelf == false) { Error(path); return; } // a closed box's buttons are hidden with its panel
         tk2dUIItem item = go != null ? go.GetComponent<tk2dUIItem>() : null;
         if (item != null)
         {
@@ -158,10 +156,11 @@ public static class Program
         return true;
     }
 
-    // The texts and buttons of a box, which its own line prints while it is open.
-    static bool InBox(Component c)
+    // The panel of the box whose text or button c is (its own line prints them while it is open), or null.
+    static GameObject BoxPanel(Component c)
     {
-        return c.transform.parent != null && (c.transform.parent.GetComponent<AVMsgBox>() != null || c.transform.parent.GetComponent<AVTextInputBox>() != null);
+        Transform up = c.transform.parent;
+        return up == null ? null : up.GetComponent<AVMsgBox>()?.panel ?? up.GetComponent<AVTextInputBox>()?.PanelParent;
     }
 
     static bool Below(Transform t, Transform ancestor)
@@ -178,11 +177,11 @@ public static class Program
     {
         var s = new StringBuilder();
         foreach (Menu menu in Object.FindObjectsOfType<Menu>()) s.AppendLine("menu: " + menu.name);
-        foreach (tk2dTextMesh text in Object.FindObjectsOfType<tk2dTextMesh>().Where(t => Shown(t.gameObject) && !string.IsNullOrEmpty(t.text) && !InBox(t)))
+        foreach (tk2dTextMesh text in Object.FindObjectsOfType<tk2dTextMesh>().Where(t => Shown(t.gameObject) && !string.IsNullOrEmpty(t.text) && BoxPanel(t) is null))
         {
             s.AppendLine(Path(text.gameObject) + ": " + text.text.Replace("\n", "\\n"));
         }
-        s.AppendLine("buttons: " + string.Join(", ", Object.FindObjectsOfType<tk2dUIItem>().Where(i => Shown(i.gameObject) && !InBox(i))
+        s.AppendLine("buttons: " + string.Join(", ", Object.FindObjectsOfType<tk2dUIItem>().Where(i => Shown(i.gameObject) && BoxPanel(i) is null)
             .Select(i => i.name + (i.GetComponent<tk2dBaseSprite>() != null && i.GetComponent<tk2dBaseSprite>().color.a < 1 ? " (disabled)" : "") + (i.GetComponent<AVtk2dToggleButton>()?.isSelected == true ? " (selected)" : ""))));
         foreach (AVMsgBox box in Object.FindObjectsOfType<AVMsgBox>()) Box(s, box, box.panel, box.titleText, box.messageText);
         foreach (AVTextInputBox box in Object.FindObjectsOfType<AVTextInputBox>()) Box(s, box, box.PanelParent, box.MainTextLabel, box.InputTextLabel);
@@ -196,9 +195,10 @@ public static class Program
         s.AppendLine("tiles: " + gc.tiles.Count);
         bool lobbyScores = NetworkManager.Instance != null && NetworkManager.Instance.IsPlayingMultiplayer() && PhotonNetwork.room != null; // as LevelInfo: rounds without a room keep scores on the cars
         Motor[] cars = Object.FindObjectsOfType<Motor>().Where(m => m.gameObject.layer != GameLayers.CHARACTER_SELECT_LAYER).ToArray();
+        LobbyInfo[] infos = Object.FindObjectsOfType<LobbyInfo>();
         foreach (Motor car in cars)
         {
-            LobbyInfo info = Object.FindObjectsOfType<LobbyInfo>().FirstOrDefault(l => l.playerID == car.GetMyID());
+            LobbyInfo info = infos.FirstOrDefault(l => l.playerID == car.GetMyID());
             s.AppendLine("car " + car.name + ": position " + V(car.transform.position) + " heading " + car.transform.eulerAngles.y.ToString("0")
                 + " score " + (lobbyScores && info != null ? info.score : car.score) + (car.name != car.prefabName ? " (" + car.prefabName + ")" : ""));
         }

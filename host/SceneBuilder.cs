@@ -524,7 +524,7 @@ public static class SceneBuilder
             wgo.transform.localPosition = new Vector3(w.Item2, 0.5f, w.Item3);
             Add<WheelCollider>(wgo).enabled = false;
             var wheel = Add<Wheel>(wgo);
-            Set(wheel, "tyre", Go("tyre", wgo).transform);
+            typeof(Wheel).GetField("tyre", All).SetValue(wheel, Go("tyre", wgo).transform);
             return wheel;
         }).ToArray();
         np.turningWheels = m.wheels.Take(2).Select(w => w.transform.GetChild(0)).ToArray();
@@ -558,14 +558,5 @@ public static class SceneBuilder
         }
         Resources.Register(name, go);
         return m;
-    }
-
-    static void Set(object o, string field, object value)
-    {
-        for (var t = o.GetType(); ; t = t.BaseType)
-        {
-            var f = t.GetField(field, All | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(o, value); return; }
-        }
     }
 }

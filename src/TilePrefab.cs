@@ -5,6 +5,7 @@
  * children of the tile and the tile stands at the origin: ground and building pieces write their
  * local position, props their world position.
  */
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -32,24 +33,9 @@ public class TilePrefab : MonoBehaviour
 		REUtility.JSONParsing.AppendKeyValueJSONPair("SouthRoads", southRoads, stringBuilder);
 		stringBuilder.Append(",");
 		REUtility.JSONParsing.AppendKeyValueJSONPair("WestRoads", westRoads, stringBuilder);
-		stringBuilder.Append(",\"Ground\":[");
-		GroundPiece[] ground = GetComponentsInChildren<GroundPiece>();
-		for (int i = 0; i < ground.Length; i++)
-		{
-			stringBuilder.Append(i == 0 ? "" : ",").Append(ground[i].GetJson());
-		}
-		stringBuilder.Append("],\"Buildings\":[");
-		BuildingPiece[] buildings = GetComponentsInChildren<BuildingPiece>();
-		for (int i = 0; i < buildings.Length; i++)
-		{
-			stringBuilder.Append(i == 0 ? "" : ",").Append(buildings[i].GetJson());
-		}
-		stringBuilder.Append("],\"Props\":[");
-		PropPiece[] props = GetComponentsInChildren<PropPiece>();
-		for (int i = 0; i < props.Length; i++)
-		{
-			stringBuilder.Append(i == 0 ? "" : ",").Append(props[i].GetJson());
-		}
+		stringBuilder.Append(",\"Ground\":[").Append(string.Join(",", GetComponentsInChildren<GroundPiece>().Select(p => p.GetJson())));
+		stringBuilder.Append("],\"Buildings\":[").Append(string.Join(",", GetComponentsInChildren<BuildingPiece>().Select(p => p.GetJson())));
+		stringBuilder.Append("],\"Props\":[").Append(string.Join(",", GetComponentsInChildren<PropPiece>().Select(p => p.GetJson())));
 		stringBuilder.Append("]}");
 		return stringBuilder.ToString();
 	}

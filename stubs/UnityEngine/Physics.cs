@@ -41,12 +41,13 @@ namespace UnityEngine
             // A Rigidbody does not move into a static solid collider it did not already overlap: that move is undone.
             var walls = World().Where(b => b.rb is null && !b.c.isTrigger && Takes(b.c)).ToList();
             var blocked = new List<(Body, Body)>();
+            var parts = World().Where(b => !(b.rb is null) && Takes(b.c)).ToLookup(b => b.rb);
             foreach (var rb in Object.FindObjectsOfType<Rigidbody>())
             {
-                var own = World().Where(b => b.rb == rb && !(b.c is WheelCollider) && !b.c.isTrigger && Takes(b.c)).Select(b => b.c).ToList();
+                var own = parts[rb].Where(b => !(b.c is WheelCollider) && !b.c.isTrigger).Select(b => b.c).ToList();
                 var before = own.Select(Fresh).SelectMany(b => walls.Where(w => Overlap(b, w))).ToHashSet();
                 var (p, r) = (rb.transform.position, rb.transform.rotation);
-                rb.Step(dt, World().Where(b => b.c is WheelCollider && b.rb == rb && Takes(b.c)).Select(b => (WheelCollider)b.c).ToList());
+                rb.Step(dt, parts[rb].Select(b => b.c).OfType<WheelCollider>().ToList());
                 var hits = own.Select(Fresh).SelectMany(b => walls.Where(w => !before.Contains(w) && Overlap(b, w)).Select(w => (b, w))).ToList();
                 if (hits.Count == 0) continue;
                 rb.transform.position = p; rb.transform.rotation = r;
@@ -139,8 +140,12 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) => Raycast(origin, direction, out _, distance, layerMask);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) => Raycast(ray.origin, ray.direction, out hitInfo, distance, DefaultRaycastLayers);
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) =>
-            InMask(layerMask).Where(b => b.sr >= 0 ? (b.sc - position).magnitude <= b.sr + radius : SphereBox(position, radius, b.min, b.max)).Select(b => b.c).ToArray();
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask) => InMask(layerMask).Any(b => b.sr >= 0 ? (b.sc - position).magnitude <= b.sr + radius : SphereBox(position, radius, b.min, b.max));
+        static IEnumerable<Body> InSphere(Vector3 position, float radius, int layerMask)
+        {
+            var sphere = new Body { sc = position, sr = radius };
+            return InMask(layerMask).Where(b => Overlap(b, sphere));
+        }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) => InSphere(position, radius, layerMask).Select(b => b.c).ToArray();
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask) => InSphere(position, radius, layerMask).Any();
     }
 }

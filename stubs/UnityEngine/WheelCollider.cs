@@ -14,12 +14,13 @@ namespace UnityEngine
             hit = new WheelHit();
             var rb = attachedRigidbody;
             var down = -transform.up;
+            var ray = new Ray(transform.position, down);
             float best = radius + suspensionDistance;
             bool found = false;
             foreach (var c in Physics.Live())
             {
                 if (c.isTrigger || (rb != null && c.attachedRigidbody == rb)) continue;
-                if (c.Intersect(new Ray(transform.position, down), best, out float d, out var n))
+                if (c.Intersect(ray, best, out float d, out var n))
                 {
                     best = d; found = true;
                     hit = new WheelHit { point = transform.position + down * d, normal = n, collider = c };
