@@ -206,13 +206,15 @@ public class RewardsTests
     }
 
     [Fact]
-    public void NoVideoAvailableSaysSoAndPaysNothing()
+    public void OfflineNoVideoIsAvailableSoItSaysSoAndPaysNothing()
     {
         Game();
-        AVAndroidInterface.UnityAds.Available = false;
         Fixture.EndScreen();
         int coins = SaveData.Coins;
-        var screen = Fixture.Run("tap EndMultiPlayerScreen/videoBtn", "wait 1");
+        System.Environment.SetEnvironmentVariable("OFFLINE", "1"); // the internet is lost on the end screen
+        string screen;
+        try { screen = Fixture.Run("tap EndMultiPlayerScreen/videoBtn", "wait 1"); }
+        finally { System.Environment.SetEnvironmentVariable("OFFLINE", null); }
         Assert.Contains("box AVMsgBox: No Video | No Video Available", screen);
         Assert.DoesNotContain(AVAndroidInterface.Calls, c => c.StartsWith("UnityAds.ShowVideo"));
         Assert.Equal(coins, SaveData.Coins);

@@ -13,7 +13,6 @@ public static class AVAndroidInterface
     {
         Calls.Clear();
         Billing.Paid = false;
-        UnityAds.Available = true;
         Billing.Owned.Clear();
         GameServices.SignedIn = false;
         Notification.Scheduled.Clear();
@@ -38,6 +37,9 @@ public static class AVAndroidInterface
             go.SendMessage(method, arg);
     }
 
+    // An ad network has a video while the internet can be reached.
+    static bool Online() { return Application.internetReachability != NetworkReachability.NotReachable; }
+
     // A video or interstitial: shown on the next frame, then over (complete if a video) and dismissed on the frame after.
     static void Play(string objectName, string zone, bool video, Action over)
     {
@@ -58,7 +60,7 @@ public static class AVAndroidInterface
 
     public static class AdColony
     {
-        public static bool IsVideoAvailable(string zone) { return true; }
+        public static bool IsVideoAvailable(string zone) { return Online(); }
         public static void SetUp(string appId, string zones) { Record("AdColony.SetUp", appId, zones); }
         public static void ShowVideo(string zone) { Record("AdColony.ShowVideo", zone); Play("AVAdColonyManager", zone, true, () => { }); }
     }
@@ -146,7 +148,7 @@ public static class AVAndroidInterface
 
     public static class HeyZap
     {
-        public static bool IsVideoAvailable() { return true; }
+        public static bool IsVideoAvailable() { return Online(); }
         public static void SetUp(string publisherId) { Record("HeyZap.SetUp", publisherId); }
         public static void ShowVideo() { Record("HeyZap.ShowVideo"); Play("AVHeyZapManager", string.Empty, true, () => { }); }
     }
@@ -178,8 +180,7 @@ public static class AVAndroidInterface
 
     public static class UnityAds
     {
-        public static bool Available = true; // only tests clear it: no video to show
-        public static bool IsVideoAvailable(string zone) { return Available; }
+        public static bool IsVideoAvailable(string zone) { return Online(); }
         public static void SetUp(string gameId) { Record("UnityAds.SetUp", gameId); }
         public static void ShowVideo(string zone) { Record("UnityAds.ShowVideo", zone); Play("AVUnityAdsManager", zone, true, () => { }); }
     }
