@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine: PlayerPrefs (a JSON file at $PREFS_FILE, default in the temp folder; read on first use, written by Save).
+// Stand-in for UnityEngine: PlayerPrefs (a JSON file at $PREFS_FILE, default in the temp folder; read on first use, an empty file holding none yet; written by Save).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,7 @@ namespace UnityEngine
                 return string.IsNullOrEmpty(p) ? Path.Combine(Path.GetTempPath(), "playerprefs.json") : p;
             }
         }
-        static Store S => store ??= File.Exists(FilePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)) : new Store();
+        static Store S => store ??= File.Exists(FilePath) && new FileInfo(FilePath).Length > 0 ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)) : new Store();
         internal static void Unload() => store = null;
 
         public static int GetInt(string key) => GetInt(key, 0);
