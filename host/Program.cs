@@ -75,14 +75,14 @@ public static class Program
     }
 
     // `call Type.Method`: a caller outside the menus (e.g. MenuManager.ShowLobby) calls a public method without
-    // arguments on the live behaviour of that type, then one frame runs.
+    // arguments on the live behaviour of that type in the next frame, as a message is: what it throws is logged.
     static void Call(string arg)
     {
         int dot = arg.LastIndexOf('.');
         var b = dot < 0 ? null : Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(x => x.GetType().Name == arg.Substring(0, dot));
         var m = b?.GetType().GetMethod(arg.Substring(dot + 1), Type.EmptyTypes);
         if (m == null) { Console.WriteLine("error: nothing to call: " + arg); return; }
-        m.Invoke(b, null);
+        Engine.Later(() => m.Invoke(b, null));
         Engine.Frame();
     }
 
