@@ -22,19 +22,22 @@ public static class SceneBuilder
         sheet = Add<tk2dSpriteCollectionData>(Prefab("Sprites"));
         shader = Shader.Find("Unlit");
 
-        // Managers first: Start runs in creation order, and SCENE.md §7.2 wants these before the menus.
-        var net = Add<NetworkManager>(Go("NetworkManager"));
+        // Managers first: Start runs in creation order, and SCENE.md §7.2 wants these before the menus. They sit
+        // under the game's root, whose audio sources MyAudioManager mutes and unmutes.
+        var game = Go("Game");
+        var net = Add<NetworkManager>(Go("NetworkManager", game));
         Add<SupportLogger>(net.gameObject);
-        var loader = Add<TileLoader>(Go("TileLoader"));
-        var gc = Add<GameController>(Go("GameController"));
-        var audio = Go("MyAudioManager");
+        var loader = Add<TileLoader>(Go("TileLoader", game));
+        var gc = Add<GameController>(Go("GameController", game));
+        var audio = Go("MyAudioManager", game);
         Add<AudioSource>(audio);
         var am = Add<MyAudioManager>(audio);
         am.carBumps = new[] { Clip("carBump1"), Clip("carBump2") };
-        Fill(am, "gameRoot");
-        Add<AudioEnabler>(Go("AudioEnabler"));
-        var fx = Add<FXManager>(Go("FXManager"));
-        var mmGo = Go("MenuManager"); // its MenuManager is added after the settings toggles (UI below)
+        am.gameRoot = game;
+        Fill(am);
+        Add<AudioEnabler>(Go("AudioEnabler", game));
+        var fx = Add<FXManager>(Go("FXManager", game));
+        var mmGo = Go("MenuManager", game); // its MenuManager is added after the settings toggles (UI below)
         var music = Add<AudioSource>(Go("music", mmGo));
         music.enabled = false;
 
@@ -137,6 +140,7 @@ public static class SceneBuilder
         var houseAd = Go("HouseAd", ui, false);
         Add<MeshRenderer>(houseAd).material = new Material(shader);
         Add<AVAdRenderer>(houseAd).slotName = "Interstitial";
+        ((tk2dUIItem)Button(houseAd, "closeBtn", typeof(tk2dUIItem))).OnClick += () => houseAd.SetActive(false); // a full-screen ad's close button
 
         // The settings toggles start before MenuManager (a script order): a toggle flips itself before the click
         // handlers SettingsScreen.MyStart adds read its state.
@@ -148,6 +152,8 @@ public static class SceneBuilder
         var carSelect = Menu<CharacterSelectScreen>(ui, true, true);
         var preGame = Menu<PreGameLobby>(ui, true, false);
         var endMP = Menu<EndMultiPlayerScreen>(ui, true, true);
+        var gameOver = Go("mainGameOver", ui); // holds the end screen, which the hatch panel hides while it is open
+        endMP.transform.parent = gameOver.transform;
         var endSP = Menu<EndSinglePlayerScreen>(ui, true, true);
         var lobby = Menu<LobbyScreen>(ui, true, true);
         var roomCreate = Menu<RoomCreationScreen>(ui, true, true);
@@ -223,6 +229,7 @@ public static class SceneBuilder
         carSelect.exoticTextPrefab = TextPrefab("exoticText");
         carSelect.epicTextPrefab = TextPrefab("epicText");
         Fill(carSelect, "rarityTxt");
+        carSelect.buyTxt.transform.parent = carSelect.buyBtn.transform; // the price shows on the buy button
         carSelect.scrollHolder.transform.localPosition = new Vector3(0, -20, 0);
         charCam.transform.position = new Vector3(0, 480, -10);
 
@@ -254,6 +261,7 @@ public static class SceneBuilder
 
         hatch.charScreen = carSelect;
         hatch.parentHasBackGround = true;
+        hatch.mainGameOver = gameOver;
         Fill(hatch, "previousMonster", "eggHolder", "carHolder", "houseAd");
         // Rarity titles and "try again" are art the code toggles; here they read as the label they show.
         foreach (var (title, text) in new[] { (carSelect.commonTitle, "Common"), (carSelect.rareTitle, "Rare"), (carSelect.exoticTitle, "Exotic"),
