@@ -60,7 +60,7 @@ public static class SceneBuilder
         var flag = Go("Flag", layer: 20);
         var flagTrigger = Add<SphereCollider>(flag);
         flagTrigger.isTrigger = true;
-        flagTrigger.radius = 3;
+        flagTrigger.radius = 8; // wider than the tightest circle a car drives (wheel base 2.8 at 20 degrees: 7.7), so a car circling it takes it
         Add<BillboardPlane>(Go("Billboard", flag));
         var disk = Go("TargetDisk");
         Add<Billboarder>(Go("Billboard", disk));

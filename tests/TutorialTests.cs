@@ -21,7 +21,9 @@ public class TutorialTests
     {
         Ready();
         SaveData.CompletedTutorial = true;
-        Fixture.Run("wait 8");
+        Fixture.Run("wait 2");
+        Level.flagLocation = new Vector3(0, 0, 160); // off the road the player drives along, so nobody holds the flag yet
+        Fixture.Run("wait 6");
     }
 
     static void Put(Motor car, Vector3 position, float heading)
@@ -52,6 +54,7 @@ public class TutorialTests
         Ready();
         Assert.InRange(Level.timeLeft, 0, 1); // ready cuts the lobby's countdown
         var screen = Fixture.Run("wait 3");
+        Level.flagLocation = new Vector3(0, 0, 160); // off the player's road: no flag popup comes between the ones below
         Assert.Contains("menu: HUD", screen);
         Assert.Contains("HUD/countdownTxt: ", screen);
         Assert.Contains("TutorialPopup/textMesh: drive over the ramp", Fixture.Run("wait 5"));
@@ -126,6 +129,18 @@ public class TutorialTests
         var before = ai.Select(m => m.transform.position.magnitude).ToArray();
         Fixture.Run("wait 1");
         Assert.All(Enumerable.Range(0, 3), i => Assert.True(ai[i].transform.position.magnitude < before[i] - 20));
+        Fixture.NoExceptions();
+    }
+
+    [Fact]
+    public void AiCarArrivingOffTheLineStillTakesTheFlag()
+    {
+        Round();
+        Level.flagLocation = new Vector3(-80, 0, 0); // the AI cars reach this junction at an angle and turn round it at full lock
+        Put(Car("me"), new Vector3(150, 1, 150), 0);
+        Level.timeUsed = 10.1f;
+        for (int i = 0; i < 40 && Level.currentEscaperID == -1; i++) Fixture.Run("wait 0.25");
+        Assert.Contains(Ais, m => m.GetMyID() == Level.currentEscaperID);
         Fixture.NoExceptions();
     }
 
