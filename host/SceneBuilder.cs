@@ -152,7 +152,7 @@ public static class SceneBuilder
         var carSelect = Menu<CharacterSelectScreen>(ui, true, true);
         var preGame = Menu<PreGameLobby>(ui, true, false);
         var endMP = Menu<EndMultiPlayerScreen>(ui, true, true);
-        var gameOver = Go("mainGameOver", ui); // holds the end screen, which the hatch panel hides while it is open
+        var gameOver = Go("mainGameOver", ui); // holds the end screen, which the hatch and gift panels hide while they are open
         endMP.transform.parent = gameOver.transform;
         var endSP = Menu<EndSinglePlayerScreen>(ui, true, true);
         var lobby = Menu<LobbyScreen>(ui, true, true);
@@ -238,13 +238,14 @@ public static class SceneBuilder
         endMP.slideInBars = Enumerable.Range(1, 3).Select(i => Go("slideInBar" + i, endMP.gameObject)).ToArray();
         endMP.cameraPrefab = renderCam;
         endMP.characterPanel = hatch;
-        endMP.giftPanel = Add<GiftPanel>(Go("GiftPanel", endMP.gameObject, false));
+        endMP.giftPanel = Add<GiftPanel>(Go("GiftPanel", ui, false)); // beside the end screen's holder, which it hides while it is open
         var giftBox = Add<GiftBox>(Go("giftBox", endMP.giftPanel.gameObject));
         giftBox.coinPrefab = Prefab("Coin");
         Add<Rigidbody>(giftBox.coinPrefab);
         Fill(giftBox);
         endMP.giftPanel.giftBox = giftBox;
         endMP.giftPanel.background = background;
+        endMP.giftPanel.mainGameOver = gameOver;
         Fill(endMP.giftPanel);
         Fill(endMP, "houseAd", "loadingPanel");
 

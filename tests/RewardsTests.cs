@@ -81,15 +81,17 @@ public class RewardsTests
         Assert.Contains("giftTxt: Free Gift", screen);
         int coins = SaveData.Coins;
         screen = Fixture.Run("tap EndMultiPlayerScreen/giftBtn", "wait 1");
-        int amount = int.Parse(screen.Split('\n').Single(l => l.Contains("giftTxt: Earned ")).Split("Earned ")[1]);
-        Assert.InRange(amount, 100, 119);
+        Assert.Contains("buttons: touchArea\n", screen); // the end screen's continue, video and gift are hidden under the panel
         Assert.Equal(coins, SaveData.Coins);
         screen = Fixture.Run("tap GiftPanel/touchArea", "wait 1");
-        Assert.Contains("GiftPanel/text: You Earned " + amount + " Coins", screen);
+        int amount = int.Parse(screen.Split('\n').Single(l => l.Contains("GiftPanel/text: You Earned ")).Split(' ')[3]);
+        Assert.InRange(amount, 100, 119);
         Assert.Equal(coins + amount, SaveData.Coins);
         Assert.Equal(1, PlayerPrefs.GetInt("GiftsCollected", 0));
-        Assert.Contains("menu: EndMultiPlayerScreen", Fixture.Run("tap GiftPanel/resumeBtn", "wait 1"));
-        Assert.True(Shown("EndMultiPlayerScreen/player1"));
+        screen = Fixture.Run("tap GiftPanel/resumeBtn", "wait 1");
+        Assert.Contains("menu: EndMultiPlayerScreen", screen);
+        Assert.Contains("giftTxt: Earned " + amount, screen);
+        Assert.Contains("continueBtn, videoBtn", screen);
         Fixture.NoExceptions();
     }
 
