@@ -1158,7 +1158,7 @@ public class AVAppConstants {
 			Goal=5,
 			AndroidID="CgkIyLvY28sYEAIQAQ",
 			AmazonID= string.Empty,
-			iOSID="com.torriro.smashycars.achievement.nottooshabby\t",
+			iOSID="com.torriro.smashycars.achievement.nottooshabby",
 			Type=AVAchievementID.AchievementType.WinGames
 		},
 		new AVAchievementID()
@@ -1168,7 +1168,7 @@ public class AVAppConstants {
 			Goal=10,
 			AndroidID="CgkIyLvY28sYEAIQAg",
 			AmazonID= string.Empty,
-			iOSID="com.torriro.smashycars.achievement.notbadatall\t",
+			iOSID="com.torriro.smashycars.achievement.notbadatall",
 			Type=AVAchievementID.AchievementType.WinGames
 		},
 		new AVAchievementID()

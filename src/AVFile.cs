@@ -19,6 +19,10 @@ public class AVFile
 
     public static string ReadAllText(string path)
     {
+        if (m_FakeFileIO.ContainsKey(path))
+        {
+            return m_FakeFileIO[path];
+        }
         var sup = Resources.Load(path) as TextAsset;
         Debug.Log(sup.text);
         return sup.text;

@@ -13,7 +13,7 @@ public class AVKeyboard : MonoBehaviour
 	private TouchScreenKeyboard tsk;
     private bool done = false;
     
-    private string text = "q";
+    private string text = string.Empty;
     
     /// <summary>
     /// Only Open uses this, on the touch-keyboard path, storing the system keyboard and clearing
@@ -186,11 +186,14 @@ public class AVKeyboard : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroying the host object ends the key-press polling in Update.
+    /// Destroying the host object ends the key-press polling in Update; the system keyboard, which
+    /// has no host object, is hidden instead.
     /// </summary>
     public void Close()
     {
-        if(gameObject != null)
+        if(tsk != null)
+            tsk.active = false;
+        else if(gameObject != null)
             Destroy(gameObject);
     }
 }

@@ -130,8 +130,8 @@ public class AVTextInputBox : MonoBehaviour
     IEnumerator GetInputText()
     {
         // Polls the keyboard once per frame until it reports done, then copies its text into the
-        // input label and closes it; opening it passes the local Photon player's name.
-        AVKeyboard keyboard = AVKeyboard.Open(PhotonNetwork.player.name);
+        // input label and closes it; opening it passes the input label's current text.
+        AVKeyboard keyboard = AVKeyboard.Open(InputTextLabel.text);
         while (!keyboard.IsDone())
             yield return new WaitForEndOfFrame();
 

@@ -49,6 +49,8 @@ public class AVtk2dAnimatorButton : MonoBehaviour
 
     public void OnDown()
     {
+        if (!canPress)
+            return;
         m_Sprite.Play(m_Sprite.GetClipById(defaultPressClipId));
 
         // Moves each direct child by (0.035, -0.02, 0) in its own local axes; OnUp applies the
@@ -60,6 +62,8 @@ public class AVtk2dAnimatorButton : MonoBehaviour
 
     public void OnUp()
     {
+        if (!canPress)
+            return;
         m_Sprite.Play(m_Sprite.GetClipById(defaultClipId));   
 
         for (int i = 0; i < transform.childCount; i++)
@@ -100,7 +104,7 @@ public class AVtk2dAnimatorButton : MonoBehaviour
 
     private void OnClickEventHandled()
     {
-        if (OnClick != null) {
+        if (OnClick != null && canPress) {
             OnClick(this,null);
         }
     }

@@ -45,6 +45,8 @@ public class AVtk2dSpriteButton : MonoBehaviour
 	
     public void OnDown()
     {
+		if(!canPress)
+			return;
 		normName = m_Sprite.CurrentSprite.name;
 		Sprite.SetSprite(PressedID);
 		// Children move by (0.035, -0.02, 0) in their own local axes, and OnUp subtracts the same
@@ -55,6 +57,8 @@ public class AVtk2dSpriteButton : MonoBehaviour
 	
     public void OnUp()
     {
+		if(!canPress)
+			return;
 		Sprite.SetSprite(normName);
 		for(int i=0;i<this.transform.childCount;i++)
 			this.transform.GetChild(i).Translate(new Vector3(-0.035f,0.02f,0f));
@@ -94,7 +98,7 @@ public class AVtk2dSpriteButton : MonoBehaviour
 	
 	private void OnClickEventHandled()
     {
-        if (OnClick != null) {
+        if (OnClick != null && canPress) {
             OnClick(this,null);
         }
     }

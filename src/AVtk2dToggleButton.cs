@@ -53,6 +53,9 @@ public class AVtk2dToggleButton : MonoBehaviour
     /// </summary>
     public void OnClicked()
     {
+        if (!canPress) {
+            return;
+        }
         if (!isSelected) {
             aVtk2dToggleButtonGroup.SetSelectedItem(this);
         } else {
