@@ -1,6 +1,7 @@
 // The host's two small scenes: the SDK test menu and the level exporter.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using SimpleJSON;
 using UnityEngine;
@@ -50,9 +51,9 @@ public static class OtherScenes
             JSONNode p = pieces[i];
             var piece = new GameObject(p["Name"]);
             piece.transform.parent = tile.transform;
-            piece.transform.localPosition = new Vector3(float.Parse(p["X"]), float.Parse(p["Y"]), float.Parse(p["Z"]));
-            piece.transform.localEulerAngles = new Vector3(float.Parse(p["RX"]), float.Parse(p["RY"]), float.Parse(p["RZ"]));
-            piece.transform.localScale = new Vector3(float.Parse(p["SX"]), float.Parse(p["SY"]), float.Parse(p["SZ"]));
+            piece.transform.localPosition = new Vector3(float.Parse(p["X"], CultureInfo.InvariantCulture), float.Parse(p["Y"], CultureInfo.InvariantCulture), float.Parse(p["Z"], CultureInfo.InvariantCulture));
+            piece.transform.localEulerAngles = new Vector3(float.Parse(p["RX"], CultureInfo.InvariantCulture), float.Parse(p["RY"], CultureInfo.InvariantCulture), float.Parse(p["RZ"], CultureInfo.InvariantCulture));
+            piece.transform.localScale = new Vector3(float.Parse(p["SX"], CultureInfo.InvariantCulture), float.Parse(p["SY"], CultureInfo.InvariantCulture), float.Parse(p["SZ"], CultureInfo.InvariantCulture));
             setName(piece.AddComponent<T>(), p["Name"]);
         }
     }

@@ -115,12 +115,13 @@ public class AStarPathFinder
 			}
 
 		}
-		// The expanded node moves to the closed set before the next cheapest is chosen.
+		// The expanded node moves to the closed set before the next cheapest is chosen; with none
+		// left the end is out of reach, and the search stops at the node just expanded.
 		openSet.Remove(nextToExplore);
 		closedSet.Add(nextToExplore);
 
 
-		return GetLowestCost(openSet);
+		return openSet.Count > 0 ? GetLowestCost(openSet) : nextToExplore;
 	}
 
 	private static List<RoadInfo> GetNeighbors(RoadInfo ri, List<Tile> tiles)

@@ -79,9 +79,9 @@ public class CharacterSelecter : MonoBehaviour
     {
         transform.Rotate(0, (Time.deltaTime * 90), 0);
         text.transform.rotation = Quaternion.Euler(
-            text.transform.rotation.x,
+            text.transform.rotation.eulerAngles.x,
             0,
-            text.transform.rotation.z);
+            text.transform.rotation.eulerAngles.z);
     }
 
     public void SetSelected(bool selected)

@@ -14,4 +14,6 @@ public class GameData {
 	public static int finalScore = 5;
 
     public static bool ShowRate = false;
+
+    public static string roomPassword;
 }

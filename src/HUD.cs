@@ -104,7 +104,7 @@ public class HUD : Menu {
                 countdownTxt.text = newCountDown.ToString();
                 countdownTxt.gameObject.SetActive(true);
             } else if(LevelInfo.Instance.timeLeft < 10f) {
-                int newCountDown = LevelInfo.Instance.GetTimeUntilStart() + 1;
+                int newCountDown = (int)LevelInfo.Instance.timeLeft + 1;
                 if(newCountDown.ToString() != countdownTxt.text) {
                     MyAudioManager.Instance.PlaySound(MyAudioManager.Instance.countdown, false, 1f);
                 }

@@ -197,7 +197,7 @@ public class HatchCharacterPanel : MonoBehaviour
 							break;
 						}
 						
-						if (curPos >= r)
+						if (curPos > r)
 						{
 							selected = true;
 							characterPos = vehs[i].purchaseReferenceName;

@@ -28,7 +28,7 @@ public class LevelExporter : MonoBehaviour
             stringBuilder.Append("}");
             Debug.Log(stringBuilder.ToString());
 
-            AVFile.WriteAllText("Assets/Resources/JSON/LevelData.json", stringBuilder.ToString());
+            AVFile.WriteAllText("Assets/Resources/JSON/LevelData" + (k == 0 ? "" : (k / MAX_PER_FILE).ToString()) + ".json", stringBuilder.ToString());
         }
 	}
 }

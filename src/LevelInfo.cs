@@ -43,7 +43,7 @@ public class LevelInfo : Photon.MonoBehaviour {
 
 	internal bool isSinglePlayer;
 	public void SetSinglePlayer(bool b) {
-		isSinglePlayer = true;
+		isSinglePlayer = b;
 		ResetScores ();
         toNextCheck = 1;
     }
@@ -379,9 +379,7 @@ public class LevelInfo : Photon.MonoBehaviour {
         else {
             for (int i = 0; i < (localPlayers.Count); i++)
             {
-                if(localPlayers[i].networkPlayer.GetOwnerID() == currentEscaperID){
-                    localPlayers[i].score = 0;
-                }
+                localPlayers[i].score = 0;
             }
             MenuManager.Instance.hud.UpdateScores(localPlayers);
         }

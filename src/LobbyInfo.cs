@@ -105,6 +105,8 @@ public class LobbyInfo : Photon.MonoBehaviour
         if (rt != null)
         {
             rt.Release();
+            Destroy(rt);
+            Destroy(carImage);
         }
     }
 

@@ -37,7 +37,7 @@ public class LobbyScreen : Menu {
     }
 
     private void QuickPlayBtn_OnClick() {
-        PhotonNetwork.JoinRandomRoom();
+        PhotonNetwork.JoinRandomRoom(new ExitGames.Client.Photon.Hashtable() { { "private", false } }, 0);
     }
 
     private void CarSelectBtn_OnClick() {

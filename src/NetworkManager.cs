@@ -100,7 +100,7 @@ public class NetworkManager : Photon.PunBehaviour
     }
     void OnPhotonRandomJoinFailed(object[] codeAndMsg)
     {
-        RoomOptions roomOptions = new RoomOptions() { isVisible = true, maxPlayers = 4, PlayerTtl = 1000 };
+        RoomOptions roomOptions = new RoomOptions() { isVisible = true, maxPlayers = 4, PlayerTtl = 1000, customRoomProperties = new ExitGames.Client.Photon.Hashtable() { { "private", false } }, customRoomPropertiesForLobby = new string[] { "private" } };
         string roomName = SaveData.UserName + Random.Range(0, 100000);
         GameData.mapSize = 1;
         GameData.targetScore = 50;
@@ -109,7 +109,7 @@ public class NetworkManager : Photon.PunBehaviour
 
     void OnPhotonCreateRoomFailed(object[] codeAndMsg)
     {
-        AVMsgBox.Show("An Error Occurred", (string)codeAndMsg[0]);
+        AVMsgBox.Show("An Error Occurred", (string)codeAndMsg[1]);
     }
 
     void OnCreatedRoom()
@@ -136,6 +136,14 @@ public class NetworkManager : Photon.PunBehaviour
     {
         if (!isInRoom)
         {
+            // A private room's password is known only inside it; a wrong one leaves before the player shows.
+            string password = (string)PhotonNetwork.room.customProperties["password"];
+            if (password != null && password != GameData.roomPassword)
+            {
+                PhotonNetwork.LeaveRoom();
+                AVMsgBox.Show("Wrong Password", "The password for this room is not correct.");
+                return;
+            }
             isInRoom = true;
 			GameObject obj = (GameObject)PhotonNetwork.Instantiate("LobbyInfo", Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
             lobbyInfo = obj.GetComponent<LobbyInfo>();

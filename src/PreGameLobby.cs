@@ -52,9 +52,9 @@ public class PreGameLobby : Menu {
         MenuManager.Instance.ShowCharacterSelectScreen();
     }
 
-    private void OnApplicationFocus(bool pauseStatus) {
+    private void OnApplicationFocus(bool hasFocus) {
         Debug.Log("focus leave room");
-        if(pauseStatus) {
+        if(!hasFocus) {
             NetworkManager.Instance.LeaveRoom();
         }
     }

@@ -20,7 +20,7 @@ public class ProfanityFilter
 	{
     var file = Resources.Load("profanities") as TextAsset;
     var s = file.text;
-    profanities = s.Split(new string[]{Environment.NewLine}, StringSplitOptions.None);
+    profanities = s.Split(new char[]{'\r', '\n'}, StringSplitOptions.RemoveEmptyEntries);
   }
 
 	public static string FilterString(string s) 

@@ -51,12 +51,12 @@ public class RetentionSaveData : MonoBehaviour
 	public static void ClaimGift()
 	{
 		RecievedFirstGift = true;
-		PlayerPrefs.SetString("LastGiftTime", GetTime()+"");
+		PlayerPrefs.SetString("LastGiftTime", GetTime().ToString(System.Globalization.CultureInfo.InvariantCulture));
 		PlayerPrefs.SetInt("GiftsCollected", PlayerPrefs.GetInt("GiftsCollected", 0) + 1);
 		PlayerPrefs.Save();
 	}
 	
-	public static double LastGiftTime { get { return double.Parse(PlayerPrefs.GetString("LastGiftTime", "0")); } }
+	public static double LastGiftTime { get { return double.Parse(PlayerPrefs.GetString("LastGiftTime", "0"), System.Globalization.CultureInfo.InvariantCulture); } }
 
 	public static bool FirstRate
 	{

@@ -57,6 +57,9 @@ public class RoadAIController : AIController
 
 			targetJunction = GetTargetJunction(currentDirection, targetJunction, tiles, myTransform);
 
+			// A road that leaves the grid has no next junction: the car heads for the target.
+			if (targetJunction == null)
+				return GetTurnDirection(target, myTransform);
 		}
 		return GetTurnDirection(targetJunction.location, myTransform);
 	}
@@ -69,14 +72,14 @@ public class RoadAIController : AIController
 		RoadInfo targetJunction = currentTile.GetNextJunction(direction, currentJunction);
 
 		// A null result means the road leaves the current tile, so the neighbouring tile in the
-		// current heading is asked.
+		// given direction is asked.
 		if (targetJunction == null)
 		{
 
 			Tile newTile = null;
 
 			// NORTH is +z and EAST is +x in tile coordinates.
-			switch (currentDirection)
+			switch (direction)
 			{
 				case RoadInfo.Direction.NORTH:
 					newTile = GetTileAt(currentTile.location.Add(new TileLocation(0, 1)), tiles);

@@ -71,8 +71,10 @@ public class RoomCreationScreen : Menu {
             options.maxPlayers = 4;
         }
         string roomName = roomNameTxt.text;
+        options.customRoomProperties = new ExitGames.Client.Photon.Hashtable() { { "private", privateBtn.isSelected } };
+        options.customRoomPropertiesForLobby = new string[] { "private" };
         if(privateBtn.isSelected) {
-            roomName = roomName + "password" + password;
+            options.customRoomProperties.Add("password", password);
         }
 
         GameData.mapSize = smallBtn.isSelected ? 1 : 2;

@@ -22,10 +22,9 @@ public class RoomInfoPanel : MonoBehaviour
 
 		privateIcon.SetActive(false);
 		string roomName = roomInfo.name;
-		if (roomName.Contains("password"))
+		if (true.Equals(roomInfo.customProperties["private"]))
 		{
 			privateIcon.SetActive(true);
-			roomName = roomName.Substring(0, roomName.IndexOf("password"));
 		}
 		roomNumberTxt.text = position + ".";
 		nameTxt.text = roomName;
@@ -34,6 +33,19 @@ public class RoomInfoPanel : MonoBehaviour
 
 	void JoinBtn_OnClick()
 	{
-		PhotonNetwork.JoinRoom(roomInfo.name);
+		if (true.Equals(roomInfo.customProperties["private"]))
+		{
+			AVTextInputBox.Show("Room Password", "", AVTextInputBoxType.OK, (response, text) => {
+				if (response == AVTextInputBoxResponse.OK)
+				{
+					GameData.roomPassword = text;
+					PhotonNetwork.JoinRoom(roomInfo.name);
+				}
+			}, -1);
+		}
+		else
+		{
+			PhotonNetwork.JoinRoom(roomInfo.name);
+		}
 	}
 }

@@ -110,7 +110,7 @@ public class StartScreen : Menu
 			// make sure it's left first to stop host migration
 			if (PhotonNetwork.room != null)
 				PhotonNetwork.LeaveRoom();
-			PhotonNetwork.JoinRandomRoom();
+			PhotonNetwork.JoinRandomRoom(new ExitGames.Client.Photon.Hashtable() { { "private", false } }, 0);
 		}
 	}
 	

@@ -287,6 +287,7 @@ public class Tile : MonoBehaviour
     {
         
         alive = false;
+        StopAllCoroutines();
         for (int i = 0; i < buildings.Count; i++)
         {
             buildings[i].Reset();
@@ -464,7 +465,7 @@ public class Tile : MonoBehaviour
     public RoadInfo GetNearestFreeJunction(Vector3 location, List<Motor> players, Vector3 target)
     {
         RoadInfo currentBest = junctions[0];
-        float minDistance = (currentBest.location - location).magnitude;
+        float minDistance = float.MaxValue;
         for (int i=0;i<junctions.Count;i++)
         {
             if (!JunctionHasPlayerOnIt(junctions[i],players)&&!JunctionHasTargetOnIt(junctions[i],target))
@@ -663,7 +664,7 @@ public class Tile : MonoBehaviour
                     roadInfo.north = roadDirection == RoadInfo.Direction.NORTH;
                     roadInfo.south = roadDirection == RoadInfo.Direction.SOUTH;
                     roadInfo.location = position + GetRootLocation();
-                    roadInfo.ID = spawnedStart ? "tunnel" : "StartTile";
+                    roadInfo.ID = "StartTile";
                     junctions.Add(roadInfo);
                 }
 

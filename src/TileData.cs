@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using SimpleJSON;
 
 [System.Serializable]
@@ -101,14 +102,14 @@ public class TileData
 		{
 			name = jsonNode["Name"];
 
-			location = new Vector3( float.Parse( jsonNode["X"]), float.Parse( jsonNode["Y"]), float.Parse( jsonNode["Z"]));
-			rotation = new Vector3( float.Parse( jsonNode["RX"]), float.Parse( jsonNode["RY"]), float.Parse( jsonNode["RZ"]));
+			location = new Vector3( float.Parse( jsonNode["X"], CultureInfo.InvariantCulture), float.Parse( jsonNode["Y"], CultureInfo.InvariantCulture), float.Parse( jsonNode["Z"], CultureInfo.InvariantCulture));
+			rotation = new Vector3( float.Parse( jsonNode["RX"], CultureInfo.InvariantCulture), float.Parse( jsonNode["RY"], CultureInfo.InvariantCulture), float.Parse( jsonNode["RZ"], CultureInfo.InvariantCulture));
 
 			rotation.x = ClampRotation(rotation.x);
 			rotation.y = ClampRotation(rotation.y);
 			rotation.z = ClampRotation(rotation.z);
 
-			scale = new Vector3( float.Parse( jsonNode["SX"]), float.Parse( jsonNode["SY"]), float.Parse( jsonNode["SZ"]));
+			scale = new Vector3( float.Parse( jsonNode["SX"], CultureInfo.InvariantCulture), float.Parse( jsonNode["SY"], CultureInfo.InvariantCulture), float.Parse( jsonNode["SZ"], CultureInfo.InvariantCulture));
 		}
 
 		private float ClampRotation(float val)
@@ -141,9 +142,9 @@ public class TileData
 		{
 			name = jsonNode["Name"];
 			
-			location = new Vector3( float.Parse( jsonNode["X"]), float.Parse( jsonNode["Y"]), float.Parse( jsonNode["Z"]));
-			rotation = new Vector3( float.Parse( jsonNode["RX"]), float.Parse( jsonNode["RY"]), float.Parse( jsonNode["RZ"]));
-			scale = new Vector3( float.Parse( jsonNode["SX"]), float.Parse( jsonNode["SY"]), float.Parse( jsonNode["SZ"]));
+			location = new Vector3( float.Parse( jsonNode["X"], CultureInfo.InvariantCulture), float.Parse( jsonNode["Y"], CultureInfo.InvariantCulture), float.Parse( jsonNode["Z"], CultureInfo.InvariantCulture));
+			rotation = new Vector3( float.Parse( jsonNode["RX"], CultureInfo.InvariantCulture), float.Parse( jsonNode["RY"], CultureInfo.InvariantCulture), float.Parse( jsonNode["RZ"], CultureInfo.InvariantCulture));
+			scale = new Vector3( float.Parse( jsonNode["SX"], CultureInfo.InvariantCulture), float.Parse( jsonNode["SY"], CultureInfo.InvariantCulture), float.Parse( jsonNode["SZ"], CultureInfo.InvariantCulture));
 		}
 	}
 
@@ -161,9 +162,9 @@ public class TileData
 		{
 			name = jsonNode["Name"];
 			
-			location = new Vector3( float.Parse( jsonNode["X"]), float.Parse( jsonNode["Y"]), float.Parse( jsonNode["Z"]));
-			rotation = new Vector3( float.Parse( jsonNode["RX"]), float.Parse( jsonNode["RY"]), float.Parse( jsonNode["RZ"]));
-			scale = new Vector3( float.Parse( jsonNode["SX"]), float.Parse( jsonNode["SY"]), float.Parse( jsonNode["SZ"]));
+			location = new Vector3( float.Parse( jsonNode["X"], CultureInfo.InvariantCulture), float.Parse( jsonNode["Y"], CultureInfo.InvariantCulture), float.Parse( jsonNode["Z"], CultureInfo.InvariantCulture));
+			rotation = new Vector3( float.Parse( jsonNode["RX"], CultureInfo.InvariantCulture), float.Parse( jsonNode["RY"], CultureInfo.InvariantCulture), float.Parse( jsonNode["RZ"], CultureInfo.InvariantCulture));
+			scale = new Vector3( float.Parse( jsonNode["SX"], CultureInfo.InvariantCulture), float.Parse( jsonNode["SY"], CultureInfo.InvariantCulture), float.Parse( jsonNode["SZ"], CultureInfo.InvariantCulture));
 		}
 	}
 

@@ -230,7 +230,7 @@ public abstract class Vehicle : VehicleBase
         {
             Tile newTile = null;
 
-            switch (currentDirection)
+            switch (direction)
             {
                 case RoadInfo.Direction.NORTH:                  
                     newTile = GetTileAt(currentTile.location.Add(new TileLocation(0, 1)), tiles);

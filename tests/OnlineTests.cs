@@ -16,9 +16,12 @@ public class OnlineTests
         Fixture.Start();
     }
 
-    static Room ServerRoom(string name, int max, int players)
+    // A room as the game makes it: "private" listed for the lobby, the password only inside the room.
+    static Room ServerRoom(string name, int max, int players, string password = null)
     {
-        var room = new Room(name, new RoomOptions { isVisible = true, maxPlayers = (byte)max });
+        var properties = new ExitGames.Client.Photon.Hashtable { { "private", password != null } };
+        if (password != null) properties.Add("password", password);
+        var room = new Room(name, new RoomOptions { isVisible = true, maxPlayers = (byte)max, customRoomProperties = properties, customRoomPropertiesForLobby = new[] { "private" } });
         for (int i = 0; i < players; i++) room.players.Add(new PhotonPlayer(10 + i, "Bob" + i));
         PhotonNetwork.ServerRooms.Add(room);
         return room;
@@ -113,6 +116,9 @@ public class OnlineTests
         Assert.Contains("tiles: 4", screen);
         Assert.Equal(2, Fixture.Cars(screen).Length);
         Assert.Matches(@"HUD/timeRemaining: 5\d\n", screen);
+        // The tiles set up again for the round spawn their own pieces only, not those of their earlier layout.
+        Fixture.Run("wait 10");
+        Assert.All(((GameController)Object.FindObjectOfType(typeof(GameController))).tiles, t => Assert.Equal(t.GetTileData().groundInfo.Count, t.groundPieces.Count));
         Fixture.NoExceptions();
     }
 
@@ -123,8 +129,9 @@ public class OnlineTests
         ServerRoom("Closed", 4, 1).open = false;
         ServerRoom("Full", 2, 2);
         ServerRoom("Hidden", 4, 1).visible = false;
+        ServerRoom("Private", 4, 1, "secret");
         Fixture.Run("tap StartScreen/lobbyBtn", "wait 1");
-        Assert.Equal(4, PhotonNetwork.ServerRooms.Count);
+        Assert.Equal(5, PhotonNetwork.ServerRooms.Count);
         Assert.StartsWith("Racer", PhotonNetwork.room.name);
         Assert.True(PhotonNetwork.isMasterClient);
         Assert.Equal((1, 50), (LevelInfo.Instance.size, LevelInfo.Instance.targetScore));
@@ -139,16 +146,30 @@ public class OnlineTests
     }
 
     [Fact]
-    public void PrivateRoomNameCarriesThePasswordAndListsWithoutIt()
+    public void PrivateRoomListsWithoutItsPasswordAndAsksForItOnJoin()
     {
         Online();
-        ServerRoom("Bobs roompasswordsecret", 4, 1);
+        var bobs = ServerRoom("Bobs password room", 4, 1, "secret");
         var screen = Fixture.Run("call MenuManager.ShowLobby", "wait 1");
         var panel = Object.FindObjectsOfType<RoomInfoPanel>().Single();
-        Assert.Equal("Bobs room", panel.nameTxt.text);
+        Assert.Equal("Bobs password room", panel.nameTxt.text);
         Assert.True(panel.privateIcon.activeSelf);
+        Assert.Null(PhotonNetwork.GetRoomList().Single().customProperties["password"]);
 
-        // Private with an empty password falls back to public; with one, the room's name carries it.
+        // Joining asks the password: a wrong one leaves the room again with a message, the right one stays.
+        string join = "tap " + Program.Path(panel.joinBtn.gameObject);
+        screen = Fixture.Run(join, "wait 1", "tap AVTextInputBox/ButtonText", "key K", "key Return", "wait 0.5", "tap AVTextInputBox/ButtonOk", "wait 1");
+        Assert.Contains("box AVMsgBox: Wrong Password", screen);
+        Assert.Contains("menu: LobbyScreen", screen);
+        Assert.Null(PhotonNetwork.room);
+        Assert.Equal(1, bobs.playerCount);
+        screen = Fixture.Run("tap AVMsgBox/okButton", join, "wait 1", "tap AVTextInputBox/ButtonText",
+            "key S", "key E", "key C", "key R", "key E", "key T", "key Return", "wait 0.5", "tap AVTextInputBox/ButtonOk", "wait 1");
+        Assert.Same(bobs, PhotonNetwork.room);
+        Assert.Contains("menu: PreGameLobby", screen);
+        Fixture.Run("tap PreGameLobby/backBtn", "wait 1", "call MenuManager.ShowLobby");
+
+        // Private with an empty password falls back to public; with one, the room is private.
         Fixture.Run("tap LobbyScreen/newRoomBtn", "tap RoomCreationScreen/privateBtn", "wait 1", "tap AVTextInputBox/ButtonText",
             "key Return", "wait 0.5", "tap AVTextInputBox/ButtonOk", "wait 1");
         var create = Program.Find("RoomCreationScreen").GetComponent<RoomCreationScreen>();
@@ -156,8 +177,9 @@ public class OnlineTests
         Assert.False(create.privateBtn.isSelected);
         Fixture.Run("tap RoomCreationScreen/privateBtn", "wait 1", "tap AVTextInputBox/ButtonText",
             "key K", "key E", "key Y", "key Return", "wait 0.5", "tap AVTextInputBox/ButtonOk", "wait 1", "tap RoomCreationScreen/createBtn", "wait 1");
-        Assert.Equal("Racers roompasswordkey", PhotonNetwork.room.name);
-        Assert.Contains(PhotonNetwork.ServerRooms, r => r.name == "Racers roompasswordkey");
+        Assert.Equal("Racers room", PhotonNetwork.room.name);
+        Assert.Equal("key", PhotonNetwork.room.customProperties["password"]);
+        Assert.Contains("menu: PreGameLobby", Fixture.Run());
         Assert.Single(Object.FindObjectsOfType<LobbyInfo>()); // the title's AI infos stay out of the room
         Fixture.NoExceptions();
     }
@@ -181,6 +203,10 @@ public class OnlineTests
         Assert.Empty(PhotonNetwork.ServerRooms);
         Assert.Contains("menu: PreGameLobby", Fixture.Run("tap AVMsgBox/okButton", "tap StartScreen/lobbyBtn", "wait 1"));
         Assert.Single(PhotonNetwork.ServerRooms);
+
+        // Coming back to the application keeps the pre-game lobby's room.
+        Assert.Contains("menu: PreGameLobby", Fixture.Run("resume", "wait 1"));
+        Assert.NotNull(PhotonNetwork.room);
         Fixture.NoExceptions();
     }
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -70,7 +71,25 @@ public class RewardsTests
         screen = Fixture.Run("tap HatchCharacterPanel/playBtn", "wait 1");
         Assert.Contains("menu: StartScreen", screen);
         Assert.Contains("score 0 (" + car.prefabName + ")", screen);
+
+        // The draw runs over the hatchable cars' shares in turn (common 10, rare 7, exotic 4, epic 1): drawing the
+        // first car's share is the second car's first ticket.
+        var hatchable = Cars.Where(c => c.hatchable).ToArray();
+        SaveData.Coins = 100;
+        Fixture.Run("tap StartScreen/carBtn", "wait 1", "tap containerBtn", "wait 1");
+        typeof(Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Draws(new[] { 10, 7, 4, 1 }[(int)hatchable[0].rarity]));
+        Fixture.Run("tap HatchCharacterPanel/hatchBtn");
+        Random.InitState(0);
+        Assert.Contains("HatchCharacterPanel/tapToHatchText: " + hatchable[1].characterName + "\n", Fixture.Run("wait 1"));
         Fixture.NoExceptions();
+    }
+
+    // Every draw of UnityEngine.Random is this number, or the nearest one in the range asked.
+    class Draws : System.Random
+    {
+        readonly int number;
+        public Draws(int number) { this.number = number; }
+        public override int Next(int minValue, int maxValue) => System.Math.Clamp(number, minValue, maxValue - 1);
     }
 
     [Fact]

@@ -54,6 +54,15 @@ public class ScenesTests
         var exported = JSONNode.Parse(Exported())["Tiles"];
         Assert.Equal(shipped.Count, exported.Count);
         for (int i = 0; i < shipped.Count; i++) Assert.Equal(Describe(new TileData(shipped[i], 0)), Describe(new TileData(exported[i], 0)));
+
+        // Past MAX_PER_FILE tiles the export goes on in a second file, and AVFile reads back what it wrote.
+        Fixture.Fresh();
+        OtherScenes.BuildExporter();
+        var exporter = (LevelExporter)Object.FindObjectOfType(typeof(LevelExporter));
+        exporter.tiles.AddRange(Enumerable.Repeat(exporter.tiles[0], LevelExporter.MAX_PER_FILE + 1 - exporter.tiles.Count).ToList());
+        Engine.Frame();
+        Assert.Equal(LevelExporter.MAX_PER_FILE, JSONNode.Parse(AVFile.ReadAllText("Assets/Resources/JSON/LevelData.json"))["Tiles"].Count);
+        Assert.Equal(1, JSONNode.Parse(AVFile.ReadAllText("Assets/Resources/JSON/LevelData1.json"))["Tiles"].Count);
         Fixture.NoExceptions();
     }
 

@@ -77,19 +77,21 @@ public static class PhotonNetwork
 
     public static RoomInfo[] GetRoomList() { return ServerRooms.Where(r => r.open && r.visible && r != room).ToArray(); }
 
-    public static bool JoinRandomRoom() { return Join(null, null); }
+    public static bool JoinRandomRoom(ExitGames.Client.Photon.Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers) { return Join(null, null, expectedCustomRoomProperties, expectedMaxPlayers); }
     public static bool JoinRoom(string roomName) { return Join(roomName, null); }
     public static bool JoinOrCreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby) { return Join(roomName, roomOptions); }
 
-    // roomName null: a random open visible room with space; options given: create the room when missing.
-    static bool Join(string roomName, RoomOptions options)
+    // roomName null: a random open visible room with space whose lobby properties hold the expected values (and
+    // with that many places, unless 0); options given: create the room when missing.
+    static bool Join(string roomName, RoomOptions options, ExitGames.Client.Photon.Hashtable expected = null, byte expectedMaxPlayers = 0)
     {
         if (!connectedAndReady || room != null) return false;
         connectionStateDetailed = PeerState.Joining;
         Engine.Later(() =>
         {
             if (connectionStateDetailed != PeerState.Joining) return;
-            Room r = roomName == null ? ServerRooms.FirstOrDefault(x => x.open && x.visible && !x.IsFull) : ServerRooms.FirstOrDefault(x => x.name == roomName);
+            Room r = roomName != null ? ServerRooms.FirstOrDefault(x => x.name == roomName) : ServerRooms.FirstOrDefault(x => x.open && x.visible && !x.IsFull
+                && (expectedMaxPlayers == 0 || x.maxPlayers == expectedMaxPlayers) && expected.All(e => Equals(x.customProperties[e.Key], e.Value)));
             bool created = r == null && options != null;
             if (created) ServerRooms.Add(r = new Room(roomName, options));
             object[] error = r == null ? (roomName == null ? new object[] { (short)32760, "No match found" } : new object[] { (short)32758, "Game does not exist" })
