@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using SimpleJSON;
 using UnityEngine;
 using Xunit;
@@ -61,7 +60,7 @@ public class ScenesTests
         var exporter = (LevelExporter)Object.FindObjectOfType(typeof(LevelExporter));
         exporter.tiles.AddRange(Enumerable.Repeat(exporter.tiles[0], LevelExporter.MAX_PER_FILE + 1 - exporter.tiles.Count).ToList());
         Engine.Frame();
-        Assert.Equal(LevelExporter.MAX_PER_FILE, JSONNode.Parse(AVFile.ReadAllText("Assets/Resources/JSON/LevelData.json"))["Tiles"].Count);
+        Assert.Equal(LevelExporter.MAX_PER_FILE, JSONNode.Parse(Exported())["Tiles"].Count);
         Assert.Equal(1, JSONNode.Parse(AVFile.ReadAllText("Assets/Resources/JSON/LevelData1.json"))["Tiles"].Count);
         Fixture.NoExceptions();
     }
@@ -227,8 +226,7 @@ public class ScenesTests
         if (play) Fixture.Run("tap StartScreen/singlePlayerBtn", "wait 9");
     }
 
-    static string Exported() =>
-        ((Dictionary<string, string>)typeof(AVFile).GetField("m_FakeFileIO", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))["Assets/Resources/JSON/LevelData.json"];
+    static string Exported() => AVFile.ReadAllText("Assets/Resources/JSON/LevelData.json");
 
     static string Describe(TileData t) =>
         string.Join("|", new object[] { t.TileName, t.isStartTile, t.northRoads, t.eastRoads, t.southRoads, t.westRoads }
