@@ -220,13 +220,13 @@ public class Tile : MonoBehaviour
             {
                 go = Instantiate(prefabDictionary[buildingType]);
             }
-            BuildingPiece gp = go.GetComponent<BuildingPiece>();
-            buildings.Add(gp);
-            Transform tf = gp.transform;
+            BuildingPiece building = go.GetComponent<BuildingPiece>();
+            buildings.Add(building);
+            Transform tf = building.transform;
             tf.parent = buildingHolder.transform;
             tf.localPosition = td.buildingInfo[i].location;
             tf.localRotation = Quaternion.Euler(td.buildingInfo[i].rotation);
-            gp.EnableCollider();
+            building.EnableCollider();
             toSkip--;
             if (toSkip <= 0)
             {
@@ -239,22 +239,22 @@ public class Tile : MonoBehaviour
 
         for (int i = 0; i < td.propInfo.Count && alive; i++)
         {
-            string treeType = td.propInfo[i].name;
+            string propType = td.propInfo[i].name;
             GameObject go;
-            if (recycleDictionary[treeType].Count > 0)
+            if (recycleDictionary[propType].Count > 0)
             {
-                go = recycleDictionary[treeType][0];
-                recycleDictionary[treeType].RemoveAt(0);
+                go = recycleDictionary[propType][0];
+                recycleDictionary[propType].RemoveAt(0);
             }
             else
             {
-                go = Instantiate(prefabDictionary[treeType]);
+                go = Instantiate(prefabDictionary[propType]);
             }
-            PropPiece gp = go.GetComponent<PropPiece>();
-            gp.IsCow = false;
-            gp.Reset();
-            props.Add(gp);
-            Transform tf = gp.transform;
+            PropPiece prop = go.GetComponent<PropPiece>();
+            prop.IsCow = false;
+            prop.Reset();
+            props.Add(prop);
+            Transform tf = prop.transform;
             tf.parent = propHolder.transform;
             tf.localPosition = td.propInfo[i].location;
             tf.localRotation = Quaternion.Euler(td.propInfo[i].rotation);
@@ -572,7 +572,7 @@ public class Tile : MonoBehaviour
             } 
         }
 
-        float tileLocation = 175f;
+        float cliffOffset = 175f;
 
         if(!westEdge)
         {
@@ -582,8 +582,8 @@ public class Tile : MonoBehaviour
             CheckEdge(left1, new Vector3(-200, 0, -100), Quaternion.Euler(0, 90, 0), RoadInfo.Direction.EAST,prefabs,inactives,ref spawnedStart);
             CheckEdge(left2, new Vector3(-200,0,0), Quaternion.Euler(0,90,0), RoadInfo.Direction.EAST,prefabs,inactives, ref spawnedStart);
             CheckEdge(left3, new Vector3(-200,0,100), Quaternion.Euler(0,90,0), RoadInfo.Direction.EAST,prefabs, inactives, ref spawnedStart);
-            AddEdgePiece(new Vector3(-200, 0f, -tileLocation), Quaternion.Euler(0f, 90f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
-            AddEdgePiece(new Vector3(-200, 0f, tileLocation), Quaternion.Euler(0f, 90f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(-200, 0f, -cliffOffset), Quaternion.Euler(0f, 90f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(-200, 0f, cliffOffset), Quaternion.Euler(0f, 90f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
         }
 
         if(!eastEdge)
@@ -594,8 +594,8 @@ public class Tile : MonoBehaviour
             CheckEdge(right1, new Vector3(200,0,-100), Quaternion.Euler(0,270,0), RoadInfo.Direction.WEST,prefabs,inactives, ref spawnedStart);
             CheckEdge(right2, new Vector3(200,0,0), Quaternion.Euler(0,270,0), RoadInfo.Direction.WEST,prefabs,inactives, ref spawnedStart);
             CheckEdge(right3, new Vector3(200,0,100), Quaternion.Euler(0,270,0), RoadInfo.Direction.WEST,prefabs,inactives, ref spawnedStart);
-            AddEdgePiece(new Vector3(200, 0f, -tileLocation), Quaternion.Euler(0f, 270, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
-            AddEdgePiece(new Vector3(200, 0f, tileLocation), Quaternion.Euler(0f, 270, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(200, 0f, -cliffOffset), Quaternion.Euler(0f, 270, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(200, 0f, cliffOffset), Quaternion.Euler(0f, 270, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
         }
 
         if(!northEdge)
@@ -606,8 +606,8 @@ public class Tile : MonoBehaviour
             CheckEdge(top1, new Vector3(-100, 0, 200), Quaternion.Euler(0f, 180f, 0f), RoadInfo.Direction.SOUTH,prefabs,inactives, ref spawnedStart);
             CheckEdge(top2, new Vector3(0, 0, 200), Quaternion.Euler(0f, 180f, 0f), RoadInfo.Direction.SOUTH,prefabs,inactives, ref spawnedStart);
             CheckEdge(top3, new Vector3(100, 0, 200), Quaternion.Euler(0f, 180f, 0f), RoadInfo.Direction.SOUTH,prefabs,inactives, ref spawnedStart);
-            AddEdgePiece(new Vector3(-tileLocation, 0f, 200), Quaternion.Euler(0f, 180f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
-            AddEdgePiece(new Vector3(tileLocation, 0f, 200), Quaternion.Euler(0f, 180f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(-cliffOffset, 0f, 200), Quaternion.Euler(0f, 180f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(cliffOffset, 0f, 200), Quaternion.Euler(0f, 180f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
         }
         if (!southEdge)
         {
@@ -617,8 +617,8 @@ public class Tile : MonoBehaviour
             CheckEdge(bottom1, new Vector3(-100, 0, -200), Quaternion.Euler(0, 0, 0), RoadInfo.Direction.NORTH,prefabs,inactives, ref spawnedStart);
             CheckEdge(bottom2, new Vector3(0, 0, -200), Quaternion.Euler(0, 0, 0), RoadInfo.Direction.NORTH,prefabs,inactives, ref spawnedStart);
             CheckEdge(bottom3, new Vector3(100, 0, -200), Quaternion.Euler(0, 0, 0), RoadInfo.Direction.NORTH,prefabs,inactives, ref spawnedStart);
-            AddEdgePiece(new Vector3(-tileLocation, 0f, -200), Quaternion.Euler(0f, 0f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
-            AddEdgePiece(new Vector3(tileLocation, 0f, -200), Quaternion.Euler(0f, 0f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(-cliffOffset, 0f, -200), Quaternion.Euler(0f, 0f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
+            AddEdgePiece(new Vector3(cliffOffset, 0f, -200), Quaternion.Euler(0f, 0f, 0f), prefabs, inactives, "cliffPrefab", new Vector3(1f, 1f, 1f));
         }
         
 

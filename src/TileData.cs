@@ -75,16 +75,16 @@ public class TileData
 			groundInfo.Add( new GroundData(groundNode[i], rotation));
 		}
 
-		JSONNode sceneryNode = jsonNode["Buildings"];
-		for(int i=0; i < sceneryNode.Count; i++)
+		JSONNode buildingNode = jsonNode["Buildings"];
+		for(int i=0; i < buildingNode.Count; i++)
 		{
-			buildingInfo.Add( new BuildingData(sceneryNode[i]));
+			buildingInfo.Add( new BuildingData(buildingNode[i]));
 		}
 
-		JSONNode trackNode = jsonNode["Props"];
-		for(int i=0; i < trackNode.Count; i++)
+		JSONNode propNode = jsonNode["Props"];
+		for(int i=0; i < propNode.Count; i++)
 		{
-			propInfo.Add( new PropData(trackNode[i]));
+			propInfo.Add( new PropData(propNode[i]));
 		}
 	}
 
