@@ -17,7 +17,7 @@ public class ButtonClickSound : MonoBehaviour
 	{
 		tk2dUIItem item = GetComponent<tk2dUIItem>();
 
-		item.OnClick += new System.Action(UiItem_OnClick);
+		item.OnClick += UiItem_OnClick;
 
 	}
 

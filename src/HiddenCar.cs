@@ -82,7 +82,7 @@ public class HiddenCarUnlockPanel : MonoBehaviour {
 		displayCar = null;
 		
 		currentCar = car.prefab.prefabName;
-		displayCar = Instantiate(car.prefab.gameObject) as GameObject;
+		displayCar = Instantiate(car.prefab.gameObject);
 		
 		displayCar.transform.parent = carCamera.transform;
 		displayCar.transform.localPosition = new Vector3(0, -2.2f, 15);

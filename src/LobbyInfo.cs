@@ -87,7 +87,7 @@ public class LobbyInfo : Photon.MonoBehaviour
     {
         if (renderCamera == null)
         {
-            var camPrefab = (GameObject)Instantiate(cameraPrefab);
+            var camPrefab = Instantiate(cameraPrefab);
             renderCamera = camPrefab.GetComponent<Camera>();
             renderCamera.targetTexture = rt;
             renderCamera.gameObject.SetActive(false);
@@ -126,7 +126,7 @@ public class LobbyInfo : Photon.MonoBehaviour
         cameraLock = true;
         MakeCamera();
         var vehiclePrefab = (GameObject)Resources.Load(currentVehicle);
-        var instance = (GameObject)Instantiate(vehiclePrefab);
+        var instance = Instantiate(vehiclePrefab);
         var motor = instance.GetComponent<Motor>();
         motor.DisablePhysicsAndNetwork(false);
         SetLayerRecursively(instance, GameLayers.CHARACTER_SELECT_LAYER);

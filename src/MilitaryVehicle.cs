@@ -45,7 +45,7 @@ public class MilitaryVehicle : Vehicle {
 		currentDirection = startDirection;
 		targetJunction = GetTargetJunction(currentDirection, spawnSpot, StartTile, tiles);
 
-		gameObject.layer = 13;
+		gameObject.layer = GameLayers.HOSTILE_VEHICLE_LAYER;
 	}
 
 	override public bool MyUpdate(List<Tile> tiles, Vector3 playerLocation, Transform playerTransform)
@@ -103,7 +103,7 @@ public class MilitaryVehicle : Vehicle {
 			if(!IsSomethingInFront(true,2))
 			{
 				Vector3 pos = transform.position;
-				Vector3 targetRot = new Vector3(0, Mathf.Atan2(pos.x - targetLocation.x, pos.z - targetLocation.z)*180/3.1415927f, 0);
+				Vector3 targetRot = new Vector3(0, Mathf.Atan2(pos.x - targetLocation.x, pos.z - targetLocation.z)*180/Mathf.PI, 0);
 				float currentRot = transform.localEulerAngles.y;
 				if(targetRot.y - currentRot > 180)
 				{

@@ -136,8 +136,8 @@ public class RoadAIController : AIController
 		worldlocation.x += GameConstants.TILE_SIZE / 2;
 		worldlocation.z += GameConstants.TILE_SIZE / 2;
 
-		worldlocation.x = worldlocation.x / 400;
-		worldlocation.z = worldlocation.z / 400;
+		worldlocation.x = worldlocation.x / GameConstants.TILE_SIZE;
+		worldlocation.z = worldlocation.z / GameConstants.TILE_SIZE;
 
 		TileLocation test = new TileLocation((int)worldlocation.x, (int)worldlocation.z);
 

@@ -280,7 +280,7 @@ public class Tile : MonoBehaviour
 
     private Vector3 GetRootLocation()
     {
-        return new Vector3(location.x * 400f, 0, location.y * 400f);
+        return new Vector3(location.x * GameConstants.TILE_SIZE, 0, location.y * GameConstants.TILE_SIZE);
     }
 
     public void ResetTile(Dictionary<string, List<GameObject>> inactives)
@@ -649,7 +649,7 @@ public class Tile : MonoBehaviour
                 if (spawnedStart)
                 {
 
-                    GameObject go = AddEdgePiece(position, rotation, prefabs, inactives, "tunnelPrefab");
+                    AddEdgePiece(position, rotation, prefabs, inactives, "tunnelPrefab");
                     CorrectNeighborJunction(position, roadDirection);
 
                 }
@@ -671,18 +671,18 @@ public class Tile : MonoBehaviour
             }
             else
             {
-                GameObject go = AddEdgePiece(position, rotation, prefabs, inactives, "tunnelPrefab");
+                AddEdgePiece(position, rotation, prefabs, inactives, "tunnelPrefab");
                 CorrectNeighborJunction(position, roadDirection);
             }
 
         }
         else if (roadEdge == EdgeType.CANAL)
         {
-            GameObject go = AddEdgePiece(position, rotation, prefabs, inactives, "canalPrefab");
+            AddEdgePiece(position, rotation, prefabs, inactives, "canalPrefab");
         }
         else
         {
-            GameObject go = AddEdgePiece(position, rotation, prefabs, inactives, "noTunnelPrefab");
+            AddEdgePiece(position, rotation, prefabs, inactives, "noTunnelPrefab");
         }
     }
 
