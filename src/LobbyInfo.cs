@@ -87,8 +87,8 @@ public class LobbyInfo : Photon.MonoBehaviour
     {
         if (renderCamera == null)
         {
-            var camPrefab = Instantiate(cameraPrefab);
-            renderCamera = camPrefab.GetComponent<Camera>();
+            var cameraObject = Instantiate(cameraPrefab);
+            renderCamera = cameraObject.GetComponent<Camera>();
             renderCamera.targetTexture = rt;
             renderCamera.gameObject.SetActive(false);
             renderCamera.transform.parent = transform;

@@ -67,9 +67,9 @@ public class MenuManager : MonoBehaviour {
     IEnumerator WaitToRate()
     {
         yield return new WaitForEndOfFrame();
-        AVMsgBox.Show("would you like to rate the game?", "would you like to rate the game?", AVMsgBoxType.YES_NO, (response2) =>
+        AVMsgBox.Show("would you like to rate the game?", "would you like to rate the game?", AVMsgBoxType.YES_NO, (response) =>
         {
-            if (response2 == AVMsgBoxResponse.YES)
+            if (response == AVMsgBoxResponse.YES)
             {
                 AVRatingsManager.Instance.OpenStoreToRate();
             }

@@ -31,8 +31,8 @@ public class NotificationsTestScreen : BaseTestScreen
 
 				if (LayoutButton("Set for 2 mins"))
 				{
-					var seconds = DateTime.Now.Add(TimeSpan.FromMinutes(2));
-					AVNotificationsManager.Instance.SetNotification(seconds,"Test title", "test contents");
+					var notificationTime = DateTime.Now.Add(TimeSpan.FromMinutes(2));
+					AVNotificationsManager.Instance.SetNotification(notificationTime,"Test title", "test contents");
 				}
 
 				BaseTestScreen.EndButtonLayoutArea();

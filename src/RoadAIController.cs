@@ -139,9 +139,9 @@ public class RoadAIController : AIController
 		worldlocation.x = worldlocation.x / GameConstants.TILE_SIZE;
 		worldlocation.z = worldlocation.z / GameConstants.TILE_SIZE;
 
-		TileLocation test = new TileLocation((int)worldlocation.x, (int)worldlocation.z);
+		TileLocation tileLocation = new TileLocation((int)worldlocation.x, (int)worldlocation.z);
 
-		Tile t = GetTileAt(test, tiles);
+		Tile t = GetTileAt(tileLocation, tiles);
 
 		if (t != null)
 		{
