@@ -62,7 +62,7 @@ public class GameController : MonoBehaviour {
         {
             GameObject prefab = Resources.Load("LevelInfo") as GameObject;
 
-            GameObject instance = Instantiate(prefab) as GameObject;
+            GameObject instance = Instantiate(prefab);
 
             li = instance.GetComponent<LevelInfo>();
             li.SetSinglePlayer(true);
@@ -137,7 +137,7 @@ public class GameController : MonoBehaviour {
 	
 	public void CreateSinglePlayerCar()
 	{
-		GameObject motorGo = Instantiate(Resources.Load<GameObject>(SaveData.CurrentCar)) as GameObject;
+		GameObject motorGo = Instantiate(Resources.Load<GameObject>(SaveData.CurrentCar));
 		player = motorGo.GetComponentInChildren<Motor>();
 		player.name = "me";
 		player.enabled = true;
@@ -197,7 +197,7 @@ public class GameController : MonoBehaviour {
 		}
 		else
 		{
-			aiMotorGo = Instantiate(Resources.Load<GameObject>(GetAICar())) as GameObject;
+			aiMotorGo = Instantiate(Resources.Load<GameObject>(GetAICar()));
 	        aiMotorGo.transform.position = ts.position;
 	        aiMotorGo.transform.rotation = ts.rotation;
 		}

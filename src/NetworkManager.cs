@@ -117,7 +117,7 @@ public class NetworkManager : Photon.PunBehaviour
         if (!isInRoom)
         {
             isInRoom = true;
-			GameObject obj = (GameObject)PhotonNetwork.Instantiate("LobbyInfo", Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
+			GameObject obj = PhotonNetwork.Instantiate("LobbyInfo", Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
             lobbyInfo = obj.GetComponent<LobbyInfo>();
             lobbyInfo.SetMine();
             string[] IDs = gameController.CreateArea(GameData.mapSize);
@@ -145,7 +145,7 @@ public class NetworkManager : Photon.PunBehaviour
                 return;
             }
             isInRoom = true;
-			GameObject obj = (GameObject)PhotonNetwork.Instantiate("LobbyInfo", Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
+			GameObject obj = PhotonNetwork.Instantiate("LobbyInfo", Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
             lobbyInfo = obj.GetComponent<LobbyInfo>();
             lobbyInfo.SetMine();
             MenuManager.Instance.ShowPreGameLobby();

@@ -63,7 +63,7 @@ public class TravellerSpecial : CarSpecial
 		{
 			if (inActiveParticles.Count == 0)
 			{
-				GameObject particle = (GameObject)Instantiate(particlePrefab);
+				GameObject particle = Instantiate(particlePrefab);
 				particle.transform.position = emmisionPoints[i].transform.position;
 				activeParticles.Add(particle);
 			}
