@@ -56,9 +56,9 @@ public class FXManager : MonoBehaviour {
 
             // map value to [-1, 1]
             float x = originalCamPos.x + (Random.value * 2.0f - 1.0f) * magnitude * damper;
-            float y = originalCamPos.z + (Random.value * 2.0f - 1.0f) * magnitude * damper;
+            float z = originalCamPos.z + (Random.value * 2.0f - 1.0f) * magnitude * damper;
 
-            gameCamera.transform.localPosition = new Vector3(x, originalCamPos.y, y);
+            gameCamera.transform.localPosition = new Vector3(x, originalCamPos.y, z);
 
             yield return new WaitForEndOfFrame();
         }
