@@ -438,7 +438,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public Vector3 GetLocationFromTilePos(TileLocation location){
-		return new Vector3(location.x*400, 0, location.y*400);
+		return new Vector3(location.x*GameConstants.TILE_SIZE, 0, location.y*GameConstants.TILE_SIZE);
 	}
 	
 	public void RemoveNetworkPlayer(NetworkPlayer np)
@@ -529,16 +529,16 @@ public class GameController : MonoBehaviour {
 		
 		if (position.x < 0)
 		{
-			position.x -= 400;
+			position.x -= GameConstants.TILE_SIZE;
 		}
 		
 		if (position.z < 0)
 		{
-			position.z -= 400;
+			position.z -= GameConstants.TILE_SIZE;
 		}
 		
-		position.x = position.x/400;
-		position.z = position.z/400;
+		position.x = position.x/GameConstants.TILE_SIZE;
+		position.z = position.z/GameConstants.TILE_SIZE;
 		
 		return new TileLocation((int)position.x, (int)position.z);
 	}
@@ -593,15 +593,14 @@ public class GameController : MonoBehaviour {
 		}
 		if (LevelInfo.Instance.currentEscaperID == -1)
 		{
-			Vector3 targ = LevelInfo.Instance.flagLocation;
-			return targ;
+			return LevelInfo.Instance.flagLocation;
 		}
-		NetworkPlayer targ1 = GetTarget();
-		if (targ1 == null)
+		NetworkPlayer target = GetTarget();
+		if (target == null)
 		{
 			return Vector3.zero;
 		}
-		return targ1.transform.position;
+		return target.transform.position;
 	}
 	
 	public float GetDirectionToTarget()
@@ -610,8 +609,7 @@ public class GameController : MonoBehaviour {
 		{
 			Vector3 targ = LevelInfo.Instance.flagLocation;
 			
-			float ang = Mathf.Atan2(targ.x - player.transform.position.x, targ.z - player.transform.position.z) * Mathf.Rad2Deg;
-			return ang;
+			return Mathf.Atan2(targ.x - player.transform.position.x, targ.z - player.transform.position.z) * Mathf.Rad2Deg;
 		}
 		else
 		{
@@ -620,8 +618,7 @@ public class GameController : MonoBehaviour {
 			{
 				return 0;
 			}
-			float ang = Mathf.Atan2(targ.transform.position.x - player.transform.position.x, targ.transform.position.z - player.transform.position.z) * Mathf.Rad2Deg;
-			return ang ;
+			return Mathf.Atan2(targ.transform.position.x - player.transform.position.x, targ.transform.position.z - player.transform.position.z) * Mathf.Rad2Deg;
 		}
 	}
 	
