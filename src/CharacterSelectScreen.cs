@@ -135,7 +135,7 @@ public class CharacterSelectScreen : Menu
 		{
 			categoryBtns[i].SetCharacterScreen(this);
 		}
-		GameObject g = (GameObject)Instantiate(carScrollListPrefab);
+		GameObject g = Instantiate(carScrollListPrefab);
 		carList = g.GetComponent<CarScrollList>();
 		carList.SetCharCamera(charCamera);
 		g.transform.parent = scrollHolder.transform;
