@@ -197,17 +197,17 @@ public class CharacterSelectScreen : Menu
 	{
 		
 		int closest = -1;
-		float leastSquares = float.MaxValue;
+		float leastDistance = float.MaxValue;
 		
 		for(int i = 0; i < categoryBtns.Length; i++)
 		{
-			float discSquare = Mathf.Min(Mathf.Max(Mathf.Abs(categoryBtns[i].transform.position.x/2),0.5f),3);
-			float scale = 1f/(discSquare+0.5f);
+			float distance = Mathf.Min(Mathf.Max(Mathf.Abs(categoryBtns[i].transform.position.x/2),0.5f),3);
+			float scale = 1f/(distance+0.5f);
 			
 			categoryBtns[i].transform.localScale = new Vector3(scale,scale, 1);
-			if(discSquare< leastSquares)
+			if(distance< leastDistance)
 			{
-				leastSquares = discSquare;
+				leastDistance = distance;
 				closest = i;
 			}	
 		}

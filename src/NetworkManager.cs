@@ -165,15 +165,15 @@ public class NetworkManager : Photon.PunBehaviour
         isInRoom = true;
 
         GameObject infoPrefab = (GameObject)Resources.Load("LobbyInfo");
-		GameObject obj2 = (GameObject)GameObject.Instantiate(infoPrefab, Vector3.zero, Quaternion.Euler(Vector3.zero));
-        lobbyInfo = obj2.GetComponent<LobbyInfo>();
+		GameObject lobbyObj = (GameObject)GameObject.Instantiate(infoPrefab, Vector3.zero, Quaternion.Euler(Vector3.zero));
+        lobbyInfo = lobbyObj.GetComponent<LobbyInfo>();
         lobbyInfo.SetMine();
 		lobbyInfo.userName = SaveData.UserName;
 		lobbyInfo.currentVehicle = SaveData.CurrentCar;
 
         GameObject levelPrefab = (GameObject)Resources.Load("LevelInfo");
-        GameObject obj = (GameObject)GameObject.Instantiate(levelPrefab, Vector3.zero, Quaternion.Euler(Vector3.zero));
-        LevelInfo levInfo = obj.GetComponent<LevelInfo>();
+        GameObject levObj = (GameObject)GameObject.Instantiate(levelPrefab, Vector3.zero, Quaternion.Euler(Vector3.zero));
+        LevelInfo levInfo = levObj.GetComponent<LevelInfo>();
 		levInfo.size = GameData.mapSize;
 		levInfo.targetScore = GameData.targetScore;
 		levInfo.roundTime = GameData.roundTime;

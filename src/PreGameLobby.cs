@@ -151,28 +151,28 @@ public class PreGameLobby : Menu {
         player1.UpdateInfo(NetworkManager.Instance.lobbyInfo );
 
         LobbyInfo[] players = FindObjectsOfType<LobbyInfo>();
-        List<LobbyInfo> sortedPlayers = new List<LobbyInfo>();
+        List<LobbyInfo> otherPlayers = new List<LobbyInfo>();
 
         for(int i = 0; i < players.Length; i++) {
             if(!players[i].photonView.isMine) {
-                sortedPlayers.Add(players[i]);
+                otherPlayers.Add(players[i]);
             }
         }
 
-        if(sortedPlayers.Count > 0) {
-            player2.UpdateInfo(sortedPlayers[0]);
+        if(otherPlayers.Count > 0) {
+            player2.UpdateInfo(otherPlayers[0]);
         } else {
             player2.SetNoPlayer();
         }
 
-        if(sortedPlayers.Count > 1) {
-            player3.UpdateInfo(sortedPlayers[1]);
+        if(otherPlayers.Count > 1) {
+            player3.UpdateInfo(otherPlayers[1]);
         } else {
             player3.SetNoPlayer();
         }
 
-        if(sortedPlayers.Count > 2) {
-            player4.UpdateInfo(sortedPlayers[2]);
+        if(otherPlayers.Count > 2) {
+            player4.UpdateInfo(otherPlayers[2]);
         } else {
             player4.SetNoPlayer();
         }
