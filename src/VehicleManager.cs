@@ -130,8 +130,7 @@ public class VehicleManager : MonoBehaviour
                 if (possibleHostilesSpawns.Count == 0)
                     return false;
 
-                GameObject tempGO = null;
-                tempGO = PhotonNetwork.Instantiate(possibleHostilesSpawns[UnityEngine.Random.Range(0, possibleHostilesSpawns.Count)].name, Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
+                GameObject tempGO = PhotonNetwork.Instantiate(possibleHostilesSpawns[UnityEngine.Random.Range(0, possibleHostilesSpawns.Count)].name, Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
                 newMV = tempGO.GetComponent<MilitaryVehicle>();          
 
                 newMV.transform.parent = this.transform;
@@ -170,8 +169,7 @@ public class VehicleManager : MonoBehaviour
         {      
             Vehicle newVehicle;
             string name = nonHostilePrefabs[UnityEngine.Random.Range(0, nonHostilePrefabs.Length)].name;
-            GameObject tempGO = null;
-            tempGO = PhotonNetwork.Instantiate(name, Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
+            GameObject tempGO = PhotonNetwork.Instantiate(name, Vector3.zero, Quaternion.Euler(Vector3.zero), 0);
             newVehicle = tempGO.GetComponent<Vehicle>();            
 
             newVehicle.transform.parent = this.transform;
