@@ -214,7 +214,7 @@ public class HatchCharacterPanel : MonoBehaviour
 			tmp.transform.localRotation = Quaternion.Euler(0, 180, 0);
 			tmp.transform.localScale = Vector3.zero;
 			
-			SetLayerRecursively(tmp.gameObject, 21);
+			SetLayerRecursively(tmp.gameObject, GameLayers.CHARACTER_SELECT_LAYER);
 			tmp.GetComponent<Motor>().DisablePhysicsAndNetwork(true);
 
 			Hashtable scaleUp = new Hashtable();

@@ -303,7 +303,7 @@ public abstract class Vehicle : VehicleBase
 
     protected bool ShouldExplode()
     {
-        return Physics.CheckSphere(transform.position, 6.0f, 16384);
+        return Physics.CheckSphere(transform.position, 6.0f, GameLayers.PlayerCollisionMask);
     }   
 
 
@@ -315,7 +315,7 @@ public abstract class Vehicle : VehicleBase
     public void CheckToDestroyStuff()
     {
         Vector3 center = this.transform.position;
-        Collider[] things = Physics.OverlapSphere(center, 3.0f, 8421376);
+        Collider[] things = Physics.OverlapSphere(center, 3.0f, GameLayers.PropCollisionMask);
         for (int i = 0; i < things.Length; i++)
         {
             PropPiece p = things[i].gameObject.GetComponent<PropPiece>();
