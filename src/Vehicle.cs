@@ -104,7 +104,7 @@ public abstract class Vehicle : VehicleBase
                     // Move toward server position
                     this.rigidbody.velocity = offset * 4.0f;
 
-                    this.transform.rotation = Quaternion.Lerp(transform.rotation, this.rotation, Time.deltaTime * JUNCTION_SIZE);
+                    this.transform.rotation = Quaternion.Lerp(transform.rotation, this.rotation, Time.deltaTime * 20.0f);
                 }
             }
                                     
@@ -157,23 +157,23 @@ public abstract class Vehicle : VehicleBase
         Debug.DrawLine(this.transform.position, targetLocation, Color.red);        
     }
     
-    protected void TurnToPoint(Vector3 targetJunction)
+    protected void TurnToPoint(Vector3 targetPoint)
     {
-        float z = Mathf.Atan2(this.transform.position.x - targetJunction.x, this.transform.position.z - targetJunction.z) * Mathf.Rad2Deg;
+        float targetAngle = Mathf.Atan2(this.transform.position.x - targetPoint.x, this.transform.position.z - targetPoint.z) * Mathf.Rad2Deg;
 
-        if (z < 0)
-            z += 360;
+        if (targetAngle < 0)
+            targetAngle += 360;
 
         float rotationY = this.transform.eulerAngles.y;
 
-        if(z < 90 && rotationY > 270)
-            z += 360;
-        else if(rotationY < 90 && z > 270)
-            z -= 360;
+        if(targetAngle < 90 && rotationY > 270)
+            targetAngle += 360;
+        else if(rotationY < 90 && targetAngle > 270)
+            targetAngle -= 360;
 
-        float diff = Mathf.Max(Mathf.Abs(rotationY - z) / Vehicle.JUNCTION_SIZE, 0.5f);
+        float diff = Mathf.Max(Mathf.Abs(rotationY - targetAngle) / 20.0f, 0.5f);
 
-        if (rotationY < z)
+        if (rotationY < targetAngle)
         {
             this.rigidbody.angularVelocity = new Vector3(this.rigidbody.angularVelocity.x, diff, this.rigidbody.angularVelocity.z);
         }
@@ -291,7 +291,6 @@ public abstract class Vehicle : VehicleBase
 
         deathTime = 0.0f;
         hasExploded = false;
-        MeshRenderer mr = this.gameObject.GetComponent<MeshRenderer>();
         
     }    
 
