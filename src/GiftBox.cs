@@ -25,9 +25,9 @@ public class GiftBox : MonoBehaviour
 		boxExplode.SetActive(false);
 	}
 
-	public void Open(int coins)
+	public void Open(int amount)
 	{
-		SpawnCoins(coins);
+		SpawnCoins(amount);
 	}
 
 	void SpawnCoins(int amount)

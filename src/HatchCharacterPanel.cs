@@ -208,14 +208,14 @@ public class HatchCharacterPanel : MonoBehaviour
 			Debug.Log("characterPos = " + characterPos);
 
 			Motor mot = (Motor)Instantiate(charScreen.GetCharacterPrefabForId(characterPos));
-			GameObject tmp = mot.gameObject;
-			tmp.transform.parent = eggAnimator.transform;
-			tmp.transform.localPosition = new Vector3(0, 0.67f, 0);
-			tmp.transform.localRotation = Quaternion.Euler(0, 180, 0);
-			tmp.transform.localScale = Vector3.zero;
+			GameObject car = mot.gameObject;
+			car.transform.parent = eggAnimator.transform;
+			car.transform.localPosition = new Vector3(0, 0.67f, 0);
+			car.transform.localRotation = Quaternion.Euler(0, 180, 0);
+			car.transform.localScale = Vector3.zero;
 			
-			SetLayerRecursively(tmp.gameObject, GameLayers.CHARACTER_SELECT_LAYER);
-			tmp.GetComponent<Motor>().DisablePhysicsAndNetwork(true);
+			SetLayerRecursively(car, GameLayers.CHARACTER_SELECT_LAYER);
+			car.GetComponent<Motor>().DisablePhysicsAndNetwork(true);
 
 			Hashtable scaleUp = new Hashtable();
 			scaleUp.Add("time", 1f);
@@ -223,7 +223,7 @@ public class HatchCharacterPanel : MonoBehaviour
 			scaleUp.Add("x", 5f);
 			scaleUp.Add("y", 5f);
 			scaleUp.Add("z", 5f);
-			iTween.ScaleTo(tmp, scaleUp);
+			iTween.ScaleTo(car, scaleUp);
 			
 			MyAudioManager.Instance.PlaySound(MyAudioManager.Instance.containerOpen, false, 1);
 			MyAudioManager.Instance.PlaySound(MyAudioManager.Instance.containerClick, false, 1);
@@ -241,7 +241,7 @@ public class HatchCharacterPanel : MonoBehaviour
 			}
 			SaveData.UnlockCar(characterPos);
 			StartCoroutine(ShowPlayBtn());
-			previousMonster = tmp;
+			previousMonster = car;
 			tapToHatchText.text = mot.characterName;
 			
 			epicTxt.SetActive(mot.rarity == Motor.Rarity.EPIC || mot.rarity == Motor.Rarity.HIDDEN);

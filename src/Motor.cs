@@ -471,11 +471,11 @@ public class Motor : MonoBehaviour {
         return Quaternion.Euler(180, 0, 0);
     }
 
-    private bool IsSmallest(float r1, params float[] r)
+    private bool IsSmallest(float value, params float[] others)
     {
-        for (int i = 0; i < r.Length; i++)
+        for (int i = 0; i < others.Length; i++)
         {
-            if (r1 > r[i])
+            if (value > others[i])
             {
                 return false;
             }
@@ -537,10 +537,10 @@ public class Motor : MonoBehaviour {
         }
     }
 
-    public void SetAIControlled(bool b, List<Tile> tiles, string carName)
+    public void SetAIControlled(bool isAI, List<Tile> tiles, string carName)
     {
         aiController = new AvoidingAIController(tiles, transform);
-        aiControlled = b;
+        aiControlled = isAI;
         gameObject.name = carName;
         string infoPrefabName = "LobbyInfo";
 

@@ -17,27 +17,27 @@ public class RoadInfo
     #region Private Methods        
     public void DrawDebugInfo()
     {
-        Vector3 height = this.location + Vector3.up;
-        Debug.DrawLine(height, height + Vector3.up * 5.0f, Color.red);
+        Vector3 origin = this.location + Vector3.up;
+        Debug.DrawLine(origin, origin + Vector3.up * 5.0f, Color.red);
 
         if (north)
         {
-            Debug.DrawLine(height, height + Vector3.forward * 5.0f, Color.red);
+            Debug.DrawLine(origin, origin + Vector3.forward * 5.0f, Color.red);
         }
 
         if (east)
         {
-            Debug.DrawLine(height, height + Vector3.right * 5.0f, Color.red);
+            Debug.DrawLine(origin, origin + Vector3.right * 5.0f, Color.red);
         }
 
         if (south)
         {
-            Debug.DrawLine(height, height - Vector3.forward * 5.0f, Color.red);
+            Debug.DrawLine(origin, origin - Vector3.forward * 5.0f, Color.red);
         }
 
         if (west)
         {
-            Debug.DrawLine(height, height - Vector3.right * 5.0f, Color.red);
+            Debug.DrawLine(origin, origin - Vector3.right * 5.0f, Color.red);
         }
     }
 
