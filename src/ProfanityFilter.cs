@@ -19,8 +19,7 @@ public class ProfanityFilter
   public static void LoadFilter() 
 	{
     var file = Resources.Load("profanities") as TextAsset;
-    var s = file.text;
-    profanities = s.Split(new char[]{'\r', '\n'}, StringSplitOptions.RemoveEmptyEntries);
+    profanities = file.text.Split(new char[]{'\r', '\n'}, StringSplitOptions.RemoveEmptyEntries);
   }
 
 	public static string FilterString(string s) 

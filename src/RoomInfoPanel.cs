@@ -21,13 +21,12 @@ public class RoomInfoPanel : MonoBehaviour
 		roomInfo = ri;
 
 		privateIcon.SetActive(false);
-		string roomName = roomInfo.name;
 		if (true.Equals(roomInfo.customProperties["private"]))
 		{
 			privateIcon.SetActive(true);
 		}
 		roomNumberTxt.text = position + ".";
-		nameTxt.text = roomName;
+		nameTxt.text = roomInfo.name;
 		capacityText.text = ri.playerCount + "/" + ri.maxPlayers;
 	}
 
