@@ -535,7 +535,7 @@ public class EndMultiPlayerScreen : Menu
 		GameObject instance = (GameObject)Instantiate(vehiclePrefab);
 		
 		
-		SetLayerRecursively(instance, 21);
+		SetLayerRecursively(instance, GameLayers.CHARACTER_SELECT_LAYER);
 		instance.transform.parent = renderCamera.transform;
 		instance.transform.localPosition = new Vector3(0,-3.5f,11.5f);
 		instance.transform.localRotation = Quaternion.Euler(5,241,0);

@@ -60,7 +60,7 @@ public class EndSinglePlayerScreen : Menu {
 
         GameObject vehiclePrefab = (GameObject)Resources.Load(winner.characterName);
         GameObject instance = (GameObject)Instantiate(vehiclePrefab);
-        SetLayerRecursively(instance, 21);
+        SetLayerRecursively(instance, GameLayers.CHARACTER_SELECT_LAYER);
         instance.transform.parent = renderCamera.transform;
         instance.transform.localPosition = new Vector3(0f, -3.5f, 11.5f);
         instance.transform.localRotation = Quaternion.Euler(5f, 241f, 0f);

@@ -98,7 +98,7 @@ public class NetworkPlayer : Photon.MonoBehaviour
 
     public void AlertCollision(Collision c, AudioSource audioSource)
     {
-        if (c.collider.gameObject.layer == 14)
+        if (c.collider.gameObject.layer == GameLayers.PLAYER_LAYER)
         {
             if (IsMine() || IsAI())
             {
@@ -112,7 +112,7 @@ public class NetworkPlayer : Photon.MonoBehaviour
                     }
                 }
             }
-            if (c.collider.gameObject.layer == 14)
+            if (c.collider.gameObject.layer == GameLayers.PLAYER_LAYER)
             {
                 MyAudioManager.Instance.PlayRandomClip(MyAudioManager.Instance.carBumps, audioSource);
             }
@@ -124,7 +124,7 @@ public class NetworkPlayer : Photon.MonoBehaviour
 
         if (IsMine() || IsAI())
         {
-            if(c.gameObject.layer == 20)
+            if(c.gameObject.layer == GameLayers.FLAG_LAYER)
             {
                 LevelInfo.Instance.AlertTookFlag(LevelInfo.Instance.currentEscaperID, GetOwnerID());
             }
@@ -140,7 +140,7 @@ public class NetworkPlayer : Photon.MonoBehaviour
     public void CheckToDestroyStuff()
     {
         Vector3 center = transform.position + transform.forward * 2;
-        Collider[] cols = Physics.OverlapSphere(center, 3, (1 << 15) | (1 << 23));
+        Collider[] cols = Physics.OverlapSphere(center, 3, GameLayers.PropCollisionMask);
         for(int i = 0; i < cols.Length; i++)
         {
             PropPiece pPiece = cols[i].gameObject.GetComponent<PropPiece>();

@@ -32,7 +32,7 @@ public class VehicleBase : Photon.MonoBehaviour
         Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
         Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
 
-        return Physics.Raycast(start, makeUpVector, range, 356352);
+        return Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask);
     }
     
     protected bool IsSomethingInFrontRight()
@@ -46,7 +46,7 @@ public class VehicleBase : Photon.MonoBehaviour
         Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
         Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
 
-        return Physics.Raycast(start, makeUpVector, range, 356352);
+        return Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask);
     }
 
     protected bool IsSomethingToLeft()
@@ -58,7 +58,7 @@ public class VehicleBase : Photon.MonoBehaviour
         Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y, 0)) * Vector3.left * range;
         Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
 
-        return Physics.Raycast(start, makeUpVector, range, 356352);
+        return Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask);
     }
     
     protected bool IsSomethingInFront(bool checkSides = false, float range = 2)
@@ -72,7 +72,7 @@ public class VehicleBase : Photon.MonoBehaviour
 
         Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
 
-        if (Physics.Raycast(start, makeUpVector, range, 356352))
+        if (Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask))
         {
             return true;
         }
@@ -85,7 +85,7 @@ public class VehicleBase : Photon.MonoBehaviour
             makeUpVector = frontL - frontRayEndL;
             Debug.DrawRay(frontL, makeUpVector, Color.green, 0.02f);
 
-            if (Physics.Raycast(frontL, makeUpVector, range, 356352))
+            if (Physics.Raycast(frontL, makeUpVector, range, GameLayers.VehicleCollisionMask))
             {
                 return true;
             }
@@ -96,7 +96,7 @@ public class VehicleBase : Photon.MonoBehaviour
             makeUpVector = frontR - frontRayEndR;
             Debug.DrawRay(frontR, makeUpVector, Color.green, 0.02f);
 
-            if (Physics.Raycast(frontR, makeUpVector, range, 356352))
+            if (Physics.Raycast(frontR, makeUpVector, range, GameLayers.VehicleCollisionMask))
             {
                 return true;
             }
@@ -116,13 +116,13 @@ public class VehicleBase : Photon.MonoBehaviour
 
         Debug.DrawRay(start, dir, Color.green, 0.02f);
         
-        return Physics.Raycast(start, dir, range, 356352);
+        return Physics.Raycast(start, dir, range, GameLayers.VehicleCollisionMask);
     }
 
     protected bool IsSomethingInIntersection(RoadInfo junction)
     {
         Debug.DrawLine(this.transform.position, junction.location);
-        return Physics.CheckSphere(junction.location, 15.0f, 356352);
+        return Physics.CheckSphere(junction.location, 15.0f, GameLayers.VehicleCollisionMask);
     }
 
     public Vector3 GetBezier(Vector3 start, Vector3 mid, Vector3 end, float perc)
@@ -149,7 +149,7 @@ public class VehicleBase : Photon.MonoBehaviour
 
         Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
 
-        if (Physics.Raycast(start, makeUpVector, range, 356352))
+        if (Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask))
         {
             return true;
         }
