@@ -68,7 +68,6 @@ public class AvoidingAIController : AIController
 		{
 			if (hit.collider is BoxCollider)
 			{
-				BoxCollider boxCollider = (BoxCollider)hit.collider;
 				Vector3 newMaxAngleStart = hit.point + (hit.normal * 6);
 				return GetTurnDirection(newMaxAngleStart, myTransform);
 
@@ -82,8 +81,6 @@ public class AvoidingAIController : AIController
 		{
 			if (hit.collider is BoxCollider)
 			{
-				BoxCollider boxCollider = (BoxCollider)hit.collider;
-
 				Vector3 newMaxAngleStart = hit.point + (hit.normal * 6);
 				return GetTurnDirection(newMaxAngleStart, myTransform);
 			}

@@ -97,7 +97,7 @@ public class CarScrollList : MonoBehaviour
 
         container.transform.localPosition = new Vector3(row * ROW_WIDTH, -0.15f, 0);
 
-        var text = (GameObject)Instantiate(textPrefab);
+        var text = Instantiate(textPrefab);
         text.transform.parent = container.transform;
         text.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         text.transform.localPosition = new Vector3(0, -1.2f, 0);
@@ -116,7 +116,7 @@ public class CarScrollList : MonoBehaviour
         selecter.rarity = motor.rarity;
         selecter.purchaseOnly = motor.purchaseOnly;
 
-        var realMotor = (Motor)Instantiate(motor);
+        var realMotor = Instantiate(motor);
         selecter.startMaterial = realMotor.material;
         selecter.lockedMaterial = realMotor.lockedMaterial;
         selecter.renderers = realMotor.renderers;

@@ -507,7 +507,7 @@ public class EndMultiPlayerScreen : Menu
 			rt = new RenderTexture(512,512,16,RenderTextureFormat.ARGB32);
 			rt.antiAliasing = 2;
 			rt.Create();
-			GameObject camPhotoOb =(GameObject) Instantiate(cameraPrefab);
+			GameObject camPhotoOb = Instantiate(cameraPrefab);
 			
 			renderCamera = camPhotoOb.GetComponent<Camera>();
 			renderCamera.targetTexture = rt;
@@ -532,7 +532,7 @@ public class EndMultiPlayerScreen : Menu
 		
 		
 		GameObject vehiclePrefab = (GameObject)Resources.Load(winner.prefabName);
-		GameObject instance = (GameObject)Instantiate(vehiclePrefab);
+		GameObject instance = Instantiate(vehiclePrefab);
 		
 		
 		SetLayerRecursively(instance, GameLayers.CHARACTER_SELECT_LAYER);

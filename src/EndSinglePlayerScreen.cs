@@ -41,7 +41,7 @@ public class EndSinglePlayerScreen : Menu {
             rt.antiAliasing = 2;
             rt.Create();
             
-            GameObject cameraO = (GameObject)Instantiate(cameraPrefab);
+            GameObject cameraO = Instantiate(cameraPrefab);
             renderCamera = cameraO.GetComponent<Camera>();
             renderCamera.targetTexture = rt;
             renderCamera.gameObject.SetActive(false);
@@ -59,7 +59,7 @@ public class EndSinglePlayerScreen : Menu {
         SetUp();
 
         GameObject vehiclePrefab = (GameObject)Resources.Load(winner.characterName);
-        GameObject instance = (GameObject)Instantiate(vehiclePrefab);
+        GameObject instance = Instantiate(vehiclePrefab);
         SetLayerRecursively(instance, GameLayers.CHARACTER_SELECT_LAYER);
         instance.transform.parent = renderCamera.transform;
         instance.transform.localPosition = new Vector3(0f, -3.5f, 11.5f);
@@ -97,7 +97,7 @@ public class EndSinglePlayerScreen : Menu {
         List<Motor> players = LevelInfo.Instance.GetLocalPlayers();
         players.Sort((Motor x, Motor y) => -x.score.CompareTo(y.score));
 
-        player1.text = string.Empty; ;
+        player1.text = string.Empty;
         player2.text = string.Empty;
         player3.text = string.Empty;
         player4.text = string.Empty;

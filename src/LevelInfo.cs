@@ -297,7 +297,7 @@ public class LevelInfo : Photon.MonoBehaviour {
             toNextCheck++;
             if(currentEscaperID != -1) {
                 if(NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer){
-                    LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
+                    LobbyInfo[] players = GameObject.FindObjectsOfType<LobbyInfo>();
                     for(int i = 0; i < players.Length; i++){
                         if (players[i].playerID == currentEscaperID)
                         {
@@ -320,7 +320,7 @@ public class LevelInfo : Photon.MonoBehaviour {
             }
             if (NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer)
             { 
-                LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
+                LobbyInfo[] players = GameObject.FindObjectsOfType<LobbyInfo>();
                 MenuManager.Instance.hud.UpdateScores(players);
             }
             else {
@@ -334,7 +334,7 @@ public class LevelInfo : Photon.MonoBehaviour {
     {
         if (NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer)
         {
-            LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
+            LobbyInfo[] players = GameObject.FindObjectsOfType<LobbyInfo>();
             for (int i = 0; i < players.Length; i++)
             {
                 if (players[i].playerID == currentEscaperID)
@@ -370,7 +370,7 @@ public class LevelInfo : Photon.MonoBehaviour {
     public void ResetScores() {
         if (NetworkManager.Instance.IsPlayingMultiplayer() && !isSinglePlayer)
         {
-            LobbyInfo[] players = (LobbyInfo[])GameObject.FindObjectsOfType<LobbyInfo>();
+            LobbyInfo[] players = GameObject.FindObjectsOfType<LobbyInfo>();
             for(int i = 0; i < players.Length; i++) {
                 players[i].score = 0;
             }

@@ -77,7 +77,7 @@ public class TileLoader : MonoBehaviour {
 
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject g = (GameObject)Instantiate(tilePrefab);
+			GameObject g = Instantiate(tilePrefab);
 			Tile tile = g.GetComponent<Tile>();
 			g.SetActive(false);
 			spentTiles.Add(tile);
@@ -171,7 +171,7 @@ public class TileLoader : MonoBehaviour {
 				}
 				else
 				{
-					GameObject g = (GameObject)Instantiate(tilePrefab);
+					GameObject g = Instantiate(tilePrefab);
 					tile = g.GetComponent<Tile>();
 				}
 
@@ -198,7 +198,7 @@ public class TileLoader : MonoBehaviour {
 		}
 		else
 		{
-			GameObject g = (GameObject)Instantiate(tilePrefab);
+			GameObject g = Instantiate(tilePrefab);
 			tile = g.GetComponent<Tile>();
 		}
 
