@@ -68,8 +68,8 @@ public class AvoidingAIController : AIController
 		{
 			if (hit.collider is BoxCollider)
 			{
-				Vector3 newMaxAngleStart = hit.point + (hit.normal * 6);
-				return GetTurnDirection(newMaxAngleStart, myTransform);
+				Vector3 avoidPoint = hit.point + (hit.normal * 6);
+				return GetTurnDirection(avoidPoint, myTransform);
 
 			}
 
@@ -81,8 +81,8 @@ public class AvoidingAIController : AIController
 		{
 			if (hit.collider is BoxCollider)
 			{
-				Vector3 newMaxAngleStart = hit.point + (hit.normal * 6);
-				return GetTurnDirection(newMaxAngleStart, myTransform);
+				Vector3 avoidPoint = hit.point + (hit.normal * 6);
+				return GetTurnDirection(avoidPoint, myTransform);
 			}
 
 		}

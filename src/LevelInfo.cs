@@ -42,8 +42,8 @@ public class LevelInfo : Photon.MonoBehaviour {
 	}
 
 	internal bool isSinglePlayer;
-	public void SetSinglePlayer(bool b) {
-		isSinglePlayer = b;
+	public void SetSinglePlayer(bool singlePlayer) {
+		isSinglePlayer = singlePlayer;
 		ResetScores ();
         toNextCheck = 1;
     }
@@ -63,13 +63,13 @@ public class LevelInfo : Photon.MonoBehaviour {
             stream.SendNext(targetScore);
 			stream.SendNext (inInvincibilityPeriod);
 
-			int s = playerOrder.Count;
-			stream.SendNext (s);
-			int i2 = 0;
-			for(; i2 < playerOrder.Count && i2 < s; i2++){
-				stream.SendNext (playerOrder [i2]);
+			int orderCount = playerOrder.Count;
+			stream.SendNext (orderCount);
+			int sent = 0;
+			for(; sent < playerOrder.Count && sent < orderCount; sent++){
+				stream.SendNext (playerOrder [sent]);
 			}
-			for(; i2 < s; i2++){
+			for(; sent < orderCount; sent++){
 				stream.SendNext (-1);
 			}
         }
@@ -89,10 +89,10 @@ public class LevelInfo : Photon.MonoBehaviour {
             flagLocation = (Vector3)stream.ReceiveNext();
             targetScore = (int)stream.ReceiveNext();
 			inInvincibilityPeriod = (bool)stream.ReceiveNext ();
-			int num = (int)stream.ReceiveNext ();
-			if (num < 0 || num > stream.Count) return;
+			int orderCount = (int)stream.ReceiveNext ();
+			if (orderCount < 0 || orderCount > stream.Count) return;
 			playerOrder.Clear ();
-			for (int i1 = 0; i1 < num; i1++) {
+			for (int i = 0; i < orderCount; i++) {
 				playerOrder.Add((int)stream.ReceiveNext ());
 			}
 

@@ -28,7 +28,7 @@ public class MyAudioManager : MonoBehaviour {
     private bool muted = true;
 
 
-    List<AudioSource> mutedClips = new List<AudioSource>();
+    List<AudioSource> mutedSources = new List<AudioSource>();
 
     public static MyAudioManager Instance
     {
@@ -48,7 +48,7 @@ public class MyAudioManager : MonoBehaviour {
             {
                 if (audioSources[i].enabled)
                 {
-                    mutedClips.Add(audioSources[i]);
+                    mutedSources.Add(audioSources[i]);
                 }
                 audioSources[i].enabled = false;
             }
@@ -58,11 +58,11 @@ public class MyAudioManager : MonoBehaviour {
 
     public void UnMuteAllGameSounds()
     {
-        for (int i = 0; i < mutedClips.Count; i++)
+        for (int i = 0; i < mutedSources.Count; i++)
         {
-            mutedClips[i].enabled = true;
+            mutedSources[i].enabled = true;
         }
-        mutedClips.Clear();
+        mutedSources.Clear();
         muted = false;
     }
 
@@ -89,11 +89,11 @@ public class MyAudioManager : MonoBehaviour {
         }
     }
 
-    public void PlayRandomClip(AudioClip[] clip, AudioSource source, bool overrideMute = false, float volume = 1)
+    public void PlayRandomClip(AudioClip[] clips, AudioSource source, bool overrideMute = false, float volume = 1)
     {
         if (!muted || overrideMute)
         {
-            source.PlayOneShot(clip[Random.Range(0,clip.Length)],volume);
+            source.PlayOneShot(clips[Random.Range(0,clips.Length)],volume);
         }
     }
 }

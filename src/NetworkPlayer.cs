@@ -105,8 +105,8 @@ public class NetworkPlayer : Photon.MonoBehaviour
                 NetworkPlayer player = c.collider.gameObject.GetComponent<NetworkPlayer>();
                 if (player != null)
                 {
-                    int i = player.GetOwnerID();
-                    if (i != motor.GetMyID() && LevelInfo.Instance != null && i == LevelInfo.Instance.currentEscaperID)
+                    int ownerID = player.GetOwnerID();
+                    if (ownerID != motor.GetMyID() && LevelInfo.Instance != null && ownerID == LevelInfo.Instance.currentEscaperID)
                     {
                         LevelInfo.Instance.AlertTookFlag(LevelInfo.Instance.currentEscaperID, GetOwnerID());
                     }

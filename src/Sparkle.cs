@@ -7,7 +7,7 @@ public class Sparkle : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		sparkle.AnimationCompleted += (arg1, arg2) => {
+		sparkle.AnimationCompleted += (animator, clip) => {
 			renderer.enabled = false;
 			StartCoroutine(PlaySparkle());
 		};

@@ -236,11 +236,11 @@ public class TileLoader : MonoBehaviour {
 		for (int i = 0; i < t.buildings.Count; i++)
 		{
 			//Between each deletion wait a frame - done to avoid crashes
-			BuildingPiece gp = t.buildings[i];
-			gp.DisableCollider();
-			recycleDictionary[gp.name].Add(gp.gameObject);
-			gp.transform.parent = transform;
-			gp.transform.localPosition = new Vector3(Random.Range(0, 1000), 10, 0);
+			BuildingPiece building = t.buildings[i];
+			building.DisableCollider();
+			recycleDictionary[building.name].Add(building.gameObject);
+			building.transform.parent = transform;
+			building.transform.localPosition = new Vector3(Random.Range(0, 1000), 10, 0);
 			yield return new WaitForEndOfFrame();
 		}
 		t.buildings.Clear();
@@ -248,11 +248,11 @@ public class TileLoader : MonoBehaviour {
 		for (int i = 0; i < t.props.Count; i++)
 		{
 			//Between each deletion wait a frame - done to avoid crashes
-			PropPiece gp = t.props[i];
-			gp.DisableCollider();
-			recycleDictionary[gp.name].Add(gp.gameObject);
-			gp.transform.parent = transform;
-			gp.transform.localPosition = new Vector3(Random.Range(0, 1000), 10, 0);
+			PropPiece prop = t.props[i];
+			prop.DisableCollider();
+			recycleDictionary[prop.name].Add(prop.gameObject);
+			prop.transform.parent = transform;
+			prop.transform.localPosition = new Vector3(Random.Range(0, 1000), 10, 0);
 			yield return new WaitForEndOfFrame();
 		}
 		t.props.Clear();
@@ -292,20 +292,20 @@ public class TileLoader : MonoBehaviour {
 
 		for (int i = 0; i < t.buildings.Count; i++)
 		{
-			BuildingPiece gp = t.buildings[i];
-			gp.DisableCollider();
-			recycleDictionary[gp.name].Add(gp.gameObject);
-			gp.transform.parent = transform;
-			gp.transform.localPosition = RESET_POSITION;
+			BuildingPiece building = t.buildings[i];
+			building.DisableCollider();
+			recycleDictionary[building.name].Add(building.gameObject);
+			building.transform.parent = transform;
+			building.transform.localPosition = RESET_POSITION;
 		}
 		t.buildings.Clear();
 
 		for (int i = 0; i < t.props.Count; i++)
 		{
-			PropPiece gp = t.props[i];
-			recycleDictionary[gp.name].Add(gp.gameObject);
-			gp.transform.parent = transform;
-			gp.transform.localPosition = RESET_POSITION;
+			PropPiece prop = t.props[i];
+			recycleDictionary[prop.name].Add(prop.gameObject);
+			prop.transform.parent = transform;
+			prop.transform.localPosition = RESET_POSITION;
 		}
 		t.props.Clear();
 

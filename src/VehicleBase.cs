@@ -29,10 +29,10 @@ public class VehicleBase : Photon.MonoBehaviour
         float angle = 170;
         float range = 18.0f;
 
-        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
-        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+        Vector3 rayDirection = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
+        Debug.DrawRay(start, rayDirection, Color.green, 0.02f);
 
-        return Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask);
+        return Physics.Raycast(start, rayDirection, range, GameLayers.VehicleCollisionMask);
     }
     
     protected bool IsSomethingInFrontRight()
@@ -43,10 +43,10 @@ public class VehicleBase : Photon.MonoBehaviour
         float angle = 190;
         float range = 18.0f;
 
-        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
-        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+        Vector3 rayDirection = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + angle, 0)) * Vector3.forward * range;
+        Debug.DrawRay(start, rayDirection, Color.green, 0.02f);
 
-        return Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask);
+        return Physics.Raycast(start, rayDirection, range, GameLayers.VehicleCollisionMask);
     }
 
     protected bool IsSomethingToLeft()
@@ -55,10 +55,10 @@ public class VehicleBase : Photon.MonoBehaviour
 
         float range = 4 + boxCollider.size.z / 2.0f;
 
-        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y, 0)) * Vector3.left * range;
-        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+        Vector3 rayDirection = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y, 0)) * Vector3.left * range;
+        Debug.DrawRay(start, rayDirection, Color.green, 0.02f);
 
-        return Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask);
+        return Physics.Raycast(start, rayDirection, range, GameLayers.VehicleCollisionMask);
     }
     
     protected bool IsSomethingInFront(bool checkSides = false, float range = 2)
@@ -67,12 +67,12 @@ public class VehicleBase : Photon.MonoBehaviour
 
         range = range + boxCollider.size.z / 2.0f;
 
-        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + 180, 0)) * Vector3.forward * range;
+        Vector3 rayDirection = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + 180, 0)) * Vector3.forward * range;
 
 
-        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+        Debug.DrawRay(start, rayDirection, Color.green, 0.02f);
 
-        if (Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask))
+        if (Physics.Raycast(start, rayDirection, range, GameLayers.VehicleCollisionMask))
         {
             return true;
         }
@@ -82,10 +82,10 @@ public class VehicleBase : Photon.MonoBehaviour
             Vector3 frontL = transform.TransformPoint(new Vector3(-boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f));
             Vector3 frontRayEndL = transform.TransformPoint(new Vector3(-boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f + 4.5f));
             range = (frontL - frontRayEndL).magnitude;
-            makeUpVector = frontL - frontRayEndL;
-            Debug.DrawRay(frontL, makeUpVector, Color.green, 0.02f);
+            rayDirection = frontL - frontRayEndL;
+            Debug.DrawRay(frontL, rayDirection, Color.green, 0.02f);
 
-            if (Physics.Raycast(frontL, makeUpVector, range, GameLayers.VehicleCollisionMask))
+            if (Physics.Raycast(frontL, rayDirection, range, GameLayers.VehicleCollisionMask))
             {
                 return true;
             }
@@ -93,10 +93,10 @@ public class VehicleBase : Photon.MonoBehaviour
             Vector3 frontR = transform.TransformPoint(new Vector3(boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f));
             Vector3 frontRayEndR = transform.TransformPoint(new Vector3(boxCollider.size.x / 2.0f, 1, -boxCollider.size.z / 2.0f + 4.5f));
             range = (frontR - frontRayEndR).magnitude;
-            makeUpVector = frontR - frontRayEndR;
-            Debug.DrawRay(frontR, makeUpVector, Color.green, 0.02f);
+            rayDirection = frontR - frontRayEndR;
+            Debug.DrawRay(frontR, rayDirection, Color.green, 0.02f);
 
-            if (Physics.Raycast(frontR, makeUpVector, range, GameLayers.VehicleCollisionMask))
+            if (Physics.Raycast(frontR, rayDirection, range, GameLayers.VehicleCollisionMask))
             {
                 return true;
             }
@@ -145,11 +145,11 @@ public class VehicleBase : Photon.MonoBehaviour
 
         range = range + boxCollider.size.z / 2.0f;
 
-        Vector3 makeUpVector = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + 180, 0)) * Vector3.back * range;
+        Vector3 rayDirection = Quaternion.Euler(new Vector3(0, transform.localEulerAngles.y + 180, 0)) * Vector3.back * range;
 
-        Debug.DrawRay(start, makeUpVector, Color.green, 0.02f);
+        Debug.DrawRay(start, rayDirection, Color.green, 0.02f);
 
-        if (Physics.Raycast(start, makeUpVector, range, GameLayers.VehicleCollisionMask))
+        if (Physics.Raycast(start, rayDirection, range, GameLayers.VehicleCollisionMask))
         {
             return true;
         }
