@@ -30,18 +30,18 @@ public class AVAchievementManager : MonoBehaviour
 
 	public void AddProgressToAchievements(AVAchievementID.AchievementType type, float progress)
 	{
-		foreach (AVAchievementID avachievementID in this.AchievementList)
+		foreach (AVAchievementID achievement in this.AchievementList)
 		{
-			if (avachievementID.Type == type)
+			if (achievement.Type == type)
 			{
 				// Goes through the Progress setter, so it clamps at Goal and stops once complete.
-				avachievementID.Progress += progress;
-				if (avachievementID.Progress >= avachievementID.Goal && !avachievementID.Submitted)
+				achievement.Progress += progress;
+				if (achievement.Progress >= achievement.Goal && !achievement.Submitted)
 				{
 					// Submitted takes the unlock result, so a failed unlock, such as when signed
 					// out on Android, is retried on later progress; it is not saved, so a restart
 					// repeats the unlock.
-					avachievementID.Submitted = AVGameServices.Instance.UnlockAchievement(avachievementID);
+					achievement.Submitted = AVGameServices.Instance.UnlockAchievement(achievement);
 				}
 			}
 		}
@@ -51,30 +51,30 @@ public class AVAchievementManager : MonoBehaviour
 
 	public void ResetOneRunAchievements()
 	{
-		foreach (AVAchievementID avachievementID in this.AchievementList)
+		foreach (AVAchievementID achievement in this.AchievementList)
 		{
 			// Only unfinished one-run achievements drop to zero, which marks them dirty for the
 			// next Save.
-			if (avachievementID.OneRun && avachievementID.m_Progress < avachievementID.Goal)
+			if (achievement.OneRun && achievement.m_Progress < achievement.Goal)
 			{
-				avachievementID.Progress = 0f;
+				achievement.Progress = 0f;
 			}
 		}
 	}
 
 	public void SaveAll()
 	{
-		foreach (AVAchievementID avachievementID in this.AchievementList)
+		foreach (AVAchievementID achievement in this.AchievementList)
 		{
-			avachievementID.Save();
+			achievement.Save();
 		}
 	}
 
 	public void LoadAll()
 	{
-		foreach (AVAchievementID avachievementID in this.AchievementList)
+		foreach (AVAchievementID achievement in this.AchievementList)
 		{
-			avachievementID.Load();
+			achievement.Load();
 		}
 	}
 
