@@ -7,12 +7,12 @@ public class AVAdColonyManagerAndroid : AVAdColonyManager
 	public override void OnStart()
 	{
 		// Zones are joined with a trailing comma, so zones a and b give "a,b,".
-		string text = string.Empty;
+		string zones = string.Empty;
 		for (int i = 0; i < AVAppConstants.AndroidAdColonyZones.Length; i++)
 		{
-			text = text + AVAppConstants.AndroidAdColonyZones[i] + ",";
+			zones = zones + AVAppConstants.AndroidAdColonyZones[i] + ",";
 		}
-		AVAndroidInterface.AdColony.SetUp(string.Empty, text);
+		AVAndroidInterface.AdColony.SetUp(string.Empty, zones);
 	}
 
 	public override void ShowVideo(int zoneIndex)
