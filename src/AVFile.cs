@@ -23,9 +23,9 @@ public class AVFile
         {
             return m_FakeFileIO[path];
         }
-        var sup = Resources.Load(path) as TextAsset;
-        Debug.Log(sup.text);
-        return sup.text;
+        var textAsset = Resources.Load(path) as TextAsset;
+        Debug.Log(textAsset.text);
+        return textAsset.text;
     }
 
     public static bool Exists(string path)

@@ -144,18 +144,16 @@ public class AVKeyboard : MonoBehaviour
     }
 
     /// <summary>
-    /// foo becomes the system keyboard's starting text. In the key-press case a new GameObject is
+    /// initialText becomes the system keyboard's starting text. In the key-press case a new GameObject is
     /// made only to host this component, so Update runs on it and Close can destroy it.
     /// </summary>
-    public static AVKeyboard Open(string foo)
+    public static AVKeyboard Open(string initialText)
     {
         if(TouchScreenKeyboard.isSupported)
-            return new AVKeyboard(TouchScreenKeyboard.Open(foo));
+            return new AVKeyboard(TouchScreenKeyboard.Open(initialText));
         else
         {
-            AVKeyboard o = new GameObject().AddComponent<AVKeyboard>();
-            
-            return o;
+            return new GameObject().AddComponent<AVKeyboard>();
         }
     }
     
