@@ -44,7 +44,7 @@ public class AVAchievementID
 	{
 		// Bypasses the setter, so nothing is marked dirty; Save stores an int, so progress 2.7
 		// reloads as 2.
-		this.m_Progress = (float)PlayerPrefs.GetInt("Achiev" + this.Name);
+		this.m_Progress = PlayerPrefs.GetInt("Achiev" + this.Name);
 		this.IsComplete = (PlayerPrefs.GetInt("CompletedAchieve" + this.Name) == 1);
 	}
 

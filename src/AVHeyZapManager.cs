@@ -41,7 +41,7 @@ public abstract class AVHeyZapManager : MonoBehaviour
 
 	public abstract void OnStart();
 
-	public abstract void ShowVideo (string zoneIndex);
+	public abstract void ShowVideo (string videoZone);
 
     /// <summary>
     /// Reports m_lastZone and ignores param, so listeners get the zone from the latest ShowVideo

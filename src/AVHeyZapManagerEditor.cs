@@ -13,18 +13,18 @@ public class AVHeyZapManagerEditor : AVHeyZapManager
 
 	}
 
-	public override void ShowVideo (string zoneIndex)
+	public override void ShowVideo (string videoZone)
 	{
-		StartCoroutine (VideoCompleted (zoneIndex));
+		StartCoroutine (VideoCompleted (videoZone));
 	}
 
-	IEnumerator VideoCompleted (string zoneIndex)
+	IEnumerator VideoCompleted (string videoZone)
 	{
 		// Waiting for the end of the frame makes completion arrive after ShowVideo returns. This
 		// class never sets m_lastZone, so OnVideoWatched gets whatever it already holds.
 		yield return new WaitForEndOfFrame ();
 
-		VideoComplete (zoneIndex);
+		VideoComplete (videoZone);
 	}
 
 	public override bool VideoAvailable ()

@@ -135,8 +135,7 @@ public class AVTextInputBox : MonoBehaviour
         while (!keyboard.IsDone())
             yield return new WaitForEndOfFrame();
 
-        string inputText = keyboard.GetText();
-        InputTextLabel.text = inputText;
+        InputTextLabel.text = keyboard.GetText();
         keyboard.Close();
     }
 
