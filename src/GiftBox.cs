@@ -43,7 +43,7 @@ public class GiftBox : MonoBehaviour
 		}
 		for (int i = coins.Count; i < amount; i++)
 		{
-			coins.Add((GameObject)Instantiate(coinPrefab));
+			coins.Add(Instantiate(coinPrefab));
 			coins[i].transform.parent = this.transform;
 		}
 		float force = 500f;

@@ -207,7 +207,7 @@ public class HatchCharacterPanel : MonoBehaviour
 			}
 			Debug.Log("characterPos = " + characterPos);
 
-			Motor mot = (Motor)Instantiate(charScreen.GetCharacterPrefabForId(characterPos));
+			Motor mot = Instantiate(charScreen.GetCharacterPrefabForId(characterPos));
 			GameObject car = mot.gameObject;
 			car.transform.parent = eggAnimator.transform;
 			car.transform.localPosition = new Vector3(0, 0.67f, 0);

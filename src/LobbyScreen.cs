@@ -76,7 +76,7 @@ public class LobbyScreen : Menu {
         } else {
             RoomInfo[] rooms = PhotonNetwork.GetRoomList();
             for(int i = 0; i < rooms.Length; i++) {
-                GameObject instance = (GameObject)Instantiate(roomPrefab);
+                GameObject instance = Instantiate(roomPrefab);
                 instance.transform.parent = roomHolder;
                 instance.transform.localPosition = new Vector3(0f, (i + 1) * -1.1f, 0f);
                 RoomInfoPanel newPanel = instance.GetComponent<RoomInfoPanel>();

@@ -104,7 +104,7 @@ public abstract class Vehicle : VehicleBase
                     // Move toward server position
                     this.rigidbody.velocity = offset * 4.0f;
 
-                    this.transform.rotation = Quaternion.Lerp(transform.rotation, this.rotation, Time.deltaTime * 20.0f);
+                    this.transform.rotation = Quaternion.Lerp(transform.rotation, this.rotation, Time.deltaTime * JUNCTION_SIZE);
                 }
             }
                                     
@@ -171,7 +171,7 @@ public abstract class Vehicle : VehicleBase
         else if(rotationY < 90 && targetAngle > 270)
             targetAngle -= 360;
 
-        float diff = Mathf.Max(Mathf.Abs(rotationY - targetAngle) / 20.0f, 0.5f);
+        float diff = Mathf.Max(Mathf.Abs(rotationY - targetAngle) / Vehicle.JUNCTION_SIZE, 0.5f);
 
         if (rotationY < targetAngle)
         {
