@@ -19,11 +19,11 @@ public class AVUnityAdsEditor : AVUnityAdsManager
 		StartCoroutine (VideoCompleted (string.Empty));
 	}
 
-	IEnumerator VideoCompleted (string zoneIndex)
+	IEnumerator VideoCompleted (string videoZone)
 	{
 		yield return new WaitForEndOfFrame ();
 
-		VideoComplete (zoneIndex);
+		VideoComplete (videoZone);
 	}
 
 	public override bool VideoAvailable ()
